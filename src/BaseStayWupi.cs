@@ -1,0 +1,6 @@
+/// <summary>
+/// Object with no behaviour beyond BaseWupi.
+/// </summary>
+public class BaseStayWupi : BaseWupi
+{
+}

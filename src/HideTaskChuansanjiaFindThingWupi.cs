@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class HideTaskChuansanjiaFindThingWupi : BaseWupi 
+{
+	public GameObject hideThing;
+	public GameObject chuanSanjia;
+
+	public override void BeShow (Vector3 pos, float scal, string tag, int status, bool isFirstBuild)
+	{
+#if isCreateTiledMap
+		return;
+#endif
+		nameTag=tag;
+		this.transform.position=pos;
+		this.transform.localScale=new Vector3(1,1,1);
+		this.gameObject.SetActive(true);
+		isShow=true;
+		int show=HideTaskManager.instance.GetTaskEnd(HideTask.HelpChuansanjia);
+		if(show>2)
+		{
+			hideThing.SetActive(false);
+			chuanSanjia.SetActive(false);
+		}else if(show==2)
+		{
+			hideThing.SetActive(true);
+			chuanSanjia.SetActive(true);
+		}else
+		{
+			hideThing.SetActive(true);
+			chuanSanjia.SetActive(false);
+		}
+	}
+}

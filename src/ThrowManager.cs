@@ -1,0 +1,149 @@
+using UnityEngine;
+
+/// <summary>
+/// Fixed pools of thrown objects. A free object is used when there is one; when all are active, the
+/// one farthest from the landing point is reused.
+/// </summary>
+public class ThrowManager : MonoBehaviour {
+	public static ThrowManager instance;
+	public Transform[] stones;
+	public Transform[] zuzis;
+	public Transform[] arrows;
+	public Transform partTran;
+	private ParticleSystem[] partis;
+	public AudioSource waterSlashSource;
+	public AudioSource throwDownSouce;
+	public Transform throwDownTran;
+
+	void Awake () {
+		if (instance == null) {
+			instance = this;
+		}
+		// Cached once; every splash replays these same particle systems at the new position.
+		partis = partTran.GetComponentsInChildren<ParticleSystem> ();
+	}
+
+	public void ShowStone(Vector3 pos, bool inWater){
+		// Stays 0 if every active object sits exactly at pos, so slot 0 is reused then.
+		int noActiveOrd = 0;
+		float maxDistance = 0;
+		for (int i = 0; i < stones.Length; i++) {
+			if (!stones [i].gameObject.activeSelf) {
+				stones[i].position = pos;
+				stones [i].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+				stones [i].gameObject.SetActive (true);
+				if (inWater) {
+					ShowWaterSlash (pos);
+				}
+				// Only the stone path resets the player's facing, and only when a free stone was
+				// found.
+				PeoplePlayer.instance.ToResetShootFaceRight ();
+				return;
+			} else {
+				if (Vector3.Distance (pos, stones [i].position) > maxDistance) {
+					maxDistance = Vector3.Distance (pos, stones [i].position);
+					noActiveOrd = i;
+				}
+			}
+		}
+		// Reused object is already active, so it is moved and restarted without SetActive.
+		stones[noActiveOrd].position = pos;
+		stones [noActiveOrd].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+		if (inWater) {
+			ShowWaterSlash (pos);
+		}
+	}
+
+	public void ShowZuzi(Vector3 pos, bool isRight, bool inWater, GameObject target){
+		int noActiveOrd = 0;
+		float maxDistance = 0;
+		for (int i = 0; i < zuzis.Length; i++) {
+			if (!zuzis [i].gameObject.activeSelf) {
+				// A negative x scale mirrors the sprite to face left.
+				if (isRight) {
+					zuzis [i].localScale = new Vector3 (1, 1, 1);
+				} else {
+					zuzis [i].localScale = new Vector3 (-1, 1, 1);
+				}
+				zuzis[i].position = pos;
+				zuzis [i].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+				zuzis [i].gameObject.SetActive (true);
+				zuzis [i].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
+				if (inWater) {
+					ShowWaterSlash (pos);
+				}
+				return;
+			} else {
+				if (Vector3.Distance (pos, zuzis [i].position) > maxDistance) {
+					maxDistance = Vector3.Distance (pos, zuzis [i].position);
+					noActiveOrd = i;
+				}
+			}
+		}
+		zuzis[noActiveOrd].position = pos;
+		zuzis [noActiveOrd].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+		zuzis [noActiveOrd].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
+		if (isRight) {
+			zuzis [noActiveOrd].localScale = new Vector3 (1, 1, 1);
+		} else {
+			zuzis [noActiveOrd].localScale = new Vector3 (-1, 1, 1);
+		}
+		if (inWater) {
+			ShowWaterSlash (pos);
+		}
+	}
+
+	public void ShowArrow(Vector3 pos, bool isRight, bool inWater, GameObject target){
+		int noActiveOrd = 0;
+		float maxDistance = 0;
+		for (int i = 0; i < arrows.Length; i++) {
+			if (!arrows [i].gameObject.activeSelf) {
+				if (isRight) {
+					arrows [i].localScale = new Vector3 (1, 1, 1);
+				} else {
+					arrows [i].localScale = new Vector3 (-1, 1, 1);
+				}
+				arrows[i].position = pos;
+				arrows [i].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+				arrows [i].gameObject.SetActive (true);
+				arrows [i].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
+				if (inWater) {
+					ShowWaterSlash (pos);
+				}
+				return;
+			} else {
+				if (Vector3.Distance (pos, arrows [i].position) > maxDistance) {
+					maxDistance = Vector3.Distance (pos, arrows [i].position);
+					noActiveOrd = i;
+				}
+			}
+		}
+		arrows[noActiveOrd].position = pos;
+		arrows [noActiveOrd].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+		arrows [noActiveOrd].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
+		if (isRight) {
+			arrows [noActiveOrd].localScale = new Vector3 (1, 1, 1);
+		} else {
+			arrows [noActiveOrd].localScale = new Vector3 (-1, 1, 1);
+		}
+		if (inWater) {
+			ShowWaterSlash (pos);
+		}
+	}
+
+	/// <summary>
+	/// There is one shared splash, so a new splash moves any one still playing.
+	/// </summary>
+	public void ShowWaterSlash(Vector3 pos){
+		SoundUtil.Play (waterSlashSource);
+		partTran.position = pos;
+		for (int i = 0; i < partis.Length; i++) {
+			partis [i].Play ();
+		}
+	}
+
+	public void ShowThrowDownSound(Vector3 pos){
+		throwDownTran.position = pos;
+		SoundUtil.Play (throwDownSouce);
+	}
+}
