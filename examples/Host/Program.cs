@@ -1,0 +1,127 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameHost
+{
+	/// <summary>
+	/// The start: registers the scene and prefab recipes, loads Home, and runs frames at 30 per second of game time
+	/// while it reads one command a line from standard input (see README.md).
+	/// </summary>
+	public static class Program
+	{
+		const float Frame = 1f / 30f;
+
+		public static int Main (string[] args)
+		{
+			Recipes.RegisterAll ();
+			UnityEngine.Host.LoadScene ("Home");
+			UnityEngine.Host.Frame (Frame);
+			Console.WriteLine ("Scene " + UnityEngine.Host.sceneName + " is running. Commands: click, press, key, mouse, wait, show, quit.");
+			string line;
+			while (!Application.quitRequested && (line = Console.ReadLine ()) != null) {
+				line = line.Trim ();
+				if (line.Length == 0 || line.StartsWith ("#")) continue;
+				if (line == "quit") break;
+				try {
+					Run (line);
+				} catch (Exception e) {
+					Console.WriteLine ("! " + (e is TargetInvocationException ? e.InnerException : e));
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>Carries out one command line.</summary>
+		public static void Run (string line)
+		{
+			string[] p = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			switch (p [0]) {
+			case "click":
+				Click (p [1], p.Length > 2 ? string.Join (" ", p.Skip (2)) : null);
+				UnityEngine.Host.Frame (Frame);
+				break;
+			case "press":
+				UnityEngine.Host.Press (Find (p [1]), F (p [2]), p.Length > 4 ? F (p [3]) : 0f, p.Length > 4 ? F (p [4]) : 0f);
+				break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse (typeof (KeyCode), p [1], true);
+				UnityEngine.Host.SetKey (key, true);
+				UnityEngine.Host.Run (F (p [2]));
+				UnityEngine.Host.SetKey (key, false);
+				UnityEngine.Host.Frame (Frame);
+				break;
+			case "mouse":
+				Vector3 at = new Vector3 (F (p [1]), F (p [2]), 0f);
+				UnityEngine.Host.SetMouse (at, true);
+				UnityEngine.Host.Run (F (p [3]));
+				UnityEngine.Host.SetMouse (at, false);
+				UnityEngine.Host.Frame (Frame);
+				break;
+			case "wait":
+				UnityEngine.Host.Run (F (p [1]));
+				break;
+			case "show":
+				Show ();
+				break;
+			default:
+				Console.WriteLine ("? unknown command: " + p [0]);
+				break;
+			}
+		}
+
+		static float F (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
+
+		/// <summary>Type.Method [arg], or Type@Name.Method [arg]: what a button does.</summary>
+		public static void Click (string target, string arg)
+		{
+			int dot = target.LastIndexOf ('.');
+			Component c = Find (target.Substring (0, dot));
+			string method = target.Substring (dot + 1);
+			MethodInfo m = c.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public)
+				.FirstOrDefault (x => x.Name == method && x.GetParameters ().Length == (arg == null ? 0 : 1));
+			if (m == null) throw new ArgumentException ("no public method " + method + " on " + c.GetType ().Name);
+			object[] args = null;
+			if (arg != null) {
+				Type t = m.GetParameters () [0].ParameterType;
+				args = new object[] { t == typeof (string) ? arg : Convert.ChangeType (arg, t, CultureInfo.InvariantCulture) };
+			}
+			m.Invoke (c, args);
+		}
+
+		/// <summary>The active component of that type nearest the main camera (Type@Name: on the object so named).</summary>
+		public static Component Find (string spec)
+		{
+			string typeName = spec, objName = null;
+			int at = spec.IndexOf ('@');
+			if (at >= 0) { typeName = spec.Substring (0, at); objName = spec.Substring (at + 1); }
+			Type type = typeof (HomeManager).Assembly.GetType (typeName) ?? typeof (GameObject).Assembly.GetTypes ().FirstOrDefault (t => t.Name == typeName);
+			if (type == null) throw new ArgumentException ("no type " + typeName);
+			Camera cam = Camera.main;
+			Vector3 from = cam != null ? cam.transform.position : Vector3.zero;
+			Component best = UnityEngine.Host.AllObjects ()
+				.Where (g => g.activeInHierarchy && (objName == null || g.name == objName))
+				.Select (g => g.GetComponent (type))
+				.Where (c => c != null && (!(c is Behaviour) || ((Behaviour)c).enabled))
+				.OrderBy (c => Vector3.Distance (c.transform.position, from))
+				.FirstOrDefault ();
+			if (best == null) throw new ArgumentException ("no active " + spec + " in scene " + UnityEngine.Host.sceneName);
+			return best;
+		}
+
+		/// <summary>Prints the scene's name and the text of every active Text (with its alpha when faded).</summary>
+		public static void Show ()
+		{
+			Console.WriteLine ("[scene " + UnityEngine.Host.sceneName + "]");
+			foreach (GameObject root in UnityEngine.Host.AllObjects ().Where (g => g.transform.parent == null))
+				foreach (Text t in root.GetComponentsInChildren<Text> ()) {
+					if (!t.enabled || string.IsNullOrEmpty (t.text)) continue;
+					string fade = t.color.a < 0.99f ? string.Format (CultureInfo.InvariantCulture, "  (alpha {0:0.##})", t.color.a) : "";
+					Console.WriteLine ("  " + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text.Replace ("\n", " / ") + fade);
+				}
+		}
+	}
+}
