@@ -14,32 +14,10 @@ namespace GameHost
 
 			// The settings panel sits in the mask, which HomeManager shows before it opens the panel.
 			GameObject mengban = Ui ("Mengban", canvas, false);
-			GameObject settingObj = Ui ("Setting", canvas);
-			GameObject content = Ui ("SettingContent", mengban);
-			GameObject langRow = Ui ("LanguageContent", content);
+			IndexSettingsManager settings = SettingsPanel (canvas, mengban, true);
+			GameObject langRow = settings.settingContent.transform.Find ("LanguageContent").gameObject;
 			GameObject danJt = Ui ("Jianti", langRow);
 			GameObject danFt = Ui ("Fanti", langRow, false);
-			Ui ("MiddleLine", content);
-			GameObject finishRow = Ui ("AutoSaveFinishTask", content);
-			GameObject nightRow = Ui ("AutoSaveOverNight", content);
-			GameObject finishRight = Ui ("Right", finishRow);
-			GameObject nightRight = Ui ("Right", nightRow);
-			Label ("Tick", finishRight, "✓");
-			Label ("Tick", nightRight, "✓");
-			With (settingObj.AddComponent<IndexSettingsManager> (), s => {
-				s.isInHome = true;
-				s.settingContent = content;
-				s.langCnObj = LangButton ("Chinese", langRow, "简体中文");
-				s.langCnFantiObj = LangButton ("ChineseFt", langRow, "繁體中文");
-				s.langEnObj = LangButton ("English", langRow, "English");
-				s.autoSaveFinishTaskRightObj = finishRight;
-				s.autoSaveOverNightRightObj = nightRight;
-				s.autoSaveBackFinishTaskImage = finishRow.AddComponent<Image> ();
-				s.autoSaveBackOverNightImage = nightRow.AddComponent<Image> ();
-				s.autoSaveBackFinishTaskText = Label ("Label", finishRow, "Autosave when a task is finished");
-				s.autoSaveBackOverNightText = Label ("Label", nightRow, "Autosave overnight");
-				s.langTexts = new LangTextCls[0];
-			});
 
 			GameObject tip = Ui ("HomeTalkTip", canvas, false);
 			tip.AddComponent<Text> ();
@@ -75,13 +53,6 @@ namespace GameHost
 				l.normalye = Leaf ("Normalye", leaves, 300f, 350f);
 				l.normalyeShadow = Leaf ("NormalyeShadow", leaves, 310f, 340f);
 			});
-		}
-
-		static GameObject LangButton (string name, GameObject row, string text)
-		{
-			GameObject b = Picture (name, row).gameObject;
-			Label ("Text", b, text);
-			return b;
 		}
 
 		static RectTransform Leaf (string name, GameObject parent, float x, float y)

@@ -42,6 +42,8 @@ namespace GameHost
 			switch (p [0]) {
 			case "click":
 				Click (p [1], p.Length > 2 ? string.Join (" ", p.Skip (2)) : null);
+				// Two frames: a scene the click loads is built at the end of the first and started in the second.
+				UnityEngine.Host.Frame (Frame);
 				UnityEngine.Host.Frame (Frame);
 				break;
 			case "press":

@@ -13,6 +13,14 @@ namespace GameHost
 		public static void RegisterAll ()
 		{
 			UnityEngine.Host.RegisterScene ("Home", Home);
+			UnityEngine.Host.RegisterScene ("ChoseLevel", ChoseLevel);
+			UnityEngine.Host.RegisterScene ("Loading", Loading);
+			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexTrapItem", TrapItem);
+			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexCatchItem", CatchItem);
+			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexFoodItem", FoodItem);
+			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexToolItem", ToolItem);
+			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexTinengItem", TinengItem);
+			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexTaskItem", TaskItem);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/HomeMusic", HomeMusic);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IOSManager", () => Obj ("IOSManager").AddComponent<IOSManager> ().gameObject);
 		}
