@@ -421,8 +421,8 @@ public class HealthManager : MonoBehaviour {
 			eatShiwuEnery += enery;
 			eatTiliEnery += enery / 2;
 		} else {
-			eatShiwuEnery = shiwuNumMax - myShiwuNum;
 			float moreEnery = enery - shiwuNumMax + myShiwuNum + eatShiwuEnery;
+			eatShiwuEnery = shiwuNumMax - myShiwuNum;
 			eatTiliEnery = moreEnery * 2 + enery / 2;
 		}
 		eatWaterEnery += water;

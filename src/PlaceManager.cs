@@ -852,16 +852,13 @@ public class PlaceManager : MonoBehaviour
         {
             text2 = text2 + "ToolGong:" + ToolManager.instance.toolGong.num + ",";
         }
-        // If no tool qualifies, the old PlayerTool value is not overwritten, so tools from an
-        // earlier save can come back on load.
-        if (!string.Empty.Equals(text2))
+        // Written even when no tool qualifies (an empty list), so tools used up since an earlier
+        // save do not come back on load.
+        text2 = text2.TrimEnd(new char[]
         {
-            text2 = text2.TrimEnd(new char[]
-            {
-                ','
-            });
-            PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel, text2);
-        }
+            ','
+        });
+        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel, text2);
         PrefsUtil.SetGameLevelDay(GameData.gameLevel, HealthManager.instance.dayNum);
         string val3 = string.Concat(new object[]
         {

@@ -70,6 +70,11 @@ public class PlaceUtil : MonoBehaviour {
             // The tag is the entry's index, so reordering the level data changes which saved
             // record matches which object.
             param.wpTag = "tag_" + i;
+            // Sea and swamp water are placed once, when the level starts, and never filed into
+            // the grid, so a rebuild after a save does not show them twice.
+            if(!initBird && PlaceConstants.alwaysShow.Contains(values[0])){
+                continue;
+            }
             if(initBird && PlaceConstants.alwaysShow.Contains(values[0])){
                 GameObject obj = PrefabUtil.ProducePrefab(param.prefabName);
                 obj.GetComponent<BaseWupi>().wpType = param.wpType;
@@ -92,6 +97,8 @@ public class PlaceUtil : MonoBehaviour {
         // only once, because later runs see hasInit as true.
         if(!hasInit){
             SqliteUtil.InitSaveLevelData(GameData.gameLevel, datas);
+            // The level counts as played from its first visit (status 1).
+            PrefsUtil.SetLevelStatus(GameData.gameLevel, 1);
             HandWupingManager.instance.AddHandThing(Wuping.Shiban, 2);
             HandWupingManager.instance.AddHandThing(Wuping.BigLeaf, 1);
         }else{
