@@ -156,7 +156,7 @@ public class PeoplePlayer : MonoBehaviour {
 
 	void Update () {
 		// The hand torch shows while the torch slot is in hand and lit.
-		if (huobaObj != null && ToolManager.instance != null) {
+		if (huobaObj != null && ToolManager.instance != null && ToolManager.instance.toolHuoba != null) {
 			bool fire = ToolManager.instance.toolHuoba.IfHuobaFire();
 			if (huobaObj.activeSelf != fire) {
 				huobaObj.SetActive(fire);
@@ -165,6 +165,16 @@ public class PeoplePlayer : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
+		// An aim whose button went away (hidden or released without a throw) is cancelled, or the
+		// player would stay unable to move.
+		if (isShooting && (OnShootStayPressed.instance == null || !OnShootStayPressed.instance.isDown
+				|| !OnShootStayPressed.instance.isActiveAndEnabled)) {
+			if (PeopleActionTail.instance != null) {
+				PeopleActionTail.instance.ResetShoot();
+			}
+			ToResetShoot();
+			ToResetShootFaceRight();
+		}
 		Move();
 		CutHealthOutside();
 	}
@@ -503,7 +513,8 @@ public class PeoplePlayer : MonoBehaviour {
 		if (isDrinking || DoingSomething()) {
 			return;
 		}
-		if (!intoWater) {
+		// Only pond water can be drunk.
+		if (!intoWater || waterType != 0) {
 			return;
 		}
 		// The tutorial's drink step must work even when water is nearly full.
@@ -633,24 +644,23 @@ public class PeoplePlayer : MonoBehaviour {
 		}
 		CostOneWuping(wp);
 		HealthManager.instance.AddShiwuEnery(food, water, health, eatTime);
-		// 记录营养
-		bool meat = Constants.meatFood.Contains(wp);
-		bool fruit = Constants.fruitFood.Contains(wp);
-		bool co3 = Constants.co3Food.Contains(wp);
-		if (meat) {
-			PlaceManager.instance.AddFoodHistory(0, food);
-			TaskManager.instance.CheckEatMeat(1);
+		if (GameData.gameLevel > 0) {
+			// 记录营养: a dish may count for several groups.
+			if (Constants.meatFood.Contains(wp)) {
+				PlaceManager.instance.AddFoodHistory(0, food);
+				TaskManager.instance.CheckEatMeat(1);
+			}
+			if (Constants.fruitFood.Contains(wp)) {
+				PlaceManager.instance.AddFoodHistory(1, food);
+				TaskManager.instance.CheckEatFruit(1);
+			}
+			if (Constants.co3Food.Contains(wp)) {
+				PlaceManager.instance.AddFoodHistory(2, food);
+				TaskManager.instance.CheckEatCo3(1);
+			}
+			TaskManager.instance.CheckEatSomeThing(wp, 1);
+			TaskManager.instance.CheckTrustShiwu((int)food);
 		}
-		if (fruit) {
-			PlaceManager.instance.AddFoodHistory(1, food);
-			TaskManager.instance.CheckEatFruit(1);
-		}
-		if (co3) {
-			PlaceManager.instance.AddFoodHistory(2, food);
-			TaskManager.instance.CheckEatCo3(1);
-		}
-		TaskManager.instance.CheckEatSomeThing(wp, 1);
-		TaskManager.instance.CheckTrustShiwu((int)food);
 		StartUseWuping(wp, ActionUse, "DoEat");
 		peopleSound.PlayEatAudio();
 		//教学吃青蛙肉
@@ -694,7 +704,9 @@ public class PeoplePlayer : MonoBehaviour {
 		if (fire != null) {
 			fire.HideCookThing();
 		}
-		DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.FireCook);
+		if (GameData.gameLevel > 0) {
+			DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.FireCook);
+		}
 		usingWuping = false;
 		ToIdle();
 	}
@@ -846,8 +858,11 @@ public class PeoplePlayer : MonoBehaviour {
 				if (fire != null) {
 					fire.HideCookThing();
 				}
-				DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.FireCook);
-				if (Wuping.CookHaixianDacan.Equals(wp)) {
+				if (GameData.gameLevel > 0) {
+					DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.FireCook);
+				}
+				// The seafood dinner ends its hidden task.
+				if (GameData.gameLevel > 0 && Wuping.CookHaixianDacan.Equals(wp)) {
 					HideTaskManager.instance.SetTaskToEnd(HideTask.CookHaixianDacan, 2);
 				}
 			}
@@ -1047,7 +1062,7 @@ public class PeoplePlayer : MonoBehaviour {
 	public void ToPickUp (GameObject obj, SpriteRenderer pickSprite, float useSize) {
 		// Its old place leaves the map grid; SureToPut adds the new one.
 		BaseWupi wupi = obj.GetComponent<BaseWupi>();
-		if (wupi != null) {
+		if (wupi != null && GameData.gameLevel > 0) {
 			PlaceManager.instance.RemoveMoveData(wupi.nameTag, obj.transform.position);
 		}
 		lastCarryObj = obj;

@@ -318,9 +318,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// What a scene file gives a field that a recipe leaves null: the scene's own component of that type
-		/// when there is one, otherwise a child object holding it (GameObject fields: an inactive child).
-		/// Null arrays become empty.
+		/// What a scene file gives a field that a recipe leaves null: for a game script's type, the scene's own
+		/// component of that type; for an engine type (Text, Image, Transform...), a child object holding it
+		/// (GameObject fields: an inactive child). Null arrays become empty.
 		/// </summary>
 		static void Wire (GameObject go, List<GameObject> scope)
 		{
@@ -337,8 +337,10 @@ namespace UnityEngine
 						f.SetValue (c, child);
 					} else if (typeof (Component).IsAssignableFrom (ft) && !ft.IsAbstract) {
 						Component found = null;
-						foreach (GameObject o in scope) { found = o.GetComponent (ft); if (found != null) break; }
-						if (found == null && ft.Assembly == typeof (Host).Assembly) found = NewChild (go, f.Name).AddComponent (ft);
+						bool engineType = ft.Assembly == typeof (Host).Assembly;
+						if (!engineType)
+							foreach (GameObject o in scope) { found = o.GetComponent (ft); if (found != null) break; }
+						if (found == null && engineType) found = NewChild (go, f.Name).AddComponent (ft);
 						if (found != null) f.SetValue (c, found);
 					} else if (typeof (Object).IsAssignableFrom (ft) && !typeof (Component).IsAssignableFrom (ft) && ft != typeof (Object)) {
 						f.SetValue (c, Resources.Placeholder (ft, go.name + "/" + f.Name));
