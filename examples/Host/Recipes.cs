@@ -15,6 +15,7 @@ namespace GameHost
 			UnityEngine.Host.RegisterScene ("Home", Home);
 			UnityEngine.Host.RegisterScene ("ChoseLevel", ChoseLevel);
 			UnityEngine.Host.RegisterScene ("Loading", Loading);
+			UnityEngine.Host.RegisterScene ("GamePlay", GamePlay);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexTrapItem", TrapItem);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexCatchItem", CatchItem);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexFoodItem", FoodItem);
@@ -23,6 +24,7 @@ namespace GameHost
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexTaskItem", TaskItem);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/HomeMusic", HomeMusic);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IOSManager", () => Obj ("IOSManager").AddComponent<IOSManager> ().gameObject);
+			RegisterWorldPrefabs ();
 		}
 
 		// ---- building blocks ----
