@@ -50,13 +50,6 @@ namespace UnityEngine
 			if (original is Component) return copy.GetComponent (original.GetType ());
 			return copy;
 		}
-		public static T Instantiate<T> (T original) where T : Object { return (T)Instantiate ((Object)original); }
-		public static T FindObjectOfType<T> () where T : Object
-		{
-			foreach (GameObject go in Host.AllObjects ())
-				if (go.activeInHierarchy) { T c = go.GetComponent<T> (); if (c != null) return c; }
-			return null;
-		}
 	}
 
 	public sealed class GameObject : Object
