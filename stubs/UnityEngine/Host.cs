@@ -144,6 +144,8 @@ namespace UnityEngine
 		/// <summary>Runs one frame of dt seconds of real time.</summary>
 		public static void Frame (float dt)
 		{
+			// While a request is on its way, a frame takes its real time, as in a player.
+			if (WWW.pending > 0) System.Threading.Thread.Sleep ((int)(dt * 1000f));
 			frameCount++;
 			Time.BeginFrame (dt);
 			MonoBehaviour[] live = LiveBehaviours ();

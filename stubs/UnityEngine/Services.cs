@@ -34,6 +34,8 @@ namespace UnityEngine
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
+		/// <summary>Requests still on their way; while any is, frames take real time (Host.Frame).</summary>
+		internal static int pending;
 		volatile bool done;
 		string err, body;
 		public string url { get; private set; }
@@ -43,6 +45,7 @@ namespace UnityEngine
 		{
 			this.url = Rewrite (url);
 			HttpContent content = form == null ? null : new FormUrlEncodedContent (form.fields);
+			System.Threading.Interlocked.Increment (ref pending);
 			System.Threading.Tasks.Task.Run (async () => {
 				try {
 					HttpResponseMessage r = form == null ? await client.GetAsync (this.url) : await client.PostAsync (this.url, content);
@@ -52,6 +55,7 @@ namespace UnityEngine
 					err = e.Message;
 				}
 				done = true;
+				System.Threading.Interlocked.Decrement (ref pending);
 			});
 		}
 
