@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class Sprite : Object { }
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Material : Object { }
 
 	public sealed class AudioClip : Object
@@ -36,7 +35,6 @@ namespace UnityEngine
 		}
 		public void Play () { startedAt = Time.unscaledTime; }
 		public void Stop () { startedAt = -1f; }
-		public void Pause () { startedAt = -1f; }
 	}
 
 	public sealed class Animator : Behaviour
@@ -45,13 +43,10 @@ namespace UnityEngine
 		public static int StringToHash (string name) { return name.GetHashCode (); }
 		public void SetBool (string name, bool value) { parameters [StringToHash (name)] = value; }
 		public void SetBool (int id, bool value) { parameters [id] = value; }
-		public bool GetBool (string name) { return GetBool (StringToHash (name)); }
-		public bool GetBool (int id) { object v; return parameters.TryGetValue (id, out v) && v is bool && (bool)v; }
 		public void SetFloat (string name, float value) { parameters [StringToHash (name)] = value; }
 		public void SetFloat (int id, float value) { parameters [id] = value; }
 		public float GetFloat (string name) { return GetFloat (StringToHash (name)); }
 		public float GetFloat (int id) { object v; return parameters.TryGetValue (id, out v) && v is float ? (float)v : 0f; }
-		public void SetTrigger (string name) { parameters [StringToHash (name)] = true; }
 	}
 
 	public class Renderer : Component
@@ -59,14 +54,12 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingOrder { get; set; }
-		public Material material { get; set; }
 	}
 
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
 	}
 
 	public sealed class MeshRenderer : Renderer { }
@@ -74,7 +67,6 @@ namespace UnityEngine
 	public sealed class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[0];
-		public int positionCount { get { return positions.Length; } set { Array.Resize (ref positions, value); } }
 		public void SetPositions (Vector3[] p) { positions = (Vector3[])p.Clone (); }
 	}
 
@@ -82,7 +74,6 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
 	}
 
 	// The legacy particle system (ParticleEmitter, EllipsoidParticleEmitter, ParticleRenderer), as state.
@@ -102,7 +93,6 @@ namespace UnityEngine
 	{
 		public Color backgroundColor { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; } = true;
 
 		public static Camera main {
 			get {

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get { return (int)Host.frameCount; } }
 
 		internal static void BeginFrame (float dt)
 		{
@@ -91,19 +90,12 @@ namespace UnityEngine
 
 		public static bool HasKey (string key) { return Values.ContainsKey (key); }
 		public static void DeleteKey (string key) { if (Values.Remove (key)) Save (); }
-		public static void DeleteAll () { Values.Clear (); Save (); }
 		public static void SetInt (string key, int value) { Set (key, "i:" + value.ToString (CultureInfo.InvariantCulture)); }
-		public static void SetFloat (string key, float value) { Set (key, "f:" + value.ToString ("R", CultureInfo.InvariantCulture)); }
 		public static void SetString (string key, string value) { Set (key, "s:" + value); }
 		public static int GetInt (string key, int defaultValue = 0)
 		{
 			string v; int r;
 			return Values.TryGetValue (key, out v) && v.StartsWith ("i:") && int.TryParse (v.Substring (2), NumberStyles.Integer, CultureInfo.InvariantCulture, out r) ? r : defaultValue;
-		}
-		public static float GetFloat (string key, float defaultValue = 0f)
-		{
-			string v; float r;
-			return Values.TryGetValue (key, out v) && v.StartsWith ("f:") && float.TryParse (v.Substring (2), NumberStyles.Float, CultureInfo.InvariantCulture, out r) ? r : defaultValue;
 		}
 		public static string GetString (string key, string defaultValue = "")
 		{

@@ -69,10 +69,6 @@ namespace UnityEngine
 			AddInternal (new Transform ());
 			Host.Register (this);
 		}
-		public GameObject (string name, params Type[] components) : this (name)
-		{
-			foreach (Type t in components) AddComponent (t);
-		}
 
 		public Transform transform { get { return (Transform)components [0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -230,8 +226,6 @@ namespace UnityEngine
 			foreach (Coroutine c in routines) c.done = true;
 			routines.Clear ();
 		}
-		public void Invoke (string methodName, float time) { Host.Call (this, methodName, null); }
-		public static void print (object message) { Debug.Log (message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -254,7 +248,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler (value); } }
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale (parentT.lossyScale, localScl); } }
 
 		public Vector3 position {
@@ -265,7 +258,6 @@ namespace UnityEngine
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
 			set { localRot = parentT == null ? value : Quaternion.Inverse (parentT.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
 		public Vector3 InverseTransformPoint (Vector3 p)
@@ -309,7 +301,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public void Translate (Vector3 d) { position = position + d; }
 	}
 
 	public sealed class RectTransform : Transform
@@ -317,10 +308,6 @@ namespace UnityEngine
 		public Vector2 anchoredPosition { get; set; }
 		public Vector2 sizeDelta { get; set; }
 		public Vector2 offsetMax { get; set; }
-		public Vector2 offsetMin { get; set; }
-		public Vector2 anchorMin { get; set; }
-		public Vector2 anchorMax { get; set; }
-		public Vector2 pivot { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Field)]

@@ -65,13 +65,11 @@ namespace UnityEngine
 			else if (mode == ForceMode.VelocityChange) velocity = velocity + force;
 			else velocity = velocity + force * (mode == ForceMode.Force ? Time.fixedDeltaTime / mass : Time.fixedDeltaTime);
 		}
-		public void AddForce (Vector3 force) { AddForce (force, ForceMode.Force); }
 	}
 
 	public class Collision
 	{
 		internal Collider other;
-		public Collider collider { get { return other; } }
 		public GameObject gameObject { get { return other.gameObject; } }
 		public Transform transform { get { return other.transform; } }
 	}

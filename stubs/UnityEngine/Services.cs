@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		internal List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>> ();
 		public void AddField (string fieldName, string value) { fields.Add (new KeyValuePair<string, string> (fieldName, value)); }
-		public void AddField (string fieldName, int i) { AddField (fieldName, i.ToString ()); }
 	}
 
 	/// <summary>Sends its request for real, in the background; a yield on it waits until it is done.</summary>
@@ -40,7 +39,6 @@ namespace UnityEngine
 		string err, body;
 		public string url { get; private set; }
 
-		public WWW (string url) : this (url, null) { }
 		public WWW (string url, WWWForm form)
 		{
 			this.url = Rewrite (url);
@@ -78,7 +76,6 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject () { }
-		public AndroidJavaObject (string className, params object[] args) { }
 		public void Call (string methodName, params object[] args) { }
 		public ReturnType Call<ReturnType> (string methodName, params object[] args) { return default (ReturnType); }
 		public FieldType GetStatic<FieldType> (string fieldName)

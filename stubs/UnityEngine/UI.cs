@@ -9,7 +9,6 @@ namespace UnityEngine.EventSystems
 	{
 		public Vector2 position { get; set; }
 		public Camera enterEventCamera { get { return null; } }
-		public Camera pressEventCamera { get { return null; } }
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown (PointerEventData eventData); }
@@ -51,11 +50,6 @@ namespace UnityEngine.UI
 		public Vector2 normalizedPosition { get; set; }
 	}
 
-	public class Button : Selectable { }
-	public class Selectable : UIBehaviour
-	{
-		public bool interactable { get; set; } = true;
-	}
 }
 
 namespace UnityEngine
