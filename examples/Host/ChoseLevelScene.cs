@@ -292,23 +292,16 @@ namespace GameHost
 					b.backImage = big.AddComponent<Image> ();
 					b.numText = Label ("Num", big, "");
 					b.introText = Label ("Intro", big, "");
-					b.goldObj = Reward ("Gold", big);
-					b.shiwuObj = Reward ("Food", big);
-					b.waterObj = Reward ("Water", big);
-					b.tiliObj = Reward ("Stamina", big);
-					b.healthObj = Reward ("Health", big);
+					b.goldObj = Badge ("Gold", big, out _);
+					b.shiwuObj = Badge ("Food", big, out _);
+					b.waterObj = Badge ("Water", big, out _);
+					b.tiliObj = Badge ("Stamina", big, out _);
+					b.healthObj = Badge ("Health", big, out _);
 					b.stars = new GameObject[5];
 					for (int i = 0; i < 5; i++) b.stars [i] = Label ("Star" + i, big, "★", false).gameObject;
 				});
 			});
 			return item;
-		}
-
-		static GameObject Reward (string name, GameObject parent)
-		{
-			GameObject r = Picture (name, parent, false).gameObject;
-			Label ("Num", r, "");
-			return r;
 		}
 
 		/// <summary>Loading: the level's tip, title, day and map, and the animated "Loading" text.</summary>

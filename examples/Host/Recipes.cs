@@ -60,6 +60,14 @@ namespace GameHost
 			return Ui (name, parent, active).AddComponent<Image> ();
 		}
 
+		/// <summary>A hidden picture with a number label (a reward or stat badge).</summary>
+		static GameObject Badge (string name, GameObject parent, out Text num)
+		{
+			GameObject b = Picture (name, parent, false).gameObject;
+			num = Label ("Num", b, "");
+			return b;
+		}
+
 		static T With<T> (T c, Action<T> set) { set (c); return c; }
 
 		static GameObject MainCamera ()

@@ -953,13 +953,6 @@ namespace GameHost
 				return item;
 			}
 
-			static GameObject Badge (string name, GameObject parent, out Text num)
-			{
-				GameObject b = Picture (name, parent, false).gameObject;
-				num = Label ("Num", b, "");
-				return b;
-			}
-
 			internal static GameObject MapIcon ()
 			{
 				GameObject icon = Ui ("ItemShowIcon");
