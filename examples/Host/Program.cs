@@ -114,7 +114,7 @@ namespace GameHost
 			return best;
 		}
 
-		/// <summary>Prints the scene's name and the text of every active Text (with its alpha when faded).</summary>
+		/// <summary>Prints the scene's name, the text of every active Text (with its alpha when faded) and the world buttons on screen.</summary>
 		public static void Show ()
 		{
 			Console.WriteLine ("[scene " + UnityEngine.Host.sceneName + "]");
@@ -123,6 +123,15 @@ namespace GameHost
 					if (!t.enabled || string.IsNullOrEmpty (t.text)) continue;
 					string fade = t.color.a < 0.99f ? string.Format (CultureInfo.InvariantCulture, "  (alpha {0:0.##})", t.color.a) : "";
 					Console.WriteLine ("  " + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text.Replace ("\n", " / ") + fade);
+				}
+			// The world buttons on screen (PlayerBeHidden's taps), with the point a `mouse` command taps.
+			Camera cam = Camera.main;
+			int buttonLayer = LayerMask.NameToLayer (Layers.Button);
+			if (cam != null)
+				foreach (GameObject b in UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy && g.layer == buttonLayer)) {
+					Vector3 s = cam.WorldToScreenPoint (b.transform.position);
+					if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
+					Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}/{1}: mouse {2:0} {3:0}", b.transform.parent.parent.name, b.name, s.x, s.y));
 				}
 		}
 	}

@@ -119,9 +119,13 @@ namespace UnityEngine
 			return transform.position + transform.rotation * l;
 		}
 
+		/// <summary>
+		/// The view is orthographic and sees what lies just behind the camera plane too (the game's camera follows
+		/// one unit above the player, level with the world buttons), so a ray starts 20 units back.
+		/// </summary>
 		public Ray ScreenPointToRay (Vector3 s)
 		{
-			return new Ray (ScreenToWorldPoint (new Vector3 (s.x, s.y, 0f)), transform.rotation * new Vector3 (0, 0, 1));
+			return new Ray (ScreenToWorldPoint (new Vector3 (s.x, s.y, -20f)), transform.rotation * new Vector3 (0, 0, 1));
 		}
 	}
 }
