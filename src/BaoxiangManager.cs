@@ -92,6 +92,11 @@ public class BaoxiangManager : MonoBehaviour
                         items[i].SetItemValue(totalList[index], 1);
                         totalNum++;
                     }
+                    else
+                    {
+                        // The missed slot shows nothing (it may still hold an earlier chest's item).
+                        items[i].gameObject.SetActive(false);
+                    }
                 }
                 else if (Constants.homeMeats.Contains(totalList[index]) || Constants.otherPuts.ContainsKey(totalList[index]))
                 {

@@ -1076,7 +1076,11 @@ public class BaseTrapWupi : BaseWupi
                     }
                 }
             }
-            ShowThingsInTrap();
+            // As on the daily path: a trap without display slots has nothing to draw.
+            if (catchInWupings.Length > 0)
+            {
+                ShowThingsInTrap();
+            }
         }
         MapManager.instance.BuildNewItemShowIcon("trap_" + transform.GetHashCode(), transform.position, 1, BuildUtil.GetWupingSprite(trapType));
     }

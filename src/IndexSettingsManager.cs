@@ -52,11 +52,12 @@ public class IndexSettingsManager : BaseIndex
             settingContent.SetActive(true);
             return;
         }
+        // Shown first: the language buttons' texts are looked up below, and only shown ones are found.
+        settingContent.SetActive(true);
         CheckLangeStatus();
         CheckAutoSaveFinishTaskStatus();
         CheckAutoSaveOverNightStatus();
         ResetLangContext();
-        settingContent.SetActive(true);
         hasOpen = true;
         // The language row and its divider are hidden right after the first render, so the
         // language choice cannot be made from this panel through the UI.

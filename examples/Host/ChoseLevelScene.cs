@@ -8,7 +8,7 @@ namespace GameHost
 		/// <summary>
 		/// ChoseLevel: the header, a tile for each level 0-4, the nine panels and the hint banner. Panels that look up
 		/// children before they show themselves (trap and task guides, the settings content) sit in the mask, which
-		/// SelectManager shows first; the others start hidden.
+		/// SelectManager shows first; the others start hidden, and so does the settings content, which its panel shows.
 		/// </summary>
 		static void ChoseLevel ()
 		{
@@ -57,7 +57,7 @@ namespace GameHost
 				s.foodIndex = GuidePanel<IndexFood> ("FoodIndex", canvas);
 				s.tinengIndex = GuidePanel<IndexTineng> ("TinengIndex", canvas);
 				s.taskIndex = With (GuidePanel<IndexTask> ("TaskIndex", mengban), p => p.gameObject.SetActive (true));
-				s.settingsIndex = SettingsPanel (canvas, mengban, false);
+				s.settingsIndex = With (SettingsPanel (canvas, mengban, false), p => p.settingContent.SetActive (false));
 				s.sceneDetailIndex = DetailPanel (canvas);
 				s.rechargeIndex = RechargePanel (canvas, true);
 			});

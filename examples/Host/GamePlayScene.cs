@@ -35,9 +35,10 @@ namespace GameHost
 				h.handWupingList = Ui ("Pack", hand, false);
 				h.wupingNumText2 = Label ("PackNum", h.handWupingList, "");
 				h.gridParent = Ui ("Grid", h.handWupingList).transform;
-				h.lookShiwuBtn = Tab ("FoodTab", h.handWupingList);
-				h.lookTrapBtn = Tab ("TrapTab", h.handWupingList);
-				h.lookOtherBtn = Tab ("OtherTab", h.handWupingList);
+				// The filter tabs are recoloured before the list is shown, so they sit outside it.
+				h.lookShiwuBtn = Tab ("FoodTab", hand);
+				h.lookTrapBtn = Tab ("TrapTab", hand);
+				h.lookOtherBtn = Tab ("OtherTab", hand);
 			});
 
 			GameObject store = Ui ("StoreWupingManager", canvas);
@@ -176,6 +177,7 @@ namespace GameHost
 			});
 
 			RechargePanel (canvas, false);
+			PackAndChest (canvas, player);
 		}
 
 		/// <summary>A pack or store tab: an image with a label.</summary>

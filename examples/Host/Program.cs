@@ -58,9 +58,19 @@ namespace GameHost
 				break;
 			case "mouse":
 				Vector3 at = new Vector3 (F (p [1]), F (p [2]), 0f);
+				Vector3 by = p.Length > 5 ? new Vector3 (F (p [4]), F (p [5]), 0f) : Vector3.zero;
 				UnityEngine.Host.SetMouse (at, true);
-				UnityEngine.Host.Run (F (p [3]));
-				UnityEngine.Host.SetMouse (at, false);
+				if (by == Vector3.zero) {
+					UnityEngine.Host.Run (F (p [3]));
+				} else {
+					// Dragged by (dx, dy) pixels while held (moving a thing being put down).
+					int n = Math.Max (1, (int)Math.Round (F (p [3]) / Frame));
+					for (int i = 1; i <= n; i++) {
+						UnityEngine.Host.Frame (Frame);
+						UnityEngine.Host.SetMouse (at + by * ((float)i / n), true);
+					}
+				}
+				UnityEngine.Host.SetMouse (at + by, false);
 				UnityEngine.Host.Frame (Frame);
 				break;
 			case "wait":

@@ -120,7 +120,8 @@ namespace GameHost
 			World.Add ("Prefab/HideTask/ChuanSanjiaFindThing", () => World.Pangolin (false));
 			World.Add ("Prefab/HideTask/HideTaskFengmi", () => World.Hive ());
 
-			// 陷阱 traps (Constants.traps): catch slots are one more than catchMax, since one roll can add 2
+			// 陷阱 traps (Constants.traps): water traps show their catch in slots, one more than catchMax since one roll
+			// can add 2; land traps show a catch by springing (trapAfter) and have no slots
 			var traps = new (Wuping wp, bool inWater, int catchMax)[] {
 				(Wuping.SmallWaterTrap, true, 2), (Wuping.BigWaterTrap, true, 4), (Wuping.XiaTrap, true, 3),
 				(Wuping.SmallBirdTrap, false, 1), (Wuping.BigBirdTrap, false, 1), (Wuping.StoneTrap, false, 1),
@@ -208,7 +209,7 @@ namespace GameHost
 			/// A container of world buttons above the object: one trigger box each on the Button layer, tapped by name
 			/// (PlayerBeHidden), side by side.
 			/// </summary>
-			static GameObject Buttons (GameObject parent, string container, bool active, params string[] names)
+			internal static GameObject Buttons (GameObject parent, string container, bool active, params string[] names)
 			{
 				GameObject box = Obj (container, parent, active);
 				box.transform.localPosition = new Vector3 (0f, 2f, 1f);
@@ -752,7 +753,7 @@ namespace GameHost
 				SpriteRenderer before = Art ("Before", root);
 				SpriteRenderer after = Art ("After", root, false);
 				SpriteRenderer broken = Art ("Broken", root, false);
-				SpriteRenderer[] slots = new SpriteRenderer[catchMax + 1];
+				SpriteRenderer[] slots = new SpriteRenderer[inWater ? catchMax + 1 : 0];
 				for (int i = 0; i < slots.Length; i++) slots [i] = Art ("Catch" + i, root, false);
 				GameObject buttons = Buttons (root, "buttons", false, "LookTrapBtn", "GiveUpTrapBtn");
 				GameObject brokenButtons = Buttons (root, "brokenButtons", false, "BrokenTrapBtn");

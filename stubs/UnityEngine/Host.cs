@@ -322,7 +322,7 @@ namespace UnityEngine
 		/// <summary>
 		/// What a scene file gives a field that a recipe leaves null: for a game script's type, the scene's own
 		/// component of that type; for an engine type (Text, Image, Transform...), a child object holding it
-		/// (GameObject fields: an inactive child). Null arrays become empty.
+		/// (GameObject fields: an inactive child). Null arrays and strings become empty, as Unity serialises them.
 		/// </summary>
 		static void Wire (GameObject go, List<GameObject> scope)
 		{
@@ -331,7 +331,9 @@ namespace UnityEngine
 				foreach (FieldInfo f in Cloner.Fields (c.GetType ())) {
 					if (!f.IsPublic || f.GetValue (c) != null) continue;
 					Type ft = f.FieldType;
-					if (ft.IsArray && typeof (Object).IsAssignableFrom (ft.GetElementType ())) {
+					if (ft == typeof (string)) {
+						f.SetValue (c, string.Empty);
+					} else if (ft.IsArray && typeof (Object).IsAssignableFrom (ft.GetElementType ())) {
 						f.SetValue (c, Array.CreateInstance (ft.GetElementType (), 0));
 					} else if (ft == typeof (GameObject)) {
 						GameObject child = NewChild (go, f.Name);
