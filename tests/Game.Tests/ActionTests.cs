@@ -5,20 +5,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GamePlayTests;
 
 namespace Game.Tests
 {
 	/// <summary>Gathering, looking, carrying, breaking down and the pack, on level 1 from the start command's scene.</summary>
 	public class ActionTests
 	{
-		internal static void EnterLevel (int level)
-		{
-			GameData.gameLevel = level;
-			GameData.toGamePlay = true;
-			Play.Load ("GamePlay");
-			Play.Wait (2f);
-		}
-
 		internal static T Nearest<T> (Func<T, bool> which) where T : BaseWupi
 		{
 			Vector3 at = PeoplePlayer.instance.transform.position;
@@ -48,14 +41,6 @@ namespace Game.Tests
 		}
 
 		internal static int Pack (Wuping wp) { return HandWupingManager.instance.GetHandThingNum (wp); }
-
-		static void Hold (KeyCode key, float seconds)
-		{
-			UnityEngine.Host.SetKey (key, true);
-			Play.Wait (seconds);
-			UnityEngine.Host.SetKey (key, false);
-			Play.Wait (0.1f);
-		}
 
 		[Fact]
 		public void GatheringNeedsItsToolCostsStaminaFillsThePackAndLeavesTheThingGathered ()
@@ -95,11 +80,7 @@ namespace Game.Tests
 			StandAt (plant.transform.position + new Vector3 (0f, 0f, -0.8f));
 			Tap (plant.caijiBtn);
 			Play.Wait (2f);
-			Play.Click ("ExitManager.OpenExit");
-			Play.Click ("ExitManager.SaveGame");
-			System.Threading.Thread.Sleep (1500);
-			Play.Wait (4.5f);
-			Play.Click ("ExitManager.ResumeExit");
+			SaveFromMenu ();
 			Hold (KeyCode.A, 12f);
 			Hold (KeyCode.D, 12f);
 			Assert.DoesNotContain (UnityEngine.Host.AllObjects ().Select (g => g.GetComponent<BaseCaijiWupi> ()),

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 using static Game.Tests.ActionTests;
+using static Game.Tests.GamePlayTests;
 
 namespace Game.Tests
 {
