@@ -7,8 +7,8 @@ namespace GameHost
 	{
 		/// <summary>
 		/// ChoseLevel: the header, a tile for each level 0-4, the nine panels and the hint banner. Panels that look up
-		/// children before they show themselves (trap and task guides, the settings content) sit in the mask, which
-		/// SelectManager shows first; the others start hidden, and so does the settings content, which its panel shows.
+		/// children before they show themselves (trap and task guides) sit in the mask, which SelectManager shows first;
+		/// the others start hidden. The settings content sits in the mask too, hidden until its panel shows it.
 		/// </summary>
 		static void ChoseLevel ()
 		{
