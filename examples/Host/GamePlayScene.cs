@@ -35,9 +35,9 @@ namespace GameHost
 				h.handWupingList = Ui ("Pack", hand, false);
 				h.wupingNumText2 = Label ("PackNum", h.handWupingList, "");
 				h.gridParent = Ui ("Grid", h.handWupingList).transform;
-				h.lookShiwuBtn = Tab ("FoodTab", h.handWupingList);
-				h.lookTrapBtn = Tab ("TrapTab", h.handWupingList);
-				h.lookOtherBtn = Tab ("OtherTab", h.handWupingList);
+				h.lookShiwuBtn = Tab ("FoodTab", hand);
+				h.lookTrapBtn = Tab ("TrapTab", hand);
+				h.lookOtherBtn = Tab ("OtherTab", hand);
 			});
 
 			GameObject store = Ui ("StoreWupingManager", canvas);
@@ -45,9 +45,9 @@ namespace GameHost
 				st.storeWupingList = Ui ("Store", store, false);
 				st.storeNumText = Label ("StoreNum", st.storeWupingList, "");
 				st.gridParent = Ui ("Grid", st.storeWupingList).transform;
-				st.lookShiwuBtn = Tab ("FoodTab", st.storeWupingList);
-				st.lookTrapBtn = Tab ("TrapTab", st.storeWupingList);
-				st.lookOtherBtn = Tab ("OtherTab", st.storeWupingList);
+				st.lookShiwuBtn = Tab ("FoodTab", store);
+				st.lookTrapBtn = Tab ("TrapTab", store);
+				st.lookOtherBtn = Tab ("OtherTab", store);
 			});
 
 			GameObject where = Ui ("LookWhereManager", canvas);
@@ -176,9 +176,10 @@ namespace GameHost
 			});
 
 			RechargePanel (canvas, false);
+			BuildMenu (canvas);
 		}
 
-		/// <summary>A pack or store tab: an image with a label.</summary>
+		/// <summary>A pack or store tab: an image with a label; outside its list, which ListItems reaches while still hidden.</summary>
 		static GameObject Tab (string name, GameObject parent)
 		{
 			GameObject tab = Picture (name, parent).gameObject;
