@@ -20,6 +20,11 @@ public class FireManager : MonoBehaviour
         fires.Add(fire);
     }
 
+    public void RemoveFire(FireWupi fire)
+    {
+        fires.Remove(fire);
+    }
+
     public void FastPlay(float leftTime)
     {
         for (int i = 0; i < fires.Count; i++)

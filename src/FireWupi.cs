@@ -510,8 +510,9 @@ public class FireWupi : BaseYingdiWupi
 		});
 		PeoplePlayer.instance.peopleSound.PlayCaijiAudioNoLoop();
 
-		// Destroy takes effect at the end of the frame, so the list removal below still runs.
+		// Destroy takes effect at the end of the frame, so the list removals below still run.
 		GameObject.Destroy(this.gameObject);
+		FireManager.instance.RemoveFire(this);
 		for (int i = 0; i < PlaceManager.instance.mySaveData.Count; i++)
 		{
 			if (PlaceManager.instance.mySaveData[i].GetHashCode() == this.GetHashCode())

@@ -82,7 +82,8 @@ public class GuolvqiWupi : BaseYingdiWupi
 
 	public bool CanGuolvWater()
 	{
-		return true;
+		// A broken filter (more than guolvMaxNum uses) filters no more.
+		return guolvNum <= guolvMaxNum;
 	}
 
 	public void SetFire(bool show)

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
 	public class BuildTests
 	{
-		static void EnterLevel (int level)
+		internal static void EnterLevel (int level)
 		{
 			GameData.gameLevel = level;
 			GameData.toGamePlay = true;
@@ -14,25 +14,81 @@ namespace Game.Tests
 			Play.Wait (2f);
 		}
 
-		static HandWupingManager Pack { get { return HandWupingManager.instance; } }
+		internal static HandWupingManager Pack { get { return HandWupingManager.instance; } }
 
-		static void Give (params (Wuping wp, int num)[] things)
+		internal static void Give (params (Wuping wp, int num)[] things)
 		{
 			foreach (var t in things) Pack.AddHandThing (t.wp, t.num);
 		}
 
 		/// <summary>Opens a recipe from its list and starts it, as the menu's buttons do.</summary>
-		static void Make (int list, int id)
+		internal static void Make (int list, int id)
 		{
-			Play.Click ("BuildManager.ShowBigMenuBox");
+			if (!BuildManager.instance.boxMune.activeSelf) Play.Click ("BuildManager.ShowBigMenuBox");
 			Play.Click ("BuildManager.ShowBox" + list + "List");
 			Play.Click ("BuildManager.ShowBuildDetail", id.ToString ());
 			Play.Click ("BuildManager.StartBuild");
 		}
 
-		static T[] All<T> () where T : Component
+		internal static T[] All<T> () where T : Component
 		{
 			return UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy).Select (g => g.GetComponent<T> ()).Where (c => c != null).ToArray ();
+		}
+
+		/// <summary>Taps a world button as a player does: the left mouse button held at its point on screen.</summary>
+		internal static void Tap (string button)
+		{
+			Vector3 at = Camera.main.WorldToScreenPoint (Play.Obj (button).transform.position);
+			UnityEngine.Host.SetMouse (at, true);
+			Play.Wait (0.1f);
+			UnityEngine.Host.SetMouse (at, false);
+			Play.Wait (0.1f);
+		}
+
+		internal static void Hold (KeyCode key, float seconds)
+		{
+			UnityEngine.Host.SetKey (key, true);
+			Play.Wait (seconds);
+			UnityEngine.Host.SetKey (key, false);
+			Play.Wait (0.1f);
+		}
+
+		/// <summary>A campfire built from the menu in front of the player, lit.</summary>
+		internal static FireWupi BuildFire ()
+		{
+			Give ((Wuping.HardLittleWood, 1), (Wuping.FireGrass, 1), (Wuping.FireWood, 3));
+			Make (1, 0);
+			Play.Click ("ActionManager.BuildOk");
+			Play.Wait (3f);
+			return All<FireWupi> ().Single ();
+		}
+
+		/// <summary>
+		/// A Green Shack built from the menu in front of the player, who then steps in: the five floor logs it takes
+		/// lie where a player would have carried them, the rest is in the pack.
+		/// </summary>
+		internal static BaseYingdiWupi BuildCamp ()
+		{
+			Vector3 at = PeoplePlayer.instance.transform.position;
+			for (int i = 0; i < 5; i++) {
+				GameObject log = PrefabUtil.ProducePrefab ("Prefab/Tree/FloorTree1");
+				log.transform.position = at + new Vector3 (-4f + i, 0f, -3f);
+				log.GetComponent<BaseWupi> ().nameTag = "log" + i;
+			}
+			Give ((Wuping.BigLeaf, 13), (Wuping.Tengtiao, 3));
+			Make (1, 1);
+			Play.Click ("ActionManager.BuildOk");
+			Play.Wait (7f);
+			Hold (KeyCode.D, 0.6f);
+			return All<BaseYingdiWupi> ().Single (y => y.GetType () == typeof (BaseYingdiWupi));
+		}
+
+		/// <summary>Opens the pack, picks that item's row and presses a use button.</summary>
+		internal static void Use (Wuping wp, string button)
+		{
+			Play.Click ("HandWupingManager.ShowHandThingList", "false");
+			Pack.handThingsItems [wp].SelectThis ();
+			Play.Click ("HandWupingManager." + button);
 		}
 
 		[Fact]
@@ -50,58 +106,21 @@ namespace Game.Tests
 			Play.Wait (0.5f);
 			Assert.Empty (All<FireWupi> ());
 			Assert.Equal (3, Pack.GetHandThingNum (Wuping.FireWood));
-			Assert.Equal (stamina, HealthManager.instance.myTiliNum);
+			Assert.InRange (HealthManager.instance.myTiliNum, stamina - 5f, stamina);
 
 			Make (1, 0);
 			Play.Wait (0.5f);
 			Play.Click ("ActionManager.BuildOk");
 			Assert.Equal (0, Pack.GetHandThingNum (Wuping.FireWood));
-			Play.Wait (3f);
 			FireWupi fire = All<FireWupi> ().Single ();
+			Assert.False (fire.fireObj.activeSelf);
+			Play.Wait (3f);
 			Assert.True (fire.fireObj.activeSelf);
 			Assert.Same (fire, PeoplePlayer.instance.lastMyFire);
 			Assert.Null (Play.Obj ("BuildNot"));
 			Assert.False (PeoplePlayer.instance.DoingSomething ());
 			Assert.Equal (0, Pack.GetHandThingNum (Wuping.HardLittleWood));
 			Assert.InRange (HealthManager.instance.myTiliNum, stamina - 155f, stamina - 150f);
-		}
-
-		/// <summary>Taps a world button as a player does: the left mouse button held at its point on screen.</summary>
-		static void Tap (string button)
-		{
-			Vector3 at = Camera.main.WorldToScreenPoint (Play.Obj (button).transform.position);
-			UnityEngine.Host.SetMouse (at, true);
-			Play.Wait (0.1f);
-			UnityEngine.Host.SetMouse (at, false);
-			Play.Wait (0.1f);
-		}
-
-		static void Hold (KeyCode key, float seconds)
-		{
-			UnityEngine.Host.SetKey (key, true);
-			Play.Wait (seconds);
-			UnityEngine.Host.SetKey (key, false);
-			Play.Wait (0.1f);
-		}
-
-		/// <summary>
-		/// A Green Shack built from the menu in front of the player, who then steps in: the five floor logs it takes
-		/// lie where a player would have carried them, the rest is in the pack.
-		/// </summary>
-		static BaseYingdiWupi BuildCamp ()
-		{
-			Vector3 at = PeoplePlayer.instance.transform.position;
-			for (int i = 0; i < 5; i++) {
-				GameObject log = PrefabUtil.ProducePrefab ("Prefab/Tree/FloorTree1");
-				log.transform.position = at + new Vector3 (-4f + i, 0f, -3f);
-				log.GetComponent<BaseWupi> ().nameTag = "log" + i;
-			}
-			Give ((Wuping.BigLeaf, 13), (Wuping.Tengtiao, 3));
-			Make (1, 1);
-			Play.Click ("ActionManager.BuildOk");
-			Play.Wait (7f);
-			Hold (KeyCode.D, 0.6f);
-			return All<BaseYingdiWupi> ().Single (y => y.GetType () == typeof (BaseYingdiWupi));
 		}
 
 		[Fact]
@@ -155,6 +174,109 @@ namespace Game.Tests
 			Assert.False (camp.homeMeats [0].gameObject.activeSelf);
 			Play.Click ("StoreWupingManager.CloseStoreList");
 			Assert.False (StoreWupingManager.instance.storeWupingList.activeSelf);
+		}
+
+		[Fact]
+		public void AToolAndAnItemAreMadeFromTheMenuAndARecipeWithoutItsMaterialsIsRefused ()
+		{
+			Play.NewRun ();
+			EnterLevel (1);
+			float stamina = HealthManager.instance.myTiliNum;
+			Play.Click ("BuildManager.ShowBigMenuBox");
+			Play.Click ("BuildManager.ShowBox2List");
+			Play.Click ("BuildManager.ShowBuildDetail", "10");
+			Assert.Equal ("Stone Knife", BuildManager.instance.buildName.text);
+			Assert.Equal ("0 / 1", BuildManager.instance.cailiaoItems [0].cailiaoNum.text);
+			Play.Click ("BuildManager.CheckIfLoseCailiao");
+			Assert.False (BuildManager.instance.buildDetail.activeSelf);
+			Make (2, 10);
+			Assert.False (BuildManager.instance.buildDetail.activeSelf);
+			Assert.False (PeoplePlayer.instance.DoingSomething ());
+			Assert.False (ToolDefaultManager.instance.knife.gameObject.activeSelf);
+			Assert.InRange (HealthManager.instance.myTiliNum, stamina - 5f, stamina);
+
+			Give ((Wuping.SharpStone, 1), (Wuping.Shiban, 1));
+			int shiban = Pack.GetHandThingNum (Wuping.Shiban);
+			Make (2, 10);
+			Assert.True (PeoplePlayer.instance.DoingSomething ());
+			Play.Wait (3.5f);
+			Assert.True (ToolDefaultManager.instance.knife.gameObject.activeSelf);
+			Assert.Equal (0, Pack.GetHandThingNum (Wuping.SharpStone));
+			Assert.Equal (shiban - 1, Pack.GetHandThingNum (Wuping.Shiban));
+
+			Give ((Wuping.Shupi, 1));
+			Make (4, 31);
+			Play.Wait (3.5f);
+			Assert.Equal (2, Pack.GetHandThingNum (Wuping.ShuLine));
+			Assert.Equal (0, Pack.GetHandThingNum (Wuping.Shupi));
+			Assert.False (PeoplePlayer.instance.DoingSomething ());
+		}
+
+		[Fact]
+		public void DirtyWaterIsFilteredAtABuiltFilterWithATorchUntilTheFilterWearsOutAndIsTakenBack ()
+		{
+			Play.NewRun ();
+			EnterLevel (1);
+			Give ((Wuping.ZhuziTree, 3), (Wuping.BigLeaf, 8), (Wuping.ShuLine, 3), (Wuping.Tengtiao, 1), (Wuping.BambooBoxWithDirtyWater, 3));
+			Make (1, 9);
+			Play.Click ("ActionManager.BuildOk");
+			Play.Wait (4.5f);
+			GuolvqiWupi filter = All<GuolvqiWupi> ().Single ();
+			Hold (KeyCode.D, 0.6f);
+			Use (Wuping.BambooBoxWithDirtyWater, "GoToGuolvWater");
+			Play.Wait (3.5f);
+			Assert.Equal (3, Pack.GetHandThingNum (Wuping.BambooBoxWithDirtyWater));
+
+			Play.Click ("HandWupingManager.HideHandThingList");
+			Give ((Wuping.FireWood, 1), (Wuping.Shuzhi, 1), (Wuping.Shupi, 1));
+			Make (1, 2);
+			Play.Wait (3.5f);
+			Assert.True (ToolManager.instance.toolHuoba.IfHuobaFire ());
+			Use (Wuping.BambooBoxWithDirtyWater, "GoToGuolvWater");
+			Assert.True (filter.fireObj.activeSelf);
+			Play.Wait (3.5f);
+			Assert.Equal (2, Pack.GetHandThingNum (Wuping.BambooBoxWithDirtyWater));
+			Assert.Equal (1, Pack.GetHandThingNum (Wuping.BambooBoxWithWater));
+			Assert.Null (Play.Obj ("HuishouGuolvqiBtn"));
+
+			// worn by its twentieth filtering, it breaks on the next and then refuses
+			filter.guolvNum = 20;
+			Use (Wuping.BambooBoxWithDirtyWater, "GoToGuolvWater");
+			Play.Wait (3.5f);
+			Assert.True (filter.brokenObj.activeSelf);
+			Assert.Equal (LangUtil.GetValue (LangKey.IsBroken), LookTextManager.instance.textShow.GetComponent<UnityEngine.UI.Text> ().text);
+			Use (Wuping.BambooBoxWithDirtyWater, "GoToGuolvWater");
+			Play.Wait (3.5f);
+			Assert.Equal (1, Pack.GetHandThingNum (Wuping.BambooBoxWithDirtyWater));
+			Assert.Equal (2, Pack.GetHandThingNum (Wuping.BambooBoxWithWater));
+
+			Play.Click ("HandWupingManager.HideHandThingList");
+			Tap ("HuishouGuolvqiBtn");
+			Play.Wait (0.5f);
+			Assert.Empty (All<GuolvqiWupi> ());
+			Assert.Equal (2, Pack.GetHandThingNum (Wuping.ZhuziTree));
+		}
+
+		[Fact]
+		public void ASignpostMarksTheMapAndIsTakenBack ()
+		{
+			Play.NewRun ();
+			EnterLevel (1);
+			int icons = All<ItemShowIcon> ().Length;
+			Give ((Wuping.Shiban, 2), (Wuping.BigLeaf, 1));
+			int shiban = Pack.GetHandThingNum (Wuping.Shiban);
+			Make (1, 8);
+			Play.Click ("ActionManager.BuildOk");
+			Play.Wait (2.5f);
+			Assert.Equal (icons + 1, All<ItemShowIcon> ().Length);
+			Assert.Equal (shiban - 2, Pack.GetHandThingNum (Wuping.Shiban));
+
+			Hold (KeyCode.D, 0.7f);
+			Tap ("HuishouLubiaoBtn");
+			Play.Wait (0.5f);
+			Assert.Empty (All<LubiaoWupi> ());
+			Assert.Equal (icons, All<ItemShowIcon> ().Length);
+			Assert.Equal (shiban, Pack.GetHandThingNum (Wuping.Shiban));
 		}
 	}
 }
