@@ -51,6 +51,8 @@ public class Place1 : BasePlace
 		"1000,1,-140,0,-8",
 		"1002,1,-44,0,22",
 		"1003,1,-80,0,16",
+		// 营地的木头 more floor logs to carry, enough for a camp (a Green Shack takes five)
+		"14,1,-126,0,6", "14,-1,-127,0,-1",
 	};
 
 	private static readonly Dictionary<float, Vector3[]> birdPoints = new Dictionary<float, Vector3[]>(){

@@ -56,6 +56,8 @@ public class Place2 : BasePlace
 		"1004,1,22,0,-6", "1004,1,36,0,-8", "1004,1,26,0,10", "1004,1,40,0,6",
 		"1006,1,-10,0,14",
 		"1007,1,-47,0,-6",
+		// 营地的木头 more floor logs to carry, enough for a camp (a Green Shack takes five)
+		"14,1,-6,0,-24", "14,-1,-6,0,-14", "14,1,-1,0,-23",
 	};
 
 	private static readonly Dictionary<float, Vector3[]> birdPoints = new Dictionary<float, Vector3[]>(){

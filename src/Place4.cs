@@ -51,6 +51,8 @@ public class Place4 : BasePlace
 		"1009,1,16,0,-6",
 		"1010,1,-14,0,-2",
 		"1011,1,-22,0,-8", "1011,1,-18,0,-12", "1011,1,-24,0,-12", "1011,1,-16,0,-8",
+		// 营地的木头 more floor logs to carry, enough for a camp (a Green Shack takes five)
+		"14,1,17,0,6", "14,-1,17,0,10", "14,1,14,0,6",
 	};
 
 	private static readonly Dictionary<float, Vector3[]> birdPoints = new Dictionary<float, Vector3[]>(){

@@ -165,6 +165,10 @@ namespace GameHost
 				t.ax = Ui ("StoneAx", tools).AddComponent<ToolDefaultStoneAx> ();
 				t.wadiqi = Ui ("Wadiqi", tools).AddComponent<ToolDefaultWadiqi> ();
 				t.highTool = Ui ("HighTool", tools).AddComponent<ToolDefaultHigh> ();
+				Label ("Name", t.knife.gameObject, "Stone knife");
+				Label ("Name", t.ax.gameObject, "Stone axe");
+				Label ("Name", t.wadiqi.gameObject, "Wooden hoe");
+				Label ("Name", t.highTool.gameObject, "Bamboo pole");
 			});
 
 			GameObject slots = Ui ("ToolManager", canvas);
