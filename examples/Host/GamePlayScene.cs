@@ -35,7 +35,6 @@ namespace GameHost
 				h.handWupingList = Ui ("Pack", hand, false);
 				h.wupingNumText2 = Label ("PackNum", h.handWupingList, "");
 				h.gridParent = Ui ("Grid", h.handWupingList).transform;
-				// The filter tabs are recoloured before the list is shown, so they sit outside it.
 				h.lookShiwuBtn = Tab ("FoodTab", hand);
 				h.lookTrapBtn = Tab ("TrapTab", hand);
 				h.lookOtherBtn = Tab ("OtherTab", hand);
@@ -46,9 +45,9 @@ namespace GameHost
 				st.storeWupingList = Ui ("Store", store, false);
 				st.storeNumText = Label ("StoreNum", st.storeWupingList, "");
 				st.gridParent = Ui ("Grid", st.storeWupingList).transform;
-				st.lookShiwuBtn = Tab ("FoodTab", st.storeWupingList);
-				st.lookTrapBtn = Tab ("TrapTab", st.storeWupingList);
-				st.lookOtherBtn = Tab ("OtherTab", st.storeWupingList);
+				st.lookShiwuBtn = Tab ("FoodTab", store);
+				st.lookTrapBtn = Tab ("TrapTab", store);
+				st.lookOtherBtn = Tab ("OtherTab", store);
 			});
 
 			GameObject where = Ui ("LookWhereManager", canvas);
@@ -166,6 +165,10 @@ namespace GameHost
 				t.ax = Ui ("StoneAx", tools).AddComponent<ToolDefaultStoneAx> ();
 				t.wadiqi = Ui ("Wadiqi", tools).AddComponent<ToolDefaultWadiqi> ();
 				t.highTool = Ui ("HighTool", tools).AddComponent<ToolDefaultHigh> ();
+				Label ("Name", t.knife.gameObject, "Stone knife");
+				Label ("Name", t.ax.gameObject, "Stone axe");
+				Label ("Name", t.wadiqi.gameObject, "Wooden hoe");
+				Label ("Name", t.highTool.gameObject, "Bamboo pole");
 			});
 
 			GameObject slots = Ui ("ToolManager", canvas);
@@ -178,9 +181,10 @@ namespace GameHost
 
 			RechargePanel (canvas, false);
 			PackAndChest (canvas, player);
+			BuildMenu (canvas);
 		}
 
-		/// <summary>A pack or store tab: an image with a label.</summary>
+		/// <summary>A pack or store tab: an image with a label; outside its list, which ListItems reaches while still hidden.</summary>
 		static GameObject Tab (string name, GameObject parent)
 		{
 			GameObject tab = Picture (name, parent).gameObject;
