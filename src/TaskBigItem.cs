@@ -76,37 +76,38 @@ public class TaskBigItem:MonoBehaviour{
             weatherImage.enabled = false;
         }
 
+        // Badge texts are looked up with inactive ones included: cards are filled while the board is closed.
         if(param.addGoldRadish > 0){
             goldObj.SetActive(true);
-            goldObj.GetComponentInChildren<Text>().text = "+" + param.addGoldRadish;
+            goldObj.GetComponentInChildren<Text>(true).text = "+" + param.addGoldRadish;
         }else{
             goldObj.SetActive(false);
         }
 
         if(param.addShiwu > 0){
             shiwuObj.SetActive(true);
-            shiwuObj.GetComponentInChildren<Text>().text = "+" + param.addShiwu;
+            shiwuObj.GetComponentInChildren<Text>(true).text = "+" + param.addShiwu;
         }else{
             shiwuObj.SetActive(false);
         }
 
         if(param.addWater > 0){
             waterObj.SetActive(true);
-            waterObj.GetComponentInChildren<Text>().text = "+" + param.addWater;
+            waterObj.GetComponentInChildren<Text>(true).text = "+" + param.addWater;
         }else{
             waterObj.SetActive(false);
         }
 
         if(param.addTili > 0){
             tiliObj.SetActive(true);
-            tiliObj.GetComponentInChildren<Text>().text = "+" + param.addTili;
+            tiliObj.GetComponentInChildren<Text>(true).text = "+" + param.addTili;
         }else{
             tiliObj.SetActive(false);
         }
 
         if(param.addHealth > 0){
             healthObj.SetActive(true);
-            healthObj.GetComponentInChildren<Text>().text = "+" + param.addHealth;
+            healthObj.GetComponentInChildren<Text>(true).text = "+" + param.addHealth;
         }else{
             healthObj.SetActive(false);
         }

@@ -284,22 +284,7 @@ namespace GameHost
 			With (item.AddComponent<IndexTaskItem> (), t => {
 				t.sceneIcon = Picture ("SceneIcon", item);
 				t.finishTime = Label ("FinishTime", item, "");
-				t.bigItem = With (big.AddComponent<TaskBigItem> (), b => {
-					b.isHomeIndex = true;
-					b.actionImage = Picture ("Action", big);
-					b.wpImage = Picture ("Thing", big);
-					b.weatherImage = Picture ("Weather", big);
-					b.backImage = big.AddComponent<Image> ();
-					b.numText = Label ("Num", big, "");
-					b.introText = Label ("Intro", big, "");
-					b.goldObj = Badge ("Gold", big, out _);
-					b.shiwuObj = Badge ("Food", big, out _);
-					b.waterObj = Badge ("Water", big, out _);
-					b.tiliObj = Badge ("Stamina", big, out _);
-					b.healthObj = Badge ("Health", big, out _);
-					b.stars = new GameObject[5];
-					for (int i = 0; i < 5; i++) b.stars [i] = Label ("Star" + i, big, "★", false).gameObject;
-				});
+				t.bigItem = TaskCard (big, true);
 			});
 			return item;
 		}

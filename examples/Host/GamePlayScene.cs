@@ -146,16 +146,6 @@ namespace GameHost
 				for (int i = 0; i < 4; i++) b.bloods [i] = Picture ("Blood" + i, b.bloodObjs);
 			});
 
-			GameObject task = Ui ("TaskManager", canvas);
-			With (task.AddComponent<TaskManager> (), t => {
-				t.smallItems = new TaskSmallItem[4];
-				t.bigItems = new TaskBigItem[4];
-				for (int i = 0; i < 4; i++) {
-					t.smallItems [i] = Ui ("SmallTask" + i, task).AddComponent<TaskSmallItem> ();
-					t.bigItems [i] = Ui ("BigTask" + i, task).AddComponent<TaskBigItem> ();
-				}
-			});
-
 			GameObject look = Ui ("LookTextManager", canvas);
 			look.AddComponent<LookTextManager> ().textShow = (RectTransform)Label ("Text", look, "").transform;
 
@@ -176,6 +166,7 @@ namespace GameHost
 			});
 
 			RechargePanel (canvas, false);
+			TasksAndMessages (canvas);
 		}
 
 		/// <summary>A pack or store tab: an image with a label.</summary>
