@@ -265,7 +265,7 @@ public class HideTaskDogWupi : BaseWupi
 
     /// <summary>
     /// Bandaging needs 2 Shengjiang, 1 Tengtiao and 2 BigLeaf; nothing is taken unless all are in
-    /// hand.
+    /// the pack or the camp nearby.
     /// </summary>
     public void DogBaoza()
     {
@@ -281,9 +281,7 @@ public class HideTaskDogWupi : BaseWupi
             isEating = true;
             baozaBtn.SetActive(value: false);
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.Shengjiang);
-            HandWupingManager.instance.RemoveHandThing(Wuping.Shengjiang, 2);
-            HandWupingManager.instance.RemoveHandThing(Wuping.Tengtiao, 1);
-            HandWupingManager.instance.RemoveHandThing(Wuping.BigLeaf, 2);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
             LookDetailNewManager.instance.CostWuping(notEnough);
             StartCoroutine(WillGo());
         }
@@ -327,7 +325,7 @@ public class HideTaskDogWupi : BaseWupi
             StartCoroutine(WillGiveBaoza());
             ToShout();
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.LittleMeatFresh);
-            HandWupingManager.instance.RemoveHandThing(Wuping.LittleMeatFresh, 1);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
             LookDetailNewManager instance2 = LookDetailNewManager.instance;
             dictionary = new Dictionary<Wuping, int>();
             dictionary.Add(Wuping.LittleMeatFresh, 1);

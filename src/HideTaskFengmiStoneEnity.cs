@@ -53,7 +53,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     }
 
     /// <summary>
-    /// Needs 3 ShuihuluHua; nothing is removed if fewer are held.
+    /// Needs 3 ShuihuluHua in the pack or the camp nearby; nothing is removed if fewer are held.
     /// </summary>
     public void PutFollow()
     {
@@ -63,7 +63,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
         if (!HandWupingManager.instance.CheckIfLoseCailiao(notEnough))
         {
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.ShuihuluHua);
-            HandWupingManager.instance.RemoveHandThing(Wuping.ShuihuluHua, 3);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
             PeoplePlayer.instance.peopleSound.PlayCaijiAudio();
             LookDetailNewManager instance = LookDetailNewManager.instance;
             dictionary = new Dictionary<Wuping, int>();

@@ -273,6 +273,7 @@ public class HideTaskOldManWupi : BaseWupi{
             LookTextManager.instance.ShowOtherText("走散的地方..是在东边", 3);
             yield return new WaitForSeconds(3.5f);
             LookTextManager.instance.ShowOtherText("拜托了..尽快帮我找到", 2);
+            yield return new WaitForSeconds(2.5f);
             LookTextManager.instance.ResetMouse();
             LookTextManager.instance.ShowLookText("放心吧，我会尽快找到它");
             yield return new WaitForSeconds(2.5f);
@@ -303,6 +304,7 @@ public class HideTaskOldManWupi : BaseWupi{
             LookTextManager.instance.ShowOtherText("走散的地方..是在東邊", 3);
             yield return new WaitForSeconds(3.5f);
             LookTextManager.instance.ShowOtherText("拜托了..盡快幫我找到", 2);
+            yield return new WaitForSeconds(2.5f);
             LookTextManager.instance.ResetMouse();
             LookTextManager.instance.ShowLookText("放心吧，我會盡快找到它");
             yield return new WaitForSeconds(2.5f);
@@ -332,6 +334,7 @@ public class HideTaskOldManWupi : BaseWupi{
             LookTextManager.instance.ShowOtherText("The place to go.. is east", 3);
             yield return new WaitForSeconds(3.5f);
             LookTextManager.instance.ShowOtherText("Please..help me find it soon.", 2);
+            yield return new WaitForSeconds(2.5f);
             LookTextManager.instance.ResetMouse();
             LookTextManager.instance.ShowLookText("I will find it as soon as possible.");
             yield return new WaitForSeconds(2.5f);

@@ -23,11 +23,11 @@ namespace Game.Tests
 			return UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<T> ()).ToArray ();
 		}
 
-		/// <summary>Puts the player at a point (as a walk there would) and lets the triggers and the camera catch up.</summary>
+		/// <summary>Puts the player at a point (as a walk there would) and lets the triggers, the camera and the world (1.2 s) catch up.</summary>
 		public static void GoTo (Vector3 at)
 		{
 			PeoplePlayer.instance.transform.position = at;
-			Play.Wait (1f);
+			Play.Wait (1.5f);
 		}
 
 		/// <summary>Taps the world button so named, at its point on the screen (PlayerBeHidden dispatches it).</summary>
