@@ -125,6 +125,7 @@ namespace GameHost
 			Image textBack = Picture ("Back", text.gameObject, false);
 			text.backImages = new[] { textBack };
 			text.backHeightImage = (RectTransform)textBack.transform;
+			text.textShow.gameObject.SetActive (false);
 
 			LookImageManager image = Part<LookImageManager> (canvas);
 			Image imageBack = Picture ("Back", image.gameObject, false);
