@@ -8,7 +8,7 @@ namespace Game.Tests
 	public class GamePlayTests
 	{
 		/// <summary>Enters a level as the loading screen does (level chosen, toGamePlay set) and lets it settle.</summary>
-		static void EnterLevel (int level)
+		internal static void EnterLevel (int level)
 		{
 			GameData.gameLevel = level;
 			GameData.toGamePlay = true;
@@ -24,7 +24,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Saves from the pause menu and waits for the save thread.</summary>
-		static void SaveFromMenu ()
+		internal static void SaveFromMenu ()
 		{
 			Play.Click ("ExitManager.OpenExit");
 			Play.Click ("ExitManager.SaveGame");
@@ -33,7 +33,7 @@ namespace Game.Tests
 			Play.Click ("ExitManager.ResumeExit");
 		}
 
-		static void Hold (KeyCode key, float seconds)
+		internal static void Hold (KeyCode key, float seconds)
 		{
 			UnityEngine.Host.SetKey (key, true);
 			Play.Wait (seconds);

@@ -49,7 +49,7 @@ namespace Game.Tests
 			string data = Play.NewRun ();
 			SqliteUtil.InitDb ();
 			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, 10 } });
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Assert.Equal (1, FinishedIcons ());
 			Play.Click ("FinishHideTaskIcon.ShowHideTaskFinishTip");
 			Assert.Equal (string.Format (LangUtil.GetValue (LangKey.HideTaskIsFinished), HideTaskUtil.GetTaskNameMenuTitle (HideTask.HelpOldMan)), Speech ());
@@ -60,10 +60,10 @@ namespace Game.Tests
 			Assert.Equal (HideTaskUtil.GetTaskNameContent (HideTask.CatchTurtle, 1), HideTaskManager.instance.bigTaskContent.text);
 			Play.Click ("HideTaskManager.HideBigBoard");
 			Assert.Null (Play.Obj ("HideTaskBoard"));
-			Level.Save ();
+			GamePlayTests.SaveFromMenu ();
 
 			Play.NewRun (data);
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Assert.Equal (new[] { HideTaskUtil.GetTaskNameTaskTitle (HideTask.CatchTurtle, 1) }, Rows ());
 			Assert.Equal (1, FinishedIcons ());
 			Play.Load ("ChoseLevel");
@@ -78,7 +78,7 @@ namespace Game.Tests
 		public void TheTurtleHoleStartsTheTaskAndABigWaterTrapNearItCatchesTheTurtle ()
 		{
 			Play.NewRun ();
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Level.GoTo (new Vector3 (-140f, 0f, -7f));
 			Level.Tap ("LookBtn");
 			Assert.Equal ("This is a big turtle hole.", Speech ());
@@ -102,7 +102,7 @@ namespace Game.Tests
 		public void TheOldManGetsWaterHisDogWaterMeatAndABandageLeadsBackAndHeIsBuried ()
 		{
 			Play.NewRun ();
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Vector3 oldMan = new Vector3 (-44f, 0f, 22f);
 			Level.GoTo (oldMan + new Vector3 (0f, 0f, -1f));
 			Play.Wait (2f);
@@ -157,7 +157,7 @@ namespace Game.Tests
 		public void BumpingTheDrySpringAndPuttingTheFourSignStonesOnItsPointsBringsTheSecretWater ()
 		{
 			Play.NewRun ();
-			Level.Enter (2);
+			GamePlayTests.EnterLevel (2);
 			Level.GoTo (new Vector3 (30f, 0f, 1f));
 			Assert.Equal (1, Stage (HideTask.SecretWater));
 			HideTaskWaterWupi spring = HideTaskManager.instance.waterSignPoint;
@@ -174,7 +174,7 @@ namespace Game.Tests
 		public void ThePangolinIsFreedWithTheStoneAxeInTheRain ()
 		{
 			Play.NewRun ();
-			Level.Enter (2);
+			GamePlayTests.EnterLevel (2);
 			WeatherManager.instance.ReloadSaveData (1f, 600f);
 			Level.GoTo (new Vector3 (-10f, 0f, 13f));
 			Assert.Equal (1, Stage (HideTask.HelpChuansanjia));
@@ -194,7 +194,7 @@ namespace Game.Tests
 		public void TheFirstBigLobsterStartsTheSeafoodDinnerAndCookingTheDishFinishesIt ()
 		{
 			Play.NewRun ();
-			Level.Enter (3);
+			GamePlayTests.EnterLevel (3);
 			HandWupingManager.instance.AddHandThing (Wuping.DalongxiaFresh, 1);
 			Assert.Equal (1, Stage (HideTask.CookHaixianDacan));
 			Assert.Contains (HideTaskUtil.GetTaskNameTaskTitle (HideTask.CookHaixianDacan, 1), Rows ());
@@ -215,7 +215,7 @@ namespace Game.Tests
 		public void GatheringFiveSeaStarsCountsThemUpToTheEnd ()
 		{
 			Play.NewRun ();
-			Level.Enter (3);
+			GamePlayTests.EnterLevel (3);
 			// a sea star shows on 2 visits in 10: walk away and back until five are gathered
 			for (int visit = 0; visit < 30 && HandWupingManager.instance.GetHandThingNum (Wuping.SeaStar) < 5; visit++) {
 				Revisit (new Vector3 (2f, 0f, -3f));
@@ -236,7 +236,7 @@ namespace Game.Tests
 		public void TouchingACrayfishStartsTheHundredAndCrayfishFromTrapsCountUpToIt ()
 		{
 			Play.NewRun ();
-			Level.Enter (4);
+			GamePlayTests.EnterLevel (4);
 			HealthManager.instance.ReloadDayData (2);
 			// a crayfish is out on 3 visits in 10
 			for (int visit = 0; visit < 30 && Level.Shown<HideTaskXiaolongxiaAI> ().Length == 0; visit++)
@@ -257,7 +257,7 @@ namespace Game.Tests
 		public void FlowersOnTheStoneSendTheBeesAndTheHoneyTheyBringIsTakenWithFireAndTheHighTool ()
 		{
 			Play.NewRun ();
-			Level.Enter (4);
+			GamePlayTests.EnterLevel (4);
 			HideTaskFengmiWupi hive = Near<HideTaskFengmiWupi> (new Vector3 (-14f, 0f, -2f));
 			Level.GoTo (hive.fengcao.transform.position);
 			Assert.Equal (1, Stage (HideTask.TasteOfHoney));
@@ -287,7 +287,7 @@ namespace Game.Tests
 		public void MaterialsAHiddenTaskNeedsAreTakenFromThePackAndTheCampNearby ()
 		{
 			Play.NewRun ();
-			Level.Enter (4);
+			GamePlayTests.EnterLevel (4);
 			HideTaskFengmiWupi hive = Near<HideTaskFengmiWupi> (new Vector3 (-14f, 0f, -2f));
 			Level.GoTo (hive.fengcao.transform.position);
 			Vector3 stone = hive.fengmiStone.transform.position;

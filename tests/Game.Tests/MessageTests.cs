@@ -22,7 +22,7 @@ namespace Game.Tests
 		public void SpeechAndIconBubblesShowOverThePlayerFadeInAndHide ()
 		{
 			Play.NewRun ();
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			BaseCaijiWupi bark = Plant (c => c.needStoneKnife);
 			bark.LookDetail ();
 			Play.Wait (0.5f);
@@ -52,7 +52,7 @@ namespace Game.Tests
 		public void ThePopupListsGainedSpentAndNeededItemsOffersWhereToFindAndGainsAndToolsFlyToPackAndToolbar ()
 		{
 			Play.NewRun ();
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Plant (c => c.wupingName == Wuping.FireWood).StartCaiji ();
 			Play.Wait (2.5f);
 			Assert.Equal ("2", Row0.numText.text);
@@ -91,7 +91,7 @@ namespace Game.Tests
 		{
 			Play.NewRun ();
 			PrefsUtil.AddGoldLuoboNum (2);
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Play.Click ("LookAdTipManager.OpenNewTaskTip");
 			Play.Click ("LookAdTipManager.CostGoldLuobo");
 			PointTipNewManager pointer = PointTipNewManager.instance;
@@ -118,7 +118,7 @@ namespace Game.Tests
 		{
 			Play.NewRun ();
 			PrefsUtil.AddGoldLuoboNum (3);
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Vector3 me = PeoplePlayer.instance.transform.position;
 			MapManager.instance.BuildNewItemShowIcon ("lubiao_1", me + new Vector3 (100f, 0f, 0f), 0, BuildUtil.GetMapSprite (MapThing.Lubiao));
 			ItemShowIcon post = MapManager.instance.icons ["lubiao_1"];

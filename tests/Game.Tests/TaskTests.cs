@@ -9,15 +9,6 @@ namespace Game.Tests
 	/// <summary>Steps the task, hidden-task and message tests share.</summary>
 	static class Level
 	{
-		/// <summary>Enters a level as the loading screen does and lets it settle.</summary>
-		public static void Enter (int level)
-		{
-			GameData.gameLevel = level;
-			GameData.toGamePlay = true;
-			Play.Load ("GamePlay");
-			Play.Wait (2.5f);
-		}
-
 		public static T[] Shown<T> () where T : Component
 		{
 			return UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<T> ()).ToArray ();
@@ -39,16 +30,6 @@ namespace Game.Tests
 			Play.Wait (0.1f);
 			UnityEngine.Host.SetMouse (Vector3.zero, false);
 			Play.Wait (0.1f);
-		}
-
-		/// <summary>Saves from the pause menu and waits for the save thread.</summary>
-		public static void Save ()
-		{
-			Play.Click ("ExitManager.OpenExit");
-			Play.Click ("ExitManager.SaveGame");
-			Thread.Sleep (1000);
-			Play.Wait (4.5f);
-			Play.Click ("ExitManager.ResumeExit");
 		}
 
 		/// <summary>The level's board as an earlier session saved it.</summary>
@@ -77,7 +58,8 @@ namespace Game.Tests
 			wood.addShiwu = 40;
 			Level.Board (1, wood, Level.Task (TaskType.EatSomeThing, Wuping.GrassJiaobai, 2));
 			PrefsUtil.SetTaskTime (598, 1);
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
+			Play.Wait (1f);
 			Assert.True (Active ("SmallTask2"));
 			Assert.False (Active ("NewTask"));
 			Assert.Equal ("0 / 2", SmallNum (0));
@@ -113,13 +95,13 @@ namespace Game.Tests
 		{
 			string data = Play.NewRun ();
 			Level.Board (1, Level.Task (TaskType.GetSomeThing, Wuping.FireWood, 2, 2, 5), Level.Task (TaskType.EatSomeThing, Wuping.GrassJiaobai, 2));
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Assert.Equal ("0 / 2", SmallNum (0));
 			Assert.False (Active ("SmallTask1"));
-			Level.Save ();
+			GamePlayTests.SaveFromMenu ();
 			Play.NewRun (data);
-			Level.Enter (1);
-			Level.Save ();
+			GamePlayTests.EnterLevel (1);
+			GamePlayTests.SaveFromMenu ();
 			Assert.Equal (0, PrefsUtil.GetGoldLuoboNum ());
 			Assert.Single (SqliteUtil.ListMyFinishTasks ());
 			Assert.Single (SqliteUtil.ListMyTasks (1));
@@ -130,7 +112,7 @@ namespace Game.Tests
 		{
 			Play.NewRun ();
 			PrefsUtil.AddGoldLuoboNum (3);
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Play.Click ("TaskManager.ShowTaskBig");
 			Assert.False (Active ("TaskBoard"));
 
@@ -157,7 +139,7 @@ namespace Game.Tests
 		{
 			Play.NewRun ();
 			PrefsUtil.AddGoldLuoboNum (1);
-			Level.Enter (1);
+			GamePlayTests.EnterLevel (1);
 			Play.Click ("LookAdTipManager.OpenNewTaskTip");
 			Assert.False (Active ("Buy"));
 			Assert.True (Active ("RechargeHint"));
