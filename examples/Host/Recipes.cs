@@ -16,6 +16,7 @@ namespace GameHost
 			UnityEngine.Host.RegisterScene ("ChoseLevel", ChoseLevel);
 			UnityEngine.Host.RegisterScene ("Loading", Loading);
 			UnityEngine.Host.RegisterScene ("GamePlay", GamePlay);
+			UnityEngine.Host.RegisterScene ("TrainPlay", TrainPlay);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexTrapItem", TrapItem);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexCatchItem", CatchItem);
 			UnityEngine.Host.RegisterPrefab ("Prefab/Home/IndexFoodItem", FoodItem);
