@@ -5,12 +5,19 @@ namespace GameHost
 {
 	public static partial class Recipes
 	{
-		/// <summary>
-		/// GamePlay (levels 1-4): the main camera (DayManager, CameraMove), the player, and every manager the level's
-		/// scripts reach through instance, on a canvas. The ground is the x/z plane; the camera looks down on it.
-		/// Fields left null are given child objects (see UnityEngine.Host); what needs more is set here.
-		/// </summary>
+		/// <summary>GamePlay (levels 1-4): the level's scene with its pause menu.</summary>
 		static void GamePlay ()
+		{
+			PauseMenu (Level ());
+		}
+
+		/// <summary>
+		/// The level's scene, which TrainPlay shares: the main camera (DayManager, CameraMove), the player, and every
+		/// manager the level's scripts reach through instance, on a canvas (returned). The ground is the x/z plane; the
+		/// camera looks down on it. Fields left null are given child objects (see UnityEngine.Host); what needs more is
+		/// set here.
+		/// </summary>
+		static GameObject Level ()
 		{
 			GameObject player = Player ();
 
@@ -89,25 +96,6 @@ namespace GameHost
 			((RectTransform)map.transform).sizeDelta = new Vector2 (200f, 200f);
 			map.AddComponent<MapManager> ();
 
-			GameObject exit = Ui ("ExitManager", canvas);
-			With (exit.AddComponent<ExitManager> (), e => {
-				e.allObj = Ui ("PauseMenu", exit, false);
-				e.dayText = Label ("Day", e.allObj, "");
-				e.sceneTitle = Label ("SceneTitle", e.allObj, "");
-				e.iconSprite = Picture ("SceneIcon", e.allObj);
-				e.resumeBtnObj = Label ("Resume", e.allObj, "Resume").gameObject;
-				e.saveBtnObj = Label ("Save", e.allObj, "Save").gameObject;
-				e.saveAndBackBtnObj = Label ("SaveAndQuit", e.allObj, "Save and quit").gameObject;
-				e.backBtnObj = Label ("Menu", e.allObj, "Menu").gameObject;
-				e.resumeGrayBtnObj = Label ("ResumeGray", e.allObj, "(Resume)", false).gameObject;
-				e.saveGrayBtnObj = Label ("SaveGray", e.allObj, "(Save)", false).gameObject;
-				e.saveAndBackGrayBtnObj = Label ("SaveAndQuitGray", e.allObj, "(Save and quit)", false).gameObject;
-				e.backGrayBtnObj = Label ("MenuGray", e.allObj, "(Menu)", false).gameObject;
-				e.gameOverObj = Ui ("GameOver", exit, false);
-				e.gameOverDayText = Label ("Day", e.gameOverObj, "");
-				e.whyDieText = Label ("WhyDie", e.gameOverObj, "");
-			});
-
 			GameObject ad = Ui ("LookAdTipManager", canvas);
 			With (ad.AddComponent<LookAdTipManager> (), a => {
 				a.tipBox = Ui ("AdTip", ad, false);
@@ -173,6 +161,30 @@ namespace GameHost
 			PackAndChest (canvas, player);
 			BuildMenu (canvas);
 			TasksAndMessages (canvas);
+			return canvas;
+		}
+
+		/// <summary>The level's pause menu and game-over screen (ExitManager).</summary>
+		static void PauseMenu (GameObject canvas)
+		{
+			GameObject exit = Ui ("ExitManager", canvas);
+			With (exit.AddComponent<ExitManager> (), e => {
+				e.allObj = Ui ("PauseMenu", exit, false);
+				e.dayText = Label ("Day", e.allObj, "");
+				e.sceneTitle = Label ("SceneTitle", e.allObj, "");
+				e.iconSprite = Picture ("SceneIcon", e.allObj);
+				e.resumeBtnObj = Label ("Resume", e.allObj, "Resume").gameObject;
+				e.saveBtnObj = Label ("Save", e.allObj, "Save").gameObject;
+				e.saveAndBackBtnObj = Label ("SaveAndQuit", e.allObj, "Save and quit").gameObject;
+				e.backBtnObj = Label ("Menu", e.allObj, "Menu").gameObject;
+				e.resumeGrayBtnObj = Label ("ResumeGray", e.allObj, "(Resume)", false).gameObject;
+				e.saveGrayBtnObj = Label ("SaveGray", e.allObj, "(Save)", false).gameObject;
+				e.saveAndBackGrayBtnObj = Label ("SaveAndQuitGray", e.allObj, "(Save and quit)", false).gameObject;
+				e.backGrayBtnObj = Label ("MenuGray", e.allObj, "(Menu)", false).gameObject;
+				e.gameOverObj = Ui ("GameOver", exit, false);
+				e.gameOverDayText = Label ("Day", e.gameOverObj, "");
+				e.whyDieText = Label ("WhyDie", e.gameOverObj, "");
+			});
 		}
 
 		/// <summary>A pack or store tab: an image with a label; outside its list, which ListItems reaches while still hidden.</summary>

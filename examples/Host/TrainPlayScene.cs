@@ -6,17 +6,17 @@ namespace GameHost
 	public static partial class Recipes
 	{
 		/// <summary>
-		/// TrainPlay (level 0, the tutorial): GamePlay's scene (PlaceManager places nothing on level 0), the tutorial's
-		/// title and tip pictures (TrainTaskManager), its pause menu (TrainExitManager) and TrainManager with the world it
-		/// steps the player through, laid out round a pond east of the start (x/z, the player at the origin):
-		/// 6 big-leaf bushes on z = 4 and 4 rattans on z = 7 going west, the far log at (-14, -4) and its spot by the
-		/// pond (4, -4) beside 4 more logs (enough for a camp), the pond's stones north of it with the frog's den and
-		/// the bird, and the campfire's stick, 3 hay, resin and 2 firewood on z = 0 going west.
+		/// TrainPlay (level 0, the tutorial): the level's scene that GamePlay has (PlaceManager places nothing on level 0),
+		/// the tutorial's title and tip pictures (TrainTaskManager), its own pause menu (TrainExitManager, whose button is
+		/// the status bar) and TrainManager with the world it steps the player through, laid out round a pond east of the
+		/// start (x/z, the player at the origin): 6 big-leaf bushes on z = 4 and 4 rattans on z = 7 going west, the far
+		/// log at (-14, -4) and its spot by the pond (4, -4) near 4 more logs (enough for a camp there), the stones north
+		/// of the pond with the frog's den and the bird, and the campfire's stick, 3 hay, resin and 2 firewood on z = 0
+		/// going west. The pointer tips point at the buttons of the level's scene.
 		/// </summary>
 		static void TrainPlay ()
 		{
-			GamePlay ();
-			GameObject canvas = GameObject.Find ("Canvas");
+			GameObject canvas = Level ();
 
 			for (int x = -1; x <= 1; x++)
 				for (int z = -1; z <= 1; z++)

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using Microsoft.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,14 +15,15 @@ namespace Game.Tests
 		static TrainManager Train { get { return TrainManager.instance; } }
 
 		/// <summary>From level select, the training tile loads Loading, which loads TrainPlay.</summary>
-		static void StartTraining ()
+		static string StartTraining ()
 		{
-			Play.NewRun ();
+			string data = Play.NewRun ();
 			Play.Load ("ChoseLevel");
 			Play.Click ("SceneItem@Level0.GoToDetail");
 			Assert.Equal ("Loading", UnityEngine.Host.sceneName);
 			Play.Wait (3.5f);
 			Assert.Equal ("TrainPlay", UnityEngine.Host.sceneName);
+			return data;
 		}
 
 		static string Title ()
@@ -29,21 +32,24 @@ namespace Game.Tests
 			return title.gameObject.activeInHierarchy ? title.text : null;
 		}
 
-		/// <summary>Waits through the step's talk until its title shows (the talk's length varies by step).</summary>
+		/// <summary>Waits through the step's talk (its length varies by step) until the step starts and its title shows.</summary>
 		static void Reach (int step)
 		{
-			for (float t = 0f; t < 40f && !(Train.trainStart == step && Title () == TrainConstants.taskTitles [step] [2]); t += 0.5f)
+			string title = TrainConstants.taskTitles.ContainsKey (step) ? TrainConstants.taskTitles [step] [2] : null;
+			for (float t = 0f; t < 40f && !(Train.trainStart == step && Title () == title); t += 0.5f)
 				Play.Wait (0.5f);
 			Assert.Equal (step, Train.trainStart);
-			Assert.Equal (TrainConstants.taskTitles [step] [2], Title ());
+			Assert.Equal (title, Title ());
 		}
 
-		/// <summary>Gathers a thing: stands by it and taps its button.</summary>
-		static void Gather (Transform thing)
+		/// <summary>Gathers things: stands by each and taps its button.</summary>
+		static void Gather (params Transform[] things)
 		{
-			StandAt (thing.position + new Vector3 (0f, 0f, -0.5f));
-			Tap (thing.GetComponent<BaseCaijiWupi> ().caijiBtn);
-			Play.Wait (2f);
+			foreach (Transform thing in things) {
+				StandAt (thing.position + new Vector3 (0f, 0f, -0.5f));
+				Tap (thing.GetComponent<BaseCaijiWupi> ().caijiBtn);
+				Play.Wait (2f);
+			}
 		}
 
 		/// <summary>Stands where a thing put down (3 units ahead) lands on the spot, facing it.</summary>
@@ -53,9 +59,17 @@ namespace Game.Tests
 			Hold (KeyCode.D, 0.1f);
 		}
 
-		static void Leaves () { foreach (Transform t in Train.bigLeafs) Gather (t); }
+		/// <summary>Walks in from 6 units west (so the thing there sees the player come) and taps its button.</summary>
+		static void ComeAndTap (Vector3 at, string button)
+		{
+			StandAt (at + new Vector3 (-6f, 0f, 0f));
+			StandAt (at);
+			Tap (button);
+		}
 
-		static void Rattans () { foreach (Transform t in Train.tengtiaos) Gather (t); }
+		static Vector3 FireSpot { get { return Train.floorTreePoint.position + new Vector3 (0f, 0f, 3f); } }
+
+		static Vector3 CampSpot { get { return Train.floorTreePoint.position + new Vector3 (0f, 0f, -2f); } }
 
 		static void PickLog ()
 		{
@@ -71,10 +85,11 @@ namespace Game.Tests
 			Play.Wait (2f);
 		}
 
-		static void Camp ()
+		/// <summary>Builds a recipe of the list the tutorial opened, placed 3 units ahead where it is a building.</summary>
+		static void Build (int id, Vector3 spot)
 		{
-			FaceFrom (Train.floorTreePoint.position + new Vector3 (0f, 0f, -2f));
-			Play.Click ("BuildManager.ShowBuildDetail", "1");
+			FaceFrom (spot);
+			Play.Click ("BuildManager.ShowBuildDetail", id.ToString ());
 			Play.Click ("BuildManager.StartBuild");
 			Play.Click ("ActionManager.BuildOk");
 			Play.Wait (7f);
@@ -93,17 +108,40 @@ namespace Game.Tests
 			Tap (Train.stones [0].Find ("buttons/PickThrowBtn").gameObject);
 		}
 
-		static readonly Action[] steps = { null, Leaves, Rattans, PickLog, () => PutLog (Train.floorTreePoint.position), Camp, Drink, Stone };
+		// THROW: placeholders until h8 lands
+		static void Frog () { HandWupingManager.instance.AddHandThing (Wuping.FrogMeatFresh, 1); Train.FinishTheTask (); }
+		static void Bird () { Train.FinishTheTask (); }
+
+		static void SetTrap ()
+		{
+			FaceFrom (Train.river.position);
+			Use (Wuping.SmallWaterTrap, "GoToPut");
+			Play.Click ("ActionManager.BuildOk");
+			Play.Wait (3f);
+		}
+
+		/// <summary>What each step asks of the player, by step number.</summary>
+		static readonly Action[] steps = {
+			null, () => Gather (Train.bigLeafs), () => Gather (Train.tengtiaos), PickLog, () => PutLog (Train.floorTreePoint.position),
+			() => Build (1, CampSpot), Drink, Stone, Frog, Bird, () => Gather (Train.littleHardWood), () => Gather (Train.gancaos),
+			() => Gather (Train.shuzhi), () => Gather (Train.fireWoods), () => Build (0, FireSpot),
+			() => { Use (Wuping.FrogMeatFresh, "GoToCook"); Play.Wait (4f); }, () => { Use (Wuping.FrogMeatCanEat, "GoToEat"); Play.Wait (2f); },
+			() => { Play.Click ("BuildManager.ShowBuildDetail", "20"); Play.Click ("BuildManager.StartBuild"); Play.Wait (4f); },
+			() => ComeAndTap (FireSpot + new Vector3 (0f, 0f, -0.8f), "GetFireBtn"), SetTrap,
+			() => { ComeAndTap (CampSpot, "SleepBtn"); Play.Wait (15f); },
+			() => ComeAndTap (Train.river.position + new Vector3 (0f, 0f, -0.5f), "LookTrapBtn"),
+		};
 
 		/// <summary>Starts the training and does every step before the given one.</summary>
-		static void PlayTo (int step)
+		static string PlayTo (int step)
 		{
-			StartTraining ();
+			string data = StartTraining ();
 			for (int i = 1; i < step; i++) {
 				Reach (i);
 				steps [i] ();
 			}
 			Reach (step);
+			return data;
 		}
 
 		[Fact]
@@ -111,12 +149,15 @@ namespace Game.Tests
 		{
 			StartTraining ();
 			Reach (1);
+			Play.Wait (2f);
+			Assert.All (Train.trainPointOuts, p => Assert.True (p.activeSelf));
+			Assert.True (Train.arrowPoint.gameObject.activeSelf);
 			StandAt (Train.tengtiaos [0].position);
 			Assert.False (Train.tengtiaos [0].GetComponent<BaseWupi> ().buttons.activeSelf);
-			Leaves ();
+			Gather (Train.bigLeafs);
 			Assert.Equal (18, Pack (Wuping.BigLeaf));
 			Reach (2);
-			Rattans ();
+			Gather (Train.tengtiaos);
 			Reach (3);
 			PickLog ();
 			Reach (4);
@@ -125,13 +166,83 @@ namespace Game.Tests
 			PickLog ();
 			PutLog (Train.floorTreePoint.position);
 			Reach (5);
-			Camp ();
+			Build (1, CampSpot);
 			Assert.Equal (5, Pack (Wuping.BigLeaf));
 			Reach (6);
 			Drink ();
 			Reach (7);
 			Stone ();
 			Reach (8);
+		}
+
+		[Fact]
+		public void TheCampfireFrogDinnerFishTrapTorchAndSleepStepsMoveOnInTurn ()
+		{
+			PlayTo (10);
+			StandAt (Train.gancaos [0].position);
+			Assert.False (Train.gancaos [0].GetComponent<BaseWupi> ().buttons.activeSelf);
+			for (int step = 10; step < 21; step++) {
+				if (step == 19) {
+					StandAt (CampSpot + new Vector3 (-6f, 0f, 0f));
+					StandAt (CampSpot);
+					Assert.Null (Play.Obj ("SleepBtn"));
+				}
+				steps [step] ();
+				Reach (step + 1);
+			}
+			Assert.Equal (1, Pack (Wuping.BigLeaf));
+			Assert.True (ToolManager.instance.toolHuoba.IfHuobaFire ());
+			steps [21] ();
+			Assert.Equal (2, Pack (Wuping.LittleFishMeat));
+			Reach (22);
+		}
+
+		[Fact]
+		public void TheTrainingEndsRecordedAsDoneAndItsPauseMenuGoesOnToLevel1 ()
+		{
+			string data = PlayTo (22);
+			Reach (23);
+			for (float t = 0f; t < 40f && !LookWhereManager.instance.tipBox.activeSelf; t += 0.5f) Play.Wait (0.5f);
+			Assert.True (LookWhereManager.instance.tipBox.activeSelf);
+			Reach (24);
+			using (SqliteConnection db = new SqliteConnection ("Data Source=" + Path.Combine (data, "island_save.db"))) {
+				db.Open ();
+				SqliteCommand ok = db.CreateCommand ();
+				ok.CommandText = "SELECT ok FROM train WHERE id = 1";
+				Assert.Equal (1L, ok.ExecuteScalar ());
+			}
+
+			Play.Click ("TrainExitManager.OpenExit");
+			Assert.Equal (0f, Time.timeScale);
+			Assert.NotNull (Play.Obj ("Finished"));
+			Play.Click ("TrainExitManager.ToPlace1Change");
+			Assert.Equal ("Loading", UnityEngine.Host.sceneName);
+			Play.Wait (3.5f);
+			Assert.Equal ("GamePlay", UnityEngine.Host.sceneName);
+			Assert.Equal (1, GameData.gameLevel);
+			Assert.Equal (1f, Time.timeScale);
+		}
+
+		[Fact]
+		public void ThePauseMenuStopsTheUnfinishedTrainingResumesItAndGoesBackToLevelSelect ()
+		{
+			StartTraining ();
+			Reach (1);
+			Play.Click ("TrainExitManager.OpenExit");
+			Assert.Equal (0f, Time.timeScale);
+			Assert.NotNull (Play.Obj ("Unfinished"));
+			Assert.NotNull (Play.Obj ("Level1Gray"));
+			Assert.Null (Play.Obj ("Level1"));
+			Play.Click ("TrainExitManager.ResumeExit");
+			Assert.Equal (1f, Time.timeScale);
+			Assert.Null (Play.Obj ("PauseMenu"));
+
+			Play.Click ("TrainExitManager.OpenExit");
+			Play.Click ("TrainExitManager.BackToMenu");
+			Assert.Equal ("Loading", UnityEngine.Host.sceneName);
+			Play.Wait (3.5f);
+			Assert.Equal ("ChoseLevel", UnityEngine.Host.sceneName);
+			Assert.Equal (1f, Time.timeScale);
 		}
 	}
 }
