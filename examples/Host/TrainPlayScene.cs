@@ -18,6 +18,7 @@ namespace GameHost
 		{
 			GameObject canvas = Level ();
 
+			// the ground (a thing being put down is dragged over it), the pond, the logs by it, the frog's den, the bird
 			for (int x = -1; x <= 1; x++)
 				for (int z = -1; z <= 1; z++)
 					Place ("Prefab/Floor/floor1", x * 12f, z * 12f);
@@ -49,20 +50,20 @@ namespace GameHost
 			});
 
 			GameObject train = Obj ("TrainManager");
-			BuildManager build = canvas.GetComponentInChildren<BuildManager> (true);
+			BuildManager build = Part<BuildManager> (canvas);
 			With (train.AddComponent<TrainManager> (), t => {
-				t.moveBtn = Rect<MoveControl> (canvas);
+				t.moveBtn = (RectTransform)Part<MoveControl> (canvas).transform;
 				t.buildToolBtn = (RectTransform)build.transform.Find ("MenuBtn");
 				t.buildFireBtn = (RectTransform)build.boxImages [0].transform;
 				t.buildTrapBtn = (RectTransform)build.boxImages [2].transform;
 				t.buildClickHouseBtn = (RectTransform)build.box1List.transform.Find ("Build1");
 				t.buildClickFireBtn = (RectTransform)build.box1List.transform.Find ("Build0");
 				t.buildClickTrapBtn = (RectTransform)build.box3List.transform.Find ("Build20");
-				t.throwStoneBtn = Rect<OnShootStayPressed> (canvas);
-				t.packageBtn = Rect<HandWupingManager> (canvas);
-				t.smallMapBtn = Rect<MapManager> (canvas);
-				t.bigMapBtn = Rect<DituManager> (canvas);
-				t.peopleStatusBtn = Rect<HealthManager> (canvas);
+				t.throwStoneBtn = (RectTransform)Part<OnShootStayPressed> (canvas).transform;
+				t.packageBtn = (RectTransform)Part<HandWupingManager> (canvas).transform;
+				t.smallMapBtn = (RectTransform)Part<MapManager> (canvas).transform;
+				t.bigMapBtn = (RectTransform)Part<DituManager> (canvas).transform;
+				t.peopleStatusBtn = (RectTransform)Part<HealthManager> (canvas).transform;
 
 				t.river = pond.transform;
 				t.bigLeafs = Row ("Prefab/GrassBig/GrassBig1", 6, -2f, 4f);
@@ -106,11 +107,6 @@ namespace GameHost
 			Transform[] row = new Transform[n];
 			for (int i = 0; i < n; i++) row [i] = Place (prefab, x - i * 2f, z).transform;
 			return row;
-		}
-
-		static RectTransform Rect<T> (GameObject canvas) where T : Component
-		{
-			return (RectTransform)canvas.GetComponentInChildren<T> (true).transform;
 		}
 	}
 }
