@@ -194,6 +194,11 @@ public class BirdAI : BaseAI
 
     public override void BeDie(int dieType)
     {        
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         isDie = true;
         anim.SetBool(Anim.DoDie, true);
         // Recorded in the place's change list before the quest check so the kill is remembered for

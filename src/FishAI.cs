@@ -226,6 +226,11 @@ public class FishAI : BaseAI
 
     public override void BeDie(int dieType)
     {
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         isDie = true;
         // Only this fish type uses rotation tweens, stopped on death and restarted on activation.
         if (Wuping.DalongxiaFresh.Equals(fishType))

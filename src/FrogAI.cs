@@ -321,6 +321,11 @@ public class FrogAI : BaseAI
     }
     public override void BeDie(int dieType)
     {
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         anim.SetBool(Anim.DoDie, true);
         isDie = true;
 

@@ -255,6 +255,11 @@ public class PangxieAI : BaseAI
     }
     public override void BeDie(int dieType)
     {
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         anim.SetBool(Anim.DoDie, true);
         isDie = true;
         PlaceManager.instance.AddChangeObj(homeTag, 1, wpType);

@@ -988,8 +988,11 @@ public class PeoplePlayer : MonoBehaviour {
 		SetAction("DoShoot");
 	}
 
-	/** 取消瞄准 */
+	/** 取消瞄准(按下被拒绝后松开也会调用, 没在瞄准就不管) */
 	public void ToResetShoot () {
+		if (!isShooting) {
+			return;
+		}
 		isShooting = false;
 		canMove = true;
 		SetAction(null);

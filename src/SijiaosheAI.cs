@@ -296,6 +296,11 @@ public class SijiaosheAI : BaseAI {
     /// </summary>
     public override void BeDie(int dieType)
     {
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         anim.SetBool(Anim.DoDie,true);
         isDie = true;
         //消失

@@ -305,6 +305,11 @@ public class TuziAI : BaseAI {
     /// </summary>
     public override void BeDie(int dieType)
     {
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         anim.SetBool(Anim.DoDie,true);
         isDie = true;
         //消失

@@ -278,6 +278,11 @@ public class YeyaAI : BaseAI {
     /// </summary>
     public override void BeDie(int dieType)
     {
+        // A carcass keeps its collider: a second hit counts nothing again.
+        if (isDie)
+        {
+            return;
+        }
         isDie = true;
         anim.SetBool(Anim.DoDie,true);
         spCollider.radius = 0.4f;

@@ -170,6 +170,10 @@ public class YezixieAI : BaseAI {
 	}
 
 	public override void BeDie(int dieType){
+		// A carcass keeps its collider: a second hit counts nothing again.
+		if (isDie) {
+			return;
+		}
 		anim.SetBool (Anim.DoDie, true);
 		isDie = true;
 		PlaceManager.instance.AddChangeObj (homeTag, 1 ,wpType);

@@ -176,6 +176,7 @@ namespace GameHost
 			});
 
 			RechargePanel (canvas, false);
+			Throwing (player, canvas);
 		}
 
 		/// <summary>A pack or store tab: an image with a label.</summary>

@@ -114,7 +114,7 @@ namespace GameHost
 			return best;
 		}
 
-		/// <summary>Prints the scene's name, the text of every active Text (with its alpha when faded) and the world buttons on screen.</summary>
+		/// <summary>Prints the scene's name, the text of every active Text (with its alpha when faded), the world buttons on screen, and the player and animals there.</summary>
 		public static void Show ()
 		{
 			Console.WriteLine ("[scene " + UnityEngine.Host.sceneName + "]");
@@ -132,6 +132,14 @@ namespace GameHost
 					Vector3 s = cam.WorldToScreenPoint (b.transform.position);
 					if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
 					Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}/{1}: mouse {2:0} {3:0}", b.transform.parent.parent.name, b.name, s.x, s.y));
+				}
+			// The player and the animals on screen, at their point on the ground (a throw flies along the thrower's row).
+			if (cam != null)
+				foreach (GameObject g in UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy && (g.GetComponent<PeoplePlayer> () != null || g.GetComponent<BaseAI> () != null))) {
+					Vector3 s = cam.WorldToScreenPoint (g.transform.position);
+					if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
+					bool dead = g.GetComponent<BaseAI> () != null && g.GetComponent<BaseAI> ().isDie;
+					Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}{1}: at {2:0} {3:0}", g.name, dead ? " (dead)" : "", s.x, s.y));
 				}
 		}
 	}

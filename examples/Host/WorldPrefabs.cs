@@ -475,8 +475,9 @@ namespace GameHost
 				With (root.AddComponent<BaseHomeWupi> (), h => {
 					h.animal = animal;
 					h.baseAI = ai.GetComponent<BaseAI> ();
-					// A bird has no home point: it perches on the level's bird points (the host gives a null Transform a child).
+					// A bird has no home point: it perches on the level's bird points.
 					if (homePoint) h.home = home.transform;
+					else UnityEngine.Host.LeaveEmpty (h, "home");
 					h.baseHome = baseHome;
 				});
 				return root;
@@ -547,11 +548,18 @@ namespace GameHost
 				return b.go;
 			}
 
-			/// <summary>Wolf, hyena, crocodile: they see the player from 5 units, and their body hurts on contact while charging.</summary>
+			/// <summary>
+			/// Wolf, hyena, crocodile: they see the player from 5 units, and their body (1.6 tall) hurts on contact while charging. A hit
+			/// knocks the body back (a non-kinematic Rigidbody, held up by the ground as gravity would be, slowed by drag).
+			/// </summary>
 			internal static GameObject Hunter<T> (string tag) where T : BaseAI
 			{
 				Beast b = Animal (typeof (T).Name, tag, 5f, false);
 				b.capsule.radius = 0.5f;
+				b.capsule.height = 1.6f;
+				b.capsule.center = new Vector3 (0f, 0.8f, 0f);
+				b.rb.isKinematic = false;
+				b.rb.drag = 1f;
 				T ai = b.go.AddComponent<T> ();
 				WolfAI w = ai as WolfAI;
 				if (w != null) { w.anim = b.anim; w.rigidBody = b.rb; w.capsuleColl = b.capsule; w.audioSource = b.audio; }

@@ -43,6 +43,9 @@ namespace UnityEngine
 		public static void RegisterPrefab (string path, Func<GameObject> build) { prefabRecipes [path] = build; prefabs.Remove (path); }
 		public static void RegisterAsset (string path, Object asset) { assets [path] = asset; }
 		public static bool HasScene (string name) { return scenes.ContainsKey (name); }
+		/// <summary>A field a recipe leaves empty on purpose: it stays null, as an unset field in a scene file does.</summary>
+		public static void LeaveEmpty (Component c, string field) { leftEmpty.Add (Tuple.Create ((object)c, field)); }
+		static HashSet<Tuple<object, string>> leftEmpty = new HashSet<Tuple<object, string>> ();
 
 		/// <summary>Forgets every object, scene and setting: a fresh engine for the next test.</summary>
 		public static void Reset ()
@@ -55,7 +58,7 @@ namespace UnityEngine
 			scenes.Clear (); prefabRecipes.Clear ();
 			pendingScene = null; pendingOp = null; sceneName = null;
 			keys.Clear (); keysDown.Clear (); mouse = mouseDown = mouseUp = false;
-			adResult = null; payNextPurchase = false; openedUrls.Clear ();
+			adResult = null; payNextPurchase = false; openedUrls.Clear (); leftEmpty.Clear ();
 			frameCount = 0; fixedAcc = 0;
 			Time.Reset ();
 			PlayerPrefs.Reload ();
@@ -329,7 +332,7 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray ()) {
 				if (!(c is MonoBehaviour) || c.GetType ().Assembly == typeof (Host).Assembly) continue;
 				foreach (FieldInfo f in Cloner.Fields (c.GetType ())) {
-					if (!f.IsPublic || f.GetValue (c) != null) continue;
+					if (!f.IsPublic || f.GetValue (c) != null || leftEmpty.Contains (Tuple.Create ((object)c, f.Name))) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof (Object).IsAssignableFrom (ft.GetElementType ())) {
 						f.SetValue (c, Array.CreateInstance (ft.GetElementType (), 0));

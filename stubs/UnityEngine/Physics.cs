@@ -1,5 +1,5 @@
 // Stand-in for Unity's 3D physics, plainly: colliders are world-space boxes (spheres and capsules by their bounds);
-// each fixed step moves rigidbodies by their velocity and sends trigger and collision messages for pairs that begin,
+// each fixed step moves rigidbodies by their velocity (slowed by their drag) and sends trigger and collision messages for pairs that begin,
 // stay or end overlapping, where one side has a Rigidbody. Raycast tests rays against those boxes.
 using System;
 using System.Collections.Generic;
@@ -59,6 +59,7 @@ namespace UnityEngine
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
 		public float mass { get; set; } = 1f;
+		public float drag { get; set; }
 		public void AddForce (Vector3 force, ForceMode mode)
 		{
 			if (mode == ForceMode.Impulse) velocity = velocity + force / mass;
@@ -97,6 +98,7 @@ namespace UnityEngine
 					Rigidbody rb = go.GetComponent<Rigidbody> ();
 					if (rb != null && !rb.isKinematic) {
 						if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
+						if (rb.drag > 0f) rb.velocity = rb.velocity * Math.Max (0f, 1f - rb.drag * dt);
 						go.transform.position = go.transform.position + rb.velocity * dt;
 					}
 					foreach (Collider c in go.GetComponents<Collider> ()) if (c.enabled) all.Add (c);
