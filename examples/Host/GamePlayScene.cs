@@ -203,7 +203,7 @@ namespace GameHost
 			GameObject p = Obj ("Player");
 			p.tag = Tags.Player;
 			foreach (System.Type t in new[] { typeof (AudioSource), typeof (Animator), typeof (LineRenderer), typeof (PeopleSound),
-				typeof (ToolSound), typeof (Other2DSound), typeof (PeopleActionTail), typeof (PlayerBeHidden) })
+				typeof (PeopleActionTail), typeof (PlayerBeHidden) })
 				p.AddComponent (t);
 			With (p.AddComponent<BoxCollider> (), c => c.size = new Vector3 (0.6f, 1.6f, 0.6f));
 			With (p.AddComponent<Rigidbody> (), r => { r.isKinematic = true; r.useGravity = false; });
@@ -212,6 +212,13 @@ namespace GameHost
 				pp.mousePoint.localPosition = new Vector3 (0f, 2f, 0f);
 				pp.headTopPoint = Obj ("HeadTopPoint", p).transform;
 				pp.headTopPoint.localPosition = new Vector3 (0f, 1.8f, 0f);
+				// the bow and fork sounds and the hunters' calls each have their own AudioSource, so the player's sounds do not cut them
+				GameObject tool = Obj ("ToolSound", p);
+				tool.AddComponent<AudioSource> ();
+				pp.toolSound = tool.AddComponent<ToolSound> ();
+				GameObject calls = Obj ("Other2DSound", p);
+				calls.AddComponent<AudioSource> ();
+				pp.other2DSound = calls.AddComponent<Other2DSound> ();
 			});
 			return p;
 		}

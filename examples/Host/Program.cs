@@ -18,6 +18,9 @@ namespace GameHost
 		public static int Main (string[] args)
 		{
 			Recipes.RegisterAll ();
+			// GAME_SEED fixes the dice (which animals come out, where they wander), so a session can be played again.
+			string seed = Environment.GetEnvironmentVariable ("GAME_SEED");
+			if (!string.IsNullOrEmpty (seed)) UnityEngine.Random.InitState (int.Parse (seed, CultureInfo.InvariantCulture));
 			UnityEngine.Host.LoadScene ("Home");
 			UnityEngine.Host.Frame (Frame);
 			Console.WriteLine ("Scene " + UnityEngine.Host.sceneName + " is running. Commands: click, press, key, mouse, wait, show, quit.");

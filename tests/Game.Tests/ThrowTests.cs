@@ -152,6 +152,9 @@ namespace Game.Tests
 			Play.Wait (0.5f);
 			Assert.Equal ("0", ToolManager.instance.toolGong.numText.text);
 			Assert.True (PeopleActionTail.instance.throwArrow.gameObject.activeSelf);
+			Assert.False (PeoplePlayer.instance.GetComponent<LineRenderer> ().enabled);
+			AudioSource bow = PeoplePlayer.instance.toolSound.GetComponent<AudioSource> ();
+			Assert.True (bow.isPlaying && bow.clip == PeoplePlayer.instance.toolSound.gongEnd);
 			Play.Wait (2f);
 			Assert.Single (ThrowManager.instance.arrows, a => a.gameObject.activeSelf);
 
