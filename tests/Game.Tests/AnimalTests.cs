@@ -55,7 +55,7 @@ namespace Game.Tests
 			while (!HandWupingManager.instance.CheckPagIsEnough (1)) HandWupingManager.instance.AddHandThing (Wuping.FireWood, 1);
 			Hunt.StandAt (frog.transform.position);
 			Hunt.Tap (Hunt.Button (frog, "CatchBtn"));
-			Assert.Equal (Resources.Load<Sprite> ("IconUI/daizi"), Hunt.Bubble);
+			Assert.Equal ("IconUI/daizi", Hunt.Bubble);
 			Assert.Equal (0, HandWupingManager.instance.GetHandThingNum (Wuping.FrogMeatFresh));
 			Assert.True (frog.isDie && frog.gameObject.activeSelf);
 		}

@@ -91,8 +91,8 @@ namespace Game.Tests
 			return owner.GetComponentsInChildren<Transform> ().Select (t => t.gameObject).FirstOrDefault (g => g.name == name);
 		}
 
-		/// <summary>The picture LookImageManager shows now.</summary>
-		public static Sprite Bubble { get { return LookImageManager.instance.iconHeightImage.GetComponent<Image> ().sprite; } }
+		/// <summary>The picture LookImageManager shows now (its Resources path).</summary>
+		public static string Bubble { get { return LookImageManager.instance.iconHeightImage.GetComponent<Image> ().sprite.name; } }
 	}
 
 	public class ThrowTests
@@ -160,7 +160,7 @@ namespace Game.Tests
 
 			Hunt.Throw ();
 			Play.Wait (0.5f);
-			Assert.Equal (Resources.Load<Sprite> ("IconUI/arrowIcon"), Hunt.Bubble);
+			Assert.Equal ("IconUI/arrowIcon", Hunt.Bubble);
 			Assert.False (PeopleActionTail.instance.throwArrow.gameObject.activeSelf);
 			Assert.True (ActionManager.instance.throwBtn.activeSelf);
 		}
@@ -216,7 +216,7 @@ namespace Game.Tests
 			Gather (bamboo [0]);
 			Assert.False (ToolDefaultManager.instance.ax.gameObject.activeSelf);
 			Gather (bamboo [1]);
-			Assert.Equal (Resources.Load<Sprite> ("IconUI/stoneAxIcon"), Hunt.Bubble);
+			Assert.Equal ("IconUI/stoneAxIcon", Hunt.Bubble);
 			Assert.True (bamboo [1].caijiBtn.activeSelf);
 		}
 	}
