@@ -173,6 +173,7 @@ namespace GameHost
 			PackAndChest (canvas, player);
 			BuildMenu (canvas);
 			TasksAndMessages (canvas);
+			Throwing (player, canvas);
 		}
 
 		/// <summary>A pack or store tab: an image with a label; outside its list, which ListItems reaches while still hidden.</summary>
@@ -199,7 +200,7 @@ namespace GameHost
 			GameObject p = Obj ("Player");
 			p.tag = Tags.Player;
 			foreach (System.Type t in new[] { typeof (AudioSource), typeof (Animator), typeof (LineRenderer), typeof (PeopleSound),
-				typeof (ToolSound), typeof (Other2DSound), typeof (PeopleActionTail), typeof (PlayerBeHidden) })
+				typeof (PeopleActionTail), typeof (PlayerBeHidden) })
 				p.AddComponent (t);
 			With (p.AddComponent<BoxCollider> (), c => c.size = new Vector3 (0.6f, 1.6f, 0.6f));
 			With (p.AddComponent<Rigidbody> (), r => { r.isKinematic = true; r.useGravity = false; });
@@ -208,6 +209,13 @@ namespace GameHost
 				pp.mousePoint.localPosition = new Vector3 (0f, 2f, 0f);
 				pp.headTopPoint = Obj ("HeadTopPoint", p).transform;
 				pp.headTopPoint.localPosition = new Vector3 (0f, 1.8f, 0f);
+				// the bow and fork sounds and the hunters' calls each have their own AudioSource, so the player's sounds do not cut them
+				GameObject tool = Obj ("ToolSound", p);
+				tool.AddComponent<AudioSource> ();
+				pp.toolSound = tool.AddComponent<ToolSound> ();
+				GameObject calls = Obj ("Other2DSound", p);
+				calls.AddComponent<AudioSource> ();
+				pp.other2DSound = calls.AddComponent<Other2DSound> ();
 			});
 			return p;
 		}

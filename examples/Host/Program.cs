@@ -18,6 +18,9 @@ namespace GameHost
 		public static int Main (string[] args)
 		{
 			Recipes.RegisterAll ();
+			// GAME_SEED fixes the dice (which animals come out, where they wander), so a session can be played again.
+			string seed = Environment.GetEnvironmentVariable ("GAME_SEED");
+			if (!string.IsNullOrEmpty (seed)) UnityEngine.Random.InitState (int.Parse (seed, CultureInfo.InvariantCulture));
 			UnityEngine.Host.LoadScene ("Home");
 			UnityEngine.Host.Frame (Frame);
 			Console.WriteLine ("Scene " + UnityEngine.Host.sceneName + " is running. Commands: click, press, key, mouse, wait, show, quit.");
@@ -124,7 +127,7 @@ namespace GameHost
 			return best;
 		}
 
-		/// <summary>Prints the scene's name, the text of every active Text (with its alpha when faded) and the world buttons on screen.</summary>
+		/// <summary>Prints the scene's name, the text of every active Text (with its alpha when faded), the world buttons on screen, and the player and animals there.</summary>
 		public static void Show ()
 		{
 			Console.WriteLine ("[scene " + UnityEngine.Host.sceneName + "]");
@@ -142,6 +145,14 @@ namespace GameHost
 					Vector3 s = cam.WorldToScreenPoint (b.transform.position);
 					if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
 					Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}/{1}: mouse {2:0} {3:0}", b.transform.parent.parent.name, b.name, s.x, s.y));
+				}
+			// The player and the animals on screen, at their point on the ground (a throw flies along the thrower's row).
+			if (cam != null)
+				foreach (GameObject g in UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy && (g.GetComponent<PeoplePlayer> () != null || g.GetComponent<BaseAI> () != null))) {
+					Vector3 s = cam.WorldToScreenPoint (g.transform.position);
+					if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
+					bool dead = g.GetComponent<BaseAI> () != null && g.GetComponent<BaseAI> ().isDie;
+					Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}{1}: at {2:0} {3:0}", g.name, dead ? " (dead)" : "", s.x, s.y));
 				}
 		}
 	}
