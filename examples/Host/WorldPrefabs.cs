@@ -340,8 +340,7 @@ namespace GameHost
 
 			/// <summary>
 			/// A gatherable: trigger, "CaijiBtn"/"LookBtn", the item and count it gives and the tool it needs. A thing that
-			/// vanishes has itself as bigYezi, so gathering (and a gathered status on load) hides the whole object; a
-			/// null bigYezi cannot be expressed, since the host gives a null Transform field a child.
+			/// vanishes has no bigYezi, so gathering (and a gathered status on load) hides the whole object.
 			/// </summary>
 			internal static GameObject Caiji<T> (Wuping wp, int num, Need need, Look look) where T : BaseCaijiWupi
 			{
@@ -369,7 +368,7 @@ namespace GameHost
 					} else if (leaf != null) {
 						c.bigYezi = leaf;
 					} else {
-						c.bigYezi = root.transform;
+						UnityEngine.Host.LeaveEmpty (c, "bigYezi");
 						c.needTurnAround = false;
 					}
 				});
