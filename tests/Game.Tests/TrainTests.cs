@@ -108,9 +108,28 @@ namespace Game.Tests
 			Tap (Train.stones [0].Find ("buttons/PickThrowBtn").gameObject);
 		}
 
-		// THROW: placeholders until h8 lands
-		static void Frog () { HandWupingManager.instance.AddHandThing (Wuping.FrogMeatFresh, 1); Train.FinishTheTask (); }
-		static void Bird () { Train.FinishTheTask (); }
+		/// <summary>Throws the stone in hand from 4 units west of a point: aims with the throw button and lets go.</summary>
+		static void ThrowAt (Vector3 at)
+		{
+			Play.Click ("ToolManager.Switch", "2");
+			StandAt (at + new Vector3 (-4f, 0f, 0f));
+			UnityEngine.Host.Press (OnShootStayPressed.instance, 0.6f, 100f, 20f);
+			Play.Wait (1f);
+		}
+
+		static void Frog ()
+		{
+			ThrowAt (Train.frogPoint.position);
+			StandAt (Train.frogAI.transform.position);
+			Tap (Train.frogAI.buttons.transform.Find ("CatchBtn").gameObject);
+		}
+
+		static void Bird ()
+		{
+			StandAt (Train.stones [1].position);
+			Tap (Train.stones [1].Find ("buttons/PickThrowBtn").gameObject);
+			ThrowAt (Train.birdPoint.position);
+		}
 
 		static void SetTrap ()
 		{
@@ -125,7 +144,8 @@ namespace Game.Tests
 			null, () => Gather (Train.bigLeafs), () => Gather (Train.tengtiaos), PickLog, () => PutLog (Train.floorTreePoint.position),
 			() => Build (1, CampSpot), Drink, Stone, Frog, Bird, () => Gather (Train.littleHardWood), () => Gather (Train.gancaos),
 			() => Gather (Train.shuzhi), () => Gather (Train.fireWoods), () => Build (0, FireSpot),
-			() => { Use (Wuping.FrogMeatFresh, "GoToCook"); Play.Wait (4f); }, () => { Use (Wuping.FrogMeatCanEat, "GoToEat"); Play.Wait (2f); },
+			() => { Use (Wuping.FrogMeatFresh, "GoToCook"); Play.Wait (4f); },
+			() => { Use (Wuping.FrogMeatCanEat, "GoToEat"); Play.Wait (2f); Play.Click ("HandWupingManager.HideHandThingList"); },
 			() => { Play.Click ("BuildManager.ShowBuildDetail", "20"); Play.Click ("BuildManager.StartBuild"); Play.Wait (4f); },
 			() => ComeAndTap (FireSpot + new Vector3 (0f, 0f, -0.8f), "GetFireBtn"), SetTrap,
 			() => { ComeAndTap (CampSpot, "SleepBtn"); Play.Wait (15f); },
@@ -152,6 +172,7 @@ namespace Game.Tests
 			Play.Wait (2f);
 			Assert.All (Train.trainPointOuts, p => Assert.True (p.activeSelf));
 			Assert.True (Train.arrowPoint.gameObject.activeSelf);
+			Assert.True (PointTipNewManager.instance.image.enabled);
 			StandAt (Train.tengtiaos [0].position);
 			Assert.False (Train.tengtiaos [0].GetComponent<BaseWupi> ().buttons.activeSelf);
 			Gather (Train.bigLeafs);
@@ -173,6 +194,22 @@ namespace Game.Tests
 			Reach (7);
 			Stone ();
 			Reach (8);
+		}
+
+		[Fact]
+		public void TheFrogIsStonedAndCaughtAndABirdStonedAsTheTipPicturesShow ()
+		{
+			PlayTo (8);
+			Play.Wait (1.5f);
+			Assert.True (TrainTaskManager.instance.tipImage1.activeSelf);
+			Frog ();
+			Assert.Equal (1, Pack (Wuping.FrogMeatFresh));
+			Reach (9);
+			Assert.True (TrainTaskManager.instance.tipImage2.activeSelf);
+			Bird ();
+			Reach (10);
+			Play.Wait (2f);
+			Assert.False (TrainTaskManager.instance.tipImage2.activeSelf);
 		}
 
 		[Fact]
