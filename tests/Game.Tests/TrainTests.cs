@@ -14,10 +14,11 @@ namespace Game.Tests
 	{
 		static TrainManager Train { get { return TrainManager.instance; } }
 
-		/// <summary>From level select, the training tile loads Loading, which loads TrainPlay.</summary>
+		/// <summary>From level select (the dice seeded, as GAME_SEED does), the training tile loads Loading, which loads TrainPlay.</summary>
 		static string StartTraining ()
 		{
 			string data = Play.NewRun ();
+			UnityEngine.Random.InitState (1);
 			Play.Load ("ChoseLevel");
 			Play.Click ("SceneItem@Level0.GoToDetail");
 			Assert.Equal ("Loading", UnityEngine.Host.sceneName);
@@ -117,11 +118,15 @@ namespace Game.Tests
 			Play.Wait (1f);
 		}
 
+		/// <summary>Waits for the frog to rest on its spot (a frog startled earlier runs to its den and comes back), stones and collects it.</summary>
 		static void Frog ()
 		{
+			FrogAI frog = Train.frogAI;
+			for (float t = 0f; t < 20f && (frog.ifDanger || Vector3.Distance (frog.transform.position, Train.frogPoint.position) > 0.1f); t += 0.5f)
+				Play.Wait (0.5f);
 			ThrowAt (Train.frogPoint.position);
-			StandAt (Train.frogAI.transform.position);
-			Tap (Train.frogAI.buttons.transform.Find ("CatchBtn").gameObject);
+			StandAt (frog.transform.position);
+			Tap (frog.buttons.transform.Find ("CatchBtn").gameObject);
 		}
 
 		static void Bird ()
