@@ -1,19 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GamePlayTests;
 
 namespace Game.Tests
 {
 	public class BuildTests
 	{
-		internal static void EnterLevel (int level)
-		{
-			GameData.gameLevel = level;
-			GameData.toGamePlay = true;
-			Play.Load ("GamePlay");
-			Play.Wait (2f);
-		}
-
 		internal static HandWupingManager Pack { get { return HandWupingManager.instance; } }
 
 		internal static void Give (params (Wuping wp, int num)[] things)
@@ -33,24 +26,6 @@ namespace Game.Tests
 		internal static T[] All<T> () where T : Component
 		{
 			return UnityEngine.Host.AllObjects ().Where (g => g.activeInHierarchy).Select (g => g.GetComponent<T> ()).Where (c => c != null).ToArray ();
-		}
-
-		/// <summary>Taps a world button as a player does: the left mouse button held at its point on screen.</summary>
-		internal static void Tap (string button)
-		{
-			Vector3 at = Camera.main.WorldToScreenPoint (Play.Obj (button).transform.position);
-			UnityEngine.Host.SetMouse (at, true);
-			Play.Wait (0.1f);
-			UnityEngine.Host.SetMouse (at, false);
-			Play.Wait (0.1f);
-		}
-
-		internal static void Hold (KeyCode key, float seconds)
-		{
-			UnityEngine.Host.SetKey (key, true);
-			Play.Wait (seconds);
-			UnityEngine.Host.SetKey (key, false);
-			Play.Wait (0.1f);
 		}
 
 		/// <summary>A campfire built from the menu in front of the player, lit.</summary>
@@ -129,14 +104,14 @@ namespace Game.Tests
 			Play.NewRun ();
 			EnterLevel (1);
 			BuildCamp ();
-			Tap ("SleepBtn");
+			Level.Tap ("SleepBtn");
 			Assert.False (PeoplePlayer.instance.ifSleeping ());
 			Assert.Equal (LangUtil.GetValue (LangKey.SoBusyNow), LookTextManager.instance.textShow.GetComponent<UnityEngine.UI.Text> ().text);
 
 			HealthManager health = HealthManager.instance;
 			health.CostTineng (2, 300f, false);
 			DayManager.instance.ReloadSaveData (2, 200f);
-			Tap ("SleepBtn");
+			Level.Tap ("SleepBtn");
 			Assert.True (PeoplePlayer.instance.ifSleeping ());
 			Play.Wait (16f);
 			Assert.False (PeoplePlayer.instance.ifSleeping ());
@@ -152,7 +127,7 @@ namespace Game.Tests
 			EnterLevel (1);
 			BaseYingdiWupi camp = BuildCamp ();
 			Give ((Wuping.FrogMeatFresh, 2), (Wuping.Tengtiao, 1));
-			Tap ("StoreBtn");
+			Level.Tap ("StoreBtn");
 			Assert.True (StoreWupingManager.instance.storeWupingList.activeSelf);
 			Pack.handThingsItems [Wuping.FrogMeatFresh].SelectThis ();
 			Play.Click ("HandWupingManager.StoreLastSelectThing");
@@ -251,7 +226,7 @@ namespace Game.Tests
 			Assert.Equal (2, Pack.GetHandThingNum (Wuping.BambooBoxWithWater));
 
 			Play.Click ("HandWupingManager.HideHandThingList");
-			Tap ("HuishouGuolvqiBtn");
+			Level.Tap ("HuishouGuolvqiBtn");
 			Play.Wait (0.5f);
 			Assert.Empty (All<GuolvqiWupi> ());
 			Assert.Equal (2, Pack.GetHandThingNum (Wuping.ZhuziTree));
@@ -272,7 +247,7 @@ namespace Game.Tests
 			Assert.Equal (shiban - 2, Pack.GetHandThingNum (Wuping.Shiban));
 
 			Hold (KeyCode.D, 0.7f);
-			Tap ("HuishouLubiaoBtn");
+			Level.Tap ("HuishouLubiaoBtn");
 			Play.Wait (0.5f);
 			Assert.Empty (All<LubiaoWupi> ());
 			Assert.Equal (icons, All<ItemShowIcon> ().Length);

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.BuildTests;
+using static Game.Tests.GamePlayTests;
 
 namespace Game.Tests
 {
@@ -23,7 +24,7 @@ namespace Game.Tests
 			BuildFire ();
 			Hold (KeyCode.D, 0.6f);
 			Give ((Wuping.FireWood, 1), (Wuping.Shuzhi, 1));
-			Tap ("GetFireBtn");
+			Level.Tap ("GetFireBtn");
 			ToolHuoba torch = ToolManager.instance.toolHuoba;
 			Assert.True (torch.IfHuobaFire ());
 			Assert.Equal ("3:00", torch.timeText.text);

@@ -16,13 +16,6 @@ namespace Game.Tests
 
 		static string Speech () { return LookTextManager.instance.textShow.GetComponent<UnityEngine.UI.Text> ().text; }
 
-		/// <summary>Runs frames until the condition holds (at most the given seconds).</summary>
-		static bool Until (Func<bool> done, float seconds)
-		{
-			for (float t = 0; t < seconds && !done (); t += 0.1f) Play.Wait (0.1f);
-			return done ();
-		}
-
 		static T Near<T> (Vector3 at) where T : Component
 		{
 			return Level.Shown<T> ().OrderBy (c => Vector3.Distance (c.transform.position, at)).First ();
@@ -110,13 +103,13 @@ namespace Game.Tests
 			HandWupingManager.instance.AddHandThing (Wuping.BambooBoxWithWater, 1);
 			Level.Tap ("OldManWaterBtn");
 			// every line stays up: the man's "please find it soon" is not replaced in the same frame
-			Assert.True (Until (() => Speech () == "Please..help me find it soon.", 40f));
+			Assert.True (Play.Until (() => Speech () == "Please..help me find it soon.", 40f));
 			Play.Wait (1f);
 			Assert.Equal ("Please..help me find it soon.", Speech ());
-			Assert.True (Until (() => Stage (HideTask.HelpOldMan) == 2, 10f));
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 2, 10f));
 
 			Level.GoTo (new Vector3 (-80f, 0f, 15f));
-			Assert.True (Until (() => Stage (HideTask.HelpOldMan) == 3, 4f));
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 3, 4f));
 			HandWupingManager.instance.AddHandThing (Wuping.BambooBoxWithWater, 1);
 			Level.Tap ("DogWaterBtn");
 			Play.Wait (2.5f);
@@ -134,9 +127,9 @@ namespace Game.Tests
 
 			Level.GoTo (new Vector3 (-110f, 0f, 0f));
 			Level.GoTo (oldMan + new Vector3 (0f, 0f, -8f));
-			Assert.True (Until (() => Stage (HideTask.HelpOldMan) == 7, 4f));
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 7, 4f));
 			Level.GoTo (oldMan + new Vector3 (0f, 0f, -1f));
-			Assert.True (Until (() => Stage (HideTask.HelpOldMan) == 9, 100f));
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 9, 100f));
 			Level.Tap ("OldManMaizangBtn");
 			Play.Wait (2.5f);
 			Assert.Equal (10, Stage (HideTask.HelpOldMan));

@@ -59,7 +59,7 @@ namespace Game.Tests
 			Assert.Equal ("IconUI/jiaIcon", Row0.typeIcon.sprite.name);
 			Assert.Equal (BuildUtil.GetWupingSprite (Wuping.FireWood).name, Row0.icon.sprite.name);
 			LookImageFollowManager fly = LookImageFollowManager.instance;
-			Assert.True (Until (() => fly.rect.gameObject.activeInHierarchy, 2.5f));
+			Assert.True (Play.Until (() => fly.rect.gameObject.activeInHierarchy, 2.5f));
 			float far = Vector3.Distance (fly.rect.position, fly.packageRect.position);
 			Play.Wait (0.5f);
 			Assert.True (Vector3.Distance (fly.rect.position, fly.packageRect.position) < far);
@@ -134,12 +134,6 @@ namespace Game.Tests
 			Play.Wait (6f);
 			Assert.DoesNotContain (MapManager.instance.icons.Values, found.Contains);
 			Assert.Contains ("lubiao_1", MapManager.instance.icons.Keys);
-		}
-
-		static bool Until (System.Func<bool> done, float seconds)
-		{
-			for (float t = 0; t < seconds && !done (); t += 0.1f) Play.Wait (0.1f);
-			return done ();
 		}
 	}
 }

@@ -50,6 +50,13 @@ namespace Game.Tests
 
 		public static void Wait (float seconds) { UnityEngine.Host.Run (seconds); }
 
+		/// <summary>Runs frames until the condition holds (at most the given seconds).</summary>
+		public static bool Until (Func<bool> done, float seconds)
+		{
+			for (float t = 0; t < seconds && !done (); t += 0.1f) Wait (0.1f);
+			return done ();
+		}
+
 		/// <summary>The active object so named in the scene, or null.</summary>
 		public static GameObject Obj (string name)
 		{

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.ActionTests;
 using static Game.Tests.BuildTests;
+using static Game.Tests.GamePlayTests;
 
 namespace Game.Tests
 {
@@ -65,7 +66,7 @@ namespace Game.Tests
 		{
 			StandAt (at + new Vector3 (-6f, 0f, 0f));
 			StandAt (at);
-			Tap (button);
+			Level.Tap (button);
 		}
 
 		static Vector3 FireSpot { get { return Train.floorTreePoint.position + new Vector3 (0f, 0f, 3f); } }
