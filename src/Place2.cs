@@ -58,6 +58,8 @@ public class Place2 : BasePlace
 		"1007,1,-47,0,-6",
 		// 营地的木头 more floor logs to carry, enough for a camp (a Green Shack takes five)
 		"14,1,-6,0,-24", "14,-1,-6,0,-14", "14,1,-1,0,-23",
+		// 藤条 plain vines near the start: the axe and the pole, which reaches the high vines, each need some
+		"54,1,8,0,-10", "54,1,12,0,-16", "54,1,16,0,-9",
 	};
 
 	private static readonly Dictionary<float, Vector3[]> birdPoints = new Dictionary<float, Vector3[]>(){

@@ -56,6 +56,8 @@ public class Place3 : BasePlace
 		"1100,1,-20,0,14", "1100,1,22,0,10",
 		// 营地的木头 more floor logs to carry, enough for a camp (a Green Shack takes five)
 		"14,1,20,0,8", "14,-1,12,0,8", "14,1,18,0,10",
+		// 浊水 a damp patch to dig turbid water from, for the tube of water and the pickled eggs (recipes 34 and 57)
+		"152,1,-4,0,10",
 	};
 
 	private static readonly Dictionary<float, Vector3[]> birdPoints = new Dictionary<float, Vector3[]>(){

@@ -53,6 +53,10 @@ public class Place4 : BasePlace
 		"1011,1,-22,0,-8", "1011,1,-18,0,-12", "1011,1,-24,0,-12", "1011,1,-16,0,-8",
 		// 营地的木头 more floor logs to carry, enough for a camp (a Green Shack takes five)
 		"14,1,17,0,6", "14,-1,17,0,10", "14,1,14,0,6",
+		// 藤条 plain vines near the start: the axe and the pole, which reaches the high vines, each need some
+		"54,1,2,0,6", "54,1,-6,0,4", "54,1,-10,0,6",
+		// 茭白 wild rice at the water's edge, for the Honey Syrup (recipe 71)
+		"170,1,-6,0,0", "170,1,10,0,0",
 	};
 
 	private static readonly Dictionary<float, Vector3[]> birdPoints = new Dictionary<float, Vector3[]>(){
