@@ -107,35 +107,51 @@ namespace GameHost
 			m.Invoke (c, args);
 		}
 
-		/// <summary>The active component of that type nearest the main camera (Type@Name: on the object so named).</summary>
+		/// <summary>
+		/// The active component of that type nearest the main camera (Type@Name: on the object so named or under it;
+		/// Type:Text: the one that shows that text, _ for a space).
+		/// </summary>
 		public static Component Find (string spec)
 		{
-			string typeName = spec, objName = null;
-			int at = spec.IndexOf ('@');
-			if (at >= 0) { typeName = spec.Substring (0, at); objName = spec.Substring (at + 1); }
+			string typeName = spec, objName = null, shown = null;
+			int colon = spec.IndexOf (':');
+			if (colon >= 0) { typeName = spec.Substring (0, colon); shown = spec.Substring (colon + 1).Replace ('_', ' '); }
+			int at = typeName.IndexOf ('@');
+			if (at >= 0) { objName = typeName.Substring (at + 1); typeName = typeName.Substring (0, at); }
 			Type type = typeof (HomeManager).Assembly.GetType (typeName) ?? typeof (GameObject).Assembly.GetTypes ().FirstOrDefault (t => t.Name == typeName);
 			if (type == null) throw new ArgumentException ("no type " + typeName);
 			Camera cam = Camera.main;
 			Vector3 from = cam != null ? cam.transform.position : Vector3.zero;
 			Component best = UnityEngine.Host.AllObjects ()
-				.Where (g => g.activeInHierarchy && (objName == null || g.name == objName))
+				.Where (g => g.activeInHierarchy && (objName == null || Under (g.transform, objName)))
 				.Select (g => g.GetComponent (type))
 				.Where (c => c != null && (!(c is Behaviour) || ((Behaviour)c).enabled))
+				.Where (c => shown == null || c.GetComponentsInChildren<Text> ().Any (t => t.text == shown))
 				.OrderBy (c => Vector3.Distance (c.transform.position, from))
 				.FirstOrDefault ();
 			if (best == null) throw new ArgumentException ("no active " + spec + " in scene " + UnityEngine.Host.sceneName);
 			return best;
 		}
 
-		/// <summary>Prints the scene's name, the text of every active Text (with its alpha when faded), the world buttons on screen, and the player and animals there.</summary>
+		static bool Under (Transform t, string name)
+		{
+			for (; t != null; t = t.parent) if (t.name == name) return true;
+			return false;
+		}
+
+		/// <summary>
+		/// Prints the scene's name, the text of every active Text and the pictures that answer the player (with their
+		/// alpha when faded), the world buttons on screen, and the player and animals there.
+		/// </summary>
 		public static void Show ()
 		{
 			Console.WriteLine ("[scene " + UnityEngine.Host.sceneName + "]");
 			foreach (GameObject root in UnityEngine.Host.AllObjects ().Where (g => g.transform.parent == null))
-				foreach (Text t in root.GetComponentsInChildren<Text> ()) {
-					if (!t.enabled || string.IsNullOrEmpty (t.text)) continue;
+				foreach (Graphic t in root.GetComponentsInChildren<Graphic> ()) {
+					string said = t is Text ? ((Text)t).text : Picture (t as Image);
+					if (!t.enabled || string.IsNullOrEmpty (said)) continue;
 					string fade = t.color.a < 0.99f ? string.Format (CultureInfo.InvariantCulture, "  (alpha {0:0.##})", t.color.a) : "";
-					Console.WriteLine ("  " + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text.Replace ("\n", " / ") + fade);
+					Console.WriteLine ("  " + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + ": " + said.Replace ("\n", " / ") + fade);
 				}
 			// The world buttons on screen (PlayerBeHidden's taps), with the point a `mouse` command taps.
 			Camera cam = Camera.main;
@@ -154,6 +170,27 @@ namespace GameHost
 					bool dead = g.GetComponent<BaseAI> () != null && g.GetComponent<BaseAI> ().isDie;
 					Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}{1}: at {2:0} {3:0}", g.name, dead ? " (dead)" : "", s.x, s.y));
 				}
+		}
+
+		/// <summary>
+		/// A picture that answers the player: the icon bubble's icon and badge, a popup row's sign and item, a build
+		/// material's item (their resource path), a tool's wear bar (a quarter of the wear left, 25 when new). Null
+		/// for any other picture.
+		/// </summary>
+		static string Picture (Image i)
+		{
+			Transform up = i != null ? i.transform.parent : null;
+			if (up == null) return null;
+			LookImageManager bubble = up.GetComponent<LookImageManager> ();
+			TalkShowWupingItem row = up.GetComponent<TalkShowWupingItem> ();
+			CailiaoItem material = up.GetComponent<CailiaoItem> ();
+			if ((bubble != null && (i.transform == bubble.iconHeightImage || i == bubble.dangerTypeImage))
+				|| (row != null && (i == row.typeIcon || i == row.icon)) || (material != null && i == material.cailiaoImage))
+				return i.sprite != null ? "picture " + i.sprite.name : null;
+			// a tool's loadImage (the only picture under the tools)
+			if (up.parent != null && up.parent.GetComponent<ToolDefaultManager> () != null)
+				return string.Format (CultureInfo.InvariantCulture, "wear bar {0:0}% left", ((RectTransform)i.transform).sizeDelta.x * 4);
+			return null;
 		}
 	}
 }
