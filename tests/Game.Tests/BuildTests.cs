@@ -192,12 +192,8 @@ namespace Game.Tests
 		{
 			Play.NewRun ();
 			EnterLevel (2);
-			foreach (Wuping wp in new[] { Wuping.Tengtiao, Wuping.SharpStone, Wuping.FireWood }) {
-				BaseCaijiWupi thing = ActionTests.Nearest<BaseCaijiWupi> (c => c.wupingName == wp && !c.needHighTool);
-				ActionTests.StandAt (thing.transform.position + new Vector3 (0f, 0f, -0.8f));
-				ActionTests.Tap (thing.caijiBtn);
-				Play.Wait (2f);
-			}
+			foreach (Wuping wp in new[] { Wuping.Tengtiao, Wuping.SharpStone, Wuping.FireWood })
+				ThrowTests.Gather (ActionTests.Nearest<BaseCaijiWupi> (c => c.wupingName == wp && !c.needHighTool));
 			Make (2, 11);
 			Play.Wait (4f);
 			Assert.True (ToolDefaultManager.instance.ax.gameObject.activeSelf);

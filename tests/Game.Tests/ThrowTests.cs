@@ -172,7 +172,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The player steps up to the plant and taps its gather button.</summary>
-		static void Gather (BaseCaijiWupi plant)
+		internal static void Gather (BaseCaijiWupi plant)
 		{
 			Hunt.StandAt (plant.transform.position);
 			Hunt.Tap (plant.caijiBtn);
