@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class BaseTrapWupi : BaseWupi
@@ -116,10 +117,10 @@ public class BaseTrapWupi : BaseWupi
                 string[] zoneStrs = item.Split('|');
                 if (zoneStrs.Length > 3)
                 {
-                    float minX = Convert.ToSingle(zoneStrs[0]);
-                    float maxX = Convert.ToSingle(zoneStrs[1]);
-                    float minZ = Convert.ToSingle(zoneStrs[2]);
-                    float maxZ = Convert.ToSingle(zoneStrs[3]);
+                    float minX = Convert.ToSingle(zoneStrs[0], CultureInfo.InvariantCulture);
+                    float maxX = Convert.ToSingle(zoneStrs[1], CultureInfo.InvariantCulture);
+                    float minZ = Convert.ToSingle(zoneStrs[2], CultureInfo.InvariantCulture);
+                    float maxZ = Convert.ToSingle(zoneStrs[3], CultureInfo.InvariantCulture);
                     if (trapPos.x > minX && trapPos.x < maxX && trapPos.z > minZ && trapPos.z < maxZ)
                     {
                         return false;
@@ -668,7 +669,8 @@ public class BaseTrapWupi : BaseWupi
         {
             ThrowManager.instance.ShowWaterSlash(transform.position);
         }
-        // lastPutDay is not changed here, so the break timer keeps counting from placement.
+        // Emptying restarts the break timer and the same-day rule from today.
+        lastPutDay = HealthManager.instance.dayNum;
         ClearCatchThing();
         DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.TrapCatchAnimal);
         if (trapAfter != null)

@@ -39,10 +39,14 @@ public class BaseWaterMoveCaijiWupi : BaseCaijiWupi
 			return;
 		}
 
-		// A touch during an ongoing drift is ignored, so the direction and timer are not reset
-		// mid-motion.
+		// A touch during an ongoing drift does not reset the direction and timer mid-motion, but
+		// the player still gets the buttons.
 		if (shakeStart)
 		{
+			if (Tags.Player.Equals(collider.tag))
+			{
+				buttons.SetActive(true);
+			}
 			return;
 		}
 		if (Tags.Player.Equals(collider.tag))

@@ -232,6 +232,8 @@ public class ExitManager : MonoBehaviour
         }
 
         PeoplePlayer.instance.peopleSound.PlayCancelBoard();
+        // Resuming after save-and-quit stops the quit that is still on its way.
+        StopAllCoroutines();
 
         Time.timeScale = 1;
         allObj.SetActive(false);

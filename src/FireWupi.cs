@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class FireWupi : BaseYingdiWupi
@@ -535,7 +536,7 @@ public class FireWupi : BaseYingdiWupi
 		pls.y = this.transform.position.y;
 		pls.z = this.transform.position.z;
 		// Format "lifeTime,upgradeFlag", for example "250.5,1".
-		string sd = lifeTime + ",";
+		string sd = lifeTime.ToString(CultureInfo.InvariantCulture) + ",";
 		if (isUpdateFire)
 		{
 			sd += "1";
@@ -593,8 +594,7 @@ public class FireWupi : BaseYingdiWupi
 				isUpdateFire = false;
 				fireHidden.SetActive(false);
 			}
-			// The load is tied to the culture, because the text was written with float.ToString.
-			lifeTime = Convert.ToSingle(vv[0]);
+			lifeTime = Convert.ToSingle(vv[0], CultureInfo.InvariantCulture);
 			if (lifeTime > 300)
 			{
 				SetFireScale(2.5f);

@@ -308,13 +308,15 @@ public class HealthManager : MonoBehaviour {
 			fruit += foods[i].fruitFoodValue;
 			co3 += foods[i].co3FoodValue;
 		}
-		foreach (KeyValuePair<int, PlaceFood> entry in PlaceManager.instance.foodHistory) {
-			// Keys strictly between dayNum - 5 and dayNum are read from memory and added on top of
-			// the database rows.
-			if (entry.Key > dayNum - 5 && entry.Key < dayNum) {
-				meat += entry.Value.meatFoodValue;
-				fruit += entry.Value.fruitFoodValue;
-				co3 += entry.Value.co3FoodValue;
+		lock (PlaceManager.instance.saveLock) {
+			foreach (KeyValuePair<int, PlaceFood> entry in PlaceManager.instance.foodHistory) {
+				// Keys strictly between dayNum - 5 and dayNum are read from memory and added on top of
+				// the database rows.
+				if (entry.Key > dayNum - 5 && entry.Key < dayNum) {
+					meat += entry.Value.meatFoodValue;
+					fruit += entry.Value.fruitFoodValue;
+					co3 += entry.Value.co3FoodValue;
+				}
 			}
 		}
 		float health = 0;
@@ -521,11 +523,13 @@ public class HealthManager : MonoBehaviour {
 				fruit += foods[i].fruitFoodValue;
 				co3 += foods[i].co3FoodValue;
 			}
-			foreach (KeyValuePair<int, PlaceFood> entry in PlaceManager.instance.foodHistory) {
-				if (entry.Key > dayNum - 4 && entry.Key < dayNum + 1) {
-					meat += entry.Value.meatFoodValue;
-					fruit += entry.Value.fruitFoodValue;
-					co3 += entry.Value.co3FoodValue;
+			lock (PlaceManager.instance.saveLock) {
+				foreach (KeyValuePair<int, PlaceFood> entry in PlaceManager.instance.foodHistory) {
+					if (entry.Key > dayNum - 4 && entry.Key < dayNum + 1) {
+						meat += entry.Value.meatFoodValue;
+						fruit += entry.Value.fruitFoodValue;
+						co3 += entry.Value.co3FoodValue;
+					}
 				}
 			}
 			int showLoseCount = 0;

@@ -111,6 +111,7 @@ public class LubiaoWupi : BaseYingdiWupi
 		LookDetailNewManager.instance.GetSomeWuping(new Dictionary<Wuping, int>{{Wuping.Shiban,2}});
 		PeoplePlayer.instance.peopleSound.PlayCaijiAudioNoLoop();
 		MapManager.instance.RemoveShowIcon("lubiao_"+transform.GetHashCode());
+		PlaceManager.instance.awayFromHereVe3.Remove(transform.position);
 		// Destroy takes effect at frame end, so the loop below still runs.
 		Destroy(gameObject);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -26,6 +27,7 @@ public class PlaceManager : MonoBehaviour
     public Dictionary<int, Dictionary<int, List<BaseWupi>>> showObjs;
     private bool cleaning;
     private bool inSaveCleaning;
+    public object saveLock;
     public Dictionary<string, PlaceChange> changeObjs;
     public Dictionary<int, Vector3> trapTotals;
     public Dictionary<int, PlaceFood> foodHistory;
@@ -50,6 +52,7 @@ public class PlaceManager : MonoBehaviour
         this.showObjs = new Dictionary<int, Dictionary<int, List<BaseWupi>>>();
         this.clearTimeBetween = 1.2f;
         this.cleaning = true;
+        this.saveLock = new object();
         this.changeObjs = new Dictionary<string, PlaceChange>();
 
         this.trapTotals = new Dictionary<int, Vector3>();
@@ -106,50 +109,53 @@ public class PlaceManager : MonoBehaviour
         {
             return;
         }
-        if (this.changeObjs.ContainsKey(nameTag))
+        lock (this.saveLock)
         {
-            this.changeObjs[nameTag].beChangeDay = HealthManager.instance.dayNum;
-            if (PlaceConstants.flushMap.ContainsKey(type))
+            if (this.changeObjs.ContainsKey(nameTag))
             {
-                int num = PlaceConstants.flushMap[type][0];
-                // Regrow delay is drawn from [min, min + 4 + day/10) and capped at the table
-                // maximum; Random.Range with ints excludes the top. Example: min 2, max 6, day 25
-                // draws 2..7, so a 7 is cut to 6.
-                int num2 = UnityEngine.Random.Range(num, num + 4 + HealthManager.instance.dayNum / 10);
-                if (num2 > PlaceConstants.flushMap[type][1])
+                this.changeObjs[nameTag].beChangeDay = HealthManager.instance.dayNum;
+                if (PlaceConstants.flushMap.ContainsKey(type))
                 {
-                    num2 = PlaceConstants.flushMap[type][1];
+                    int num = PlaceConstants.flushMap[type][0];
+                    // Regrow delay is drawn from [min, min + 4 + day/10) and capped at the table
+                    // maximum; Random.Range with ints excludes the top. Example: min 2, max 6, day 25
+                    // draws 2..7, so a 7 is cut to 6.
+                    int num2 = UnityEngine.Random.Range(num, num + 4 + HealthManager.instance.dayNum / 10);
+                    if (num2 > PlaceConstants.flushMap[type][1])
+                    {
+                        num2 = PlaceConstants.flushMap[type][1];
+                    }
+                    this.changeObjs[nameTag].beRelifeNextDay = HealthManager.instance.dayNum + num2;
                 }
-                this.changeObjs[nameTag].beRelifeNextDay = HealthManager.instance.dayNum + num2;
+                else
+                {
+                    // Types with no entry in flushMap regrow on the next day.
+                    this.changeObjs[nameTag].beRelifeNextDay = HealthManager.instance.dayNum + 1;
+                }
+                this.changeObjs[nameTag].status = status;
             }
             else
             {
-                // Types with no entry in flushMap regrow on the next day.
-                this.changeObjs[nameTag].beRelifeNextDay = HealthManager.instance.dayNum + 1;
-            }
-            this.changeObjs[nameTag].status = status;
-        }
-        else
-        {
-            PlaceChange placeChange = new PlaceChange();
-            placeChange.wpType = type;
-            placeChange.beChangeDay = HealthManager.instance.dayNum;
-            if (PlaceConstants.flushMap.ContainsKey(type))
-            {
-                int num = PlaceConstants.flushMap[type][0];
-                int num2 = UnityEngine.Random.Range(num, num + 4 + HealthManager.instance.dayNum / 10);
-                if (num2 > PlaceConstants.flushMap[type][1])
+                PlaceChange placeChange = new PlaceChange();
+                placeChange.wpType = type;
+                placeChange.beChangeDay = HealthManager.instance.dayNum;
+                if (PlaceConstants.flushMap.ContainsKey(type))
                 {
-                    num2 = PlaceConstants.flushMap[type][1];
+                    int num = PlaceConstants.flushMap[type][0];
+                    int num2 = UnityEngine.Random.Range(num, num + 4 + HealthManager.instance.dayNum / 10);
+                    if (num2 > PlaceConstants.flushMap[type][1])
+                    {
+                        num2 = PlaceConstants.flushMap[type][1];
+                    }
+                    placeChange.beRelifeNextDay = HealthManager.instance.dayNum + num2;
                 }
-                placeChange.beRelifeNextDay = HealthManager.instance.dayNum + num2;
+                else
+                {
+                    placeChange.beRelifeNextDay = HealthManager.instance.dayNum + 1;
+                }
+                placeChange.status = status;
+                this.changeObjs.Add(nameTag, placeChange);
             }
-            else
-            {
-                placeChange.beRelifeNextDay = HealthManager.instance.dayNum + 1;
-            }
-            placeChange.status = status;
-            this.changeObjs.Add(nameTag, placeChange);
         }
     }
 
@@ -163,22 +169,25 @@ public class PlaceManager : MonoBehaviour
         // 0.5 both fall in cell 0.
         int num = (int)pos.x;
         int num2 = (int)pos.z;
-        if (!this.datas.ContainsKey(num))
+        lock (this.saveLock)
         {
-            return;
-        }
-        if (!this.datas[num].ContainsKey(num2))
-        {
-            return;
-        }
-        for (int i = 0; i < this.datas[num][num2].Count; i++)
-        {
-            if (this.datas[num][num2][i].wpTag.Equals(nameTag))
+            if (!this.datas.ContainsKey(num))
             {
-                this.datas[num][num2].RemoveAt(i);
-                // Only the first entry with the tag is removed from each list; a duplicate tag
-                // would stay.
-                break;
+                return;
+            }
+            if (!this.datas[num].ContainsKey(num2))
+            {
+                return;
+            }
+            for (int i = 0; i < this.datas[num][num2].Count; i++)
+            {
+                if (this.datas[num][num2][i].wpTag.Equals(nameTag))
+                {
+                    this.datas[num][num2].RemoveAt(i);
+                    // Only the first entry with the tag is removed from each list; a duplicate tag
+                    // would stay.
+                    break;
+                }
             }
         }
         if (!this.showObjs.ContainsKey(num))
@@ -212,27 +221,30 @@ public class PlaceManager : MonoBehaviour
         }
         int num = (int)placeParam.pos.x;
         int num2 = (int)placeParam.pos.z;
-        if (!this.datas.ContainsKey(num))
+        lock (this.saveLock)
         {
-            this.datas.Add(num, new Dictionary<int, List<PlaceParam>>());
+            if (!this.datas.ContainsKey(num))
+            {
+                this.datas.Add(num, new Dictionary<int, List<PlaceParam>>());
+            }
+            if (!this.datas[num].ContainsKey(num2))
+            {
+                this.datas[num].Add(num2, new List<PlaceParam>());
+            }
+            this.datas[num][num2].Add(placeParam);
+            if (!this.showObjs.ContainsKey(num))
+            {
+                this.showObjs.Add(num, new Dictionary<int, List<BaseWupi>>());
+            }
+            if (!this.showObjs[num].ContainsKey(num2))
+            {
+                this.showObjs[num].Add(num2, new List<BaseWupi>());
+            }
+            this.showObjs[num][num2].Add(baseWupi);
+            // Every moved object is logged in changeObjs, so the move is written out with the next
+            // save.
+            this.AddChangeObjPos(placeParam.wpTag, placeParam.wpType, placeParam.pos);
         }
-        if (!this.datas[num].ContainsKey(num2))
-        {
-            this.datas[num].Add(num2, new List<PlaceParam>());
-        }
-        this.datas[num][num2].Add(placeParam);
-        if (!this.showObjs.ContainsKey(num))
-        {
-            this.showObjs.Add(num, new Dictionary<int, List<BaseWupi>>());
-        }
-        if (!this.showObjs[num].ContainsKey(num2))
-        {
-            this.showObjs[num].Add(num2, new List<BaseWupi>());
-        }
-        this.showObjs[num][num2].Add(baseWupi);
-        // Every moved object is logged in changeObjs, so the move is written out with the next
-        // save.
-        this.AddChangeObjPos(placeParam.wpTag, placeParam.wpType, placeParam.pos);
     }
 
     private void AddChangeObjPos(string nameTag, float type, Vector3 pos)
@@ -380,7 +392,7 @@ public class PlaceManager : MonoBehaviour
             });
             if (array5.Length > 3)
             {
-                HealthManager.instance.ReloadSaveData(Convert.ToSingle(array5[0]), Convert.ToSingle(array5[1]), Convert.ToSingle(array5[2]), Convert.ToSingle(array5[3]));
+                HealthManager.instance.ReloadSaveData(Convert.ToSingle(array5[0], CultureInfo.InvariantCulture), Convert.ToSingle(array5[1], CultureInfo.InvariantCulture), Convert.ToSingle(array5[2], CultureInfo.InvariantCulture), Convert.ToSingle(array5[3], CultureInfo.InvariantCulture));
             }
         }
         string prefsPlayerInfo4 = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel);
@@ -392,8 +404,8 @@ public class PlaceManager : MonoBehaviour
             });
             if (array6.Length > 3)
             {
-                WeatherManager.instance.ReloadSaveData(Convert.ToSingle(array6[2]), Convert.ToSingle(array6[3]));
-                DayManager.instance.ReloadSaveData(Convert.ToInt16(array6[0]), Convert.ToSingle(array6[1]));
+                WeatherManager.instance.ReloadSaveData(Convert.ToSingle(array6[2], CultureInfo.InvariantCulture), Convert.ToSingle(array6[3], CultureInfo.InvariantCulture));
+                DayManager.instance.ReloadSaveData(Convert.ToInt16(array6[0]), Convert.ToSingle(array6[1], CultureInfo.InvariantCulture));
             }
         }
         int gameLevelDay = PrefsUtil.GetGameLevelDay(GameData.gameLevel);
@@ -408,7 +420,7 @@ public class PlaceManager : MonoBehaviour
             });
             if (array7.Length > 2)
             {
-                PeoplePlayer.instance.transform.position = new Vector3(Convert.ToSingle(array7[0]), Convert.ToSingle(array7[1]), Convert.ToSingle(array7[2]));
+                PeoplePlayer.instance.transform.position = new Vector3(Convert.ToSingle(array7[0], CultureInfo.InvariantCulture), Convert.ToSingle(array7[1], CultureInfo.InvariantCulture), Convert.ToSingle(array7[2], CultureInfo.InvariantCulture));
                 flag = true;
             }
         }
@@ -421,7 +433,7 @@ public class PlaceManager : MonoBehaviour
             });
             if (array8.Length > 2)
             {
-                DayManager.instance.transform.position = new Vector3(Convert.ToSingle(array8[0]), Convert.ToSingle(array8[1]), Convert.ToSingle(array8[2]));
+                DayManager.instance.transform.position = new Vector3(Convert.ToSingle(array8[0], CultureInfo.InvariantCulture), Convert.ToSingle(array8[1], CultureInfo.InvariantCulture), Convert.ToSingle(array8[2], CultureInfo.InvariantCulture));
             }
         }
         // Enum names from all placed-object tables are merged into one name-to-prefab map.
@@ -500,7 +512,12 @@ public class PlaceManager : MonoBehaviour
         // of drift go unreacted.
         if (!this.init || Math.Abs(this.x - this.lastX) > 5 || Math.Abs(this.z - this.lastZ) > 5)
         {
-            this.cleaning = true;
+            // Set under saveLock, so a save thread either finishes its rebuild of datas first or
+            // sees this pass and leaves datas alone.
+            lock (this.saveLock)
+            {
+                this.cleaning = true;
+            }
             if (!this.init)
             {
                 if (!GameData.testModel)
@@ -713,26 +730,32 @@ public class PlaceManager : MonoBehaviour
 
     private void SyncSaveAllData()
     {
-        try
+        // changeObjs, foodHistory and datas are written, cleared and rebuilt under saveLock, which
+        // the main thread also takes wherever it changes them, so nothing is lost or read
+        // half-rebuilt.
+        lock (this.saveLock)
         {
-            Debug.Log("start save");
-            SqliteUtil.SaveMyTasks(this.needSavetasks, GameData.gameLevel);
-            // Change data is written before it is cleared in AfterSaveReBuildData, so this order
-            // keeps records from being lost.
-            this.GoThreadSaveTask();
-            this.GoThreadSaveMyPlaceData();
-            SqliteUtil.CloseDb();
-            Debug.Log("save success");
-            Debug.Log("changeobjs:" + this.changeObjs.Count);
-            // After a save, changeObjs and datas are cleared and datas is rebuilt from the level
-            // data on this background thread. inSaveCleaning stops Update from starting a refresh
-            // meanwhile.
-            this.AfterSaveReBuildData();
-            Debug.Log("reset data success");
-        }
-        catch (Exception ex)
-        {
-            Debug.Log(ex.Message);
+            try
+            {
+                Debug.Log("start save");
+                SqliteUtil.SaveMyTasks(this.needSavetasks, GameData.gameLevel);
+                // Change data is written before it is cleared in AfterSaveReBuildData, so this order
+                // keeps records from being lost.
+                this.GoThreadSaveTask();
+                this.GoThreadSaveMyPlaceData();
+                SqliteUtil.CloseDb();
+                Debug.Log("save success");
+                Debug.Log("changeobjs:" + this.changeObjs.Count);
+                // After a save, changeObjs and datas are cleared and datas is rebuilt from the level
+                // data on this background thread. inSaveCleaning stops Update from starting a refresh
+                // meanwhile.
+                this.AfterSaveReBuildData();
+                Debug.Log("reset data success");
+            }
+            catch (Exception ex)
+            {
+                Debug.Log(ex.Message);
+            }
         }
     }
 
@@ -793,13 +816,13 @@ public class PlaceManager : MonoBehaviour
         // load.
         string val = string.Concat(new object[]
         {
-            HealthManager.instance.myShiwuNum,
+            HealthManager.instance.myShiwuNum.ToString(CultureInfo.InvariantCulture),
             ",",
-            HealthManager.instance.myWaterNum,
+            HealthManager.instance.myWaterNum.ToString(CultureInfo.InvariantCulture),
             ",",
-            HealthManager.instance.myTiliNum,
+            HealthManager.instance.myTiliNum.ToString(CultureInfo.InvariantCulture),
             ",",
-            HealthManager.instance.myHealthNum
+            HealthManager.instance.myHealthNum.ToString(CultureInfo.InvariantCulture)
         });
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHealthInfo, GameData.gameLevel, val);
         // Weather is saved as day type, day time, weather level, weather time; loading sends
@@ -808,11 +831,11 @@ public class PlaceManager : MonoBehaviour
         {
             DayManager.instance.currentType,
             ",",
-            DayManager.instance.currentTime,
+            DayManager.instance.currentTime.ToString(CultureInfo.InvariantCulture),
             ",",
-            WeatherManager.instance.level,
+            WeatherManager.instance.level.ToString(CultureInfo.InvariantCulture),
             ",",
-            WeatherManager.instance.time
+            WeatherManager.instance.time.ToString(CultureInfo.InvariantCulture)
         });
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel, val2);
         string text2 = string.Empty;
@@ -862,20 +885,20 @@ public class PlaceManager : MonoBehaviour
         PrefsUtil.SetGameLevelDay(GameData.gameLevel, HealthManager.instance.dayNum);
         string val3 = string.Concat(new object[]
         {
-            PeoplePlayer.instance.transform.position.x,
+            PeoplePlayer.instance.transform.position.x.ToString(CultureInfo.InvariantCulture),
             ",",
-            PeoplePlayer.instance.transform.position.y,
+            PeoplePlayer.instance.transform.position.y.ToString(CultureInfo.InvariantCulture),
             ",",
-            PeoplePlayer.instance.transform.position.z
+            PeoplePlayer.instance.transform.position.z.ToString(CultureInfo.InvariantCulture)
         });
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerInfo, GameData.gameLevel, val3);
         string val4 = string.Concat(new object[]
         {
-            DayManager.instance.transform.position.x,
+            DayManager.instance.transform.position.x.ToString(CultureInfo.InvariantCulture),
             ",",
-            DayManager.instance.transform.position.y,
+            DayManager.instance.transform.position.y.ToString(CultureInfo.InvariantCulture),
             ",",
-            DayManager.instance.transform.position.z
+            DayManager.instance.transform.position.z.ToString(CultureInfo.InvariantCulture)
         });
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerCamera, GameData.gameLevel, val4);
     }
@@ -886,16 +909,19 @@ public class PlaceManager : MonoBehaviour
         {
             return;
         }
-        Dictionary<string, PlaceChange> dictionary = SqliteUtil.ListChangeObjCanShowData(GameData.gameLevel);
-        // Rows from the database are only added for tags not yet in changeObjs, so changes held in
-        // memory are kept.
-        if (dictionary.Count > 0)
+        lock (this.saveLock)
         {
-            foreach (KeyValuePair<string, PlaceChange> keyValuePair in dictionary)
+            Dictionary<string, PlaceChange> dictionary = SqliteUtil.ListChangeObjCanShowData(GameData.gameLevel);
+            // Rows from the database are only added for tags not yet in changeObjs, so changes held
+            // in memory are kept.
+            if (dictionary.Count > 0)
             {
-                if (!PlaceManager.instance.changeObjs.ContainsKey(keyValuePair.Key))
+                foreach (KeyValuePair<string, PlaceChange> keyValuePair in dictionary)
                 {
-                    PlaceManager.instance.changeObjs.Add(keyValuePair.Key, keyValuePair.Value);
+                    if (!PlaceManager.instance.changeObjs.ContainsKey(keyValuePair.Key))
+                    {
+                        PlaceManager.instance.changeObjs.Add(keyValuePair.Key, keyValuePair.Value);
+                    }
                 }
             }
         }
@@ -926,23 +952,26 @@ public class PlaceManager : MonoBehaviour
             return;
         }
         int dayNum = HealthManager.instance.dayNum;
-        if (!this.foodHistory.ContainsKey(dayNum))
+        lock (this.saveLock)
         {
-            this.foodHistory.Add(dayNum, new PlaceFood());
-        }
-        // foodType 0 adds to meat, 1 to fruit, 2 to co3FoodValue; other values create the day's
-        // entry but add nothing.
-        if (foodType == 0)
-        {
-            this.foodHistory[dayNum].meatFoodValue += foodValue;
-        }
-        else if (foodType == 1)
-        {
-            this.foodHistory[dayNum].fruitFoodValue += foodValue;
-        }
-        else if (foodType == 2)
-        {
-            this.foodHistory[dayNum].co3FoodValue += foodValue;
+            if (!this.foodHistory.ContainsKey(dayNum))
+            {
+                this.foodHistory.Add(dayNum, new PlaceFood());
+            }
+            // foodType 0 adds to meat, 1 to fruit, 2 to co3FoodValue; other values create the day's
+            // entry but add nothing.
+            if (foodType == 0)
+            {
+                this.foodHistory[dayNum].meatFoodValue += foodValue;
+            }
+            else if (foodType == 1)
+            {
+                this.foodHistory[dayNum].fruitFoodValue += foodValue;
+            }
+            else if (foodType == 2)
+            {
+                this.foodHistory[dayNum].co3FoodValue += foodValue;
+            }
         }
     }
-}
+        }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class PlaceUtil : MonoBehaviour {
 
@@ -53,7 +54,7 @@ public class PlaceUtil : MonoBehaviour {
             if(parts.Length < 5){
                 continue;
             }
-            float[] values = new float[]{Convert.ToSingle(parts[0]), Convert.ToSingle(parts[1]), Convert.ToSingle(parts[2]), Convert.ToSingle(parts[3]), Convert.ToSingle(parts[4])};
+            float[] values = new float[]{Convert.ToSingle(parts[0], CultureInfo.InvariantCulture), Convert.ToSingle(parts[1], CultureInfo.InvariantCulture), Convert.ToSingle(parts[2], CultureInfo.InvariantCulture), Convert.ToSingle(parts[3], CultureInfo.InvariantCulture), Convert.ToSingle(parts[4], CultureInfo.InvariantCulture)};
             if(!PlaceConstants.prefabMap.ContainsKey(values[0])){
                 continue;
             }

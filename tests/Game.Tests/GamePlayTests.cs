@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -77,6 +78,40 @@ namespace Game.Tests
 			Assert.Equal (2.5f, WeatherManager.instance.level);
 			Assert.True (System.Math.Abs (food - HealthManager.instance.myShiwuNum) < 3f);
 			Assert.DoesNotContain (Shown (), w => w.nameTag == plantTag && w.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
+		public void ASaveMadeWhereTheDecimalMarkIsACommaRestoresThePlayerTheWeatherAndAnUpgradedFire ()
+		{
+			CultureInfo was = CultureInfo.CurrentCulture;
+			CultureInfo comma = (CultureInfo) CultureInfo.InvariantCulture.Clone ();
+			comma.NumberFormat.NumberDecimalSeparator = ",";
+			comma.NumberFormat.NumberGroupSeparator = ".";
+			CultureInfo.CurrentCulture = comma;
+			try {
+				string data = Play.NewRun ();
+				EnterLevel (1);
+				FireWupi fire = BuildTests.BuildFire ();
+				Hold (KeyCode.D, 0.6f);
+				BuildTests.Give ((Wuping.HardLittleWood, 2), (Wuping.BigLeaf, 4));
+				Level.Tap ("UpdateFireBtn");
+				Assert.True (fire.fireHidden.activeSelf);
+				Hold (KeyCode.S, 0.3f);
+				WeatherManager.instance.ReloadSaveData (2.5f, 100f);
+				Vector3 saved = Player.position;
+				float life = fire.lifeTime;
+				SaveFromMenu ();
+
+				Play.NewRun (data);
+				EnterLevel (1);
+				Assert.True (Vector3.Distance (saved, Player.position) < 0.01f);
+				Assert.Equal (2.5f, WeatherManager.instance.level);
+				FireWupi back = BuildTests.All<FireWupi> ().Single ();
+				Assert.True (back.fireHidden.activeSelf);
+				Assert.True (System.Math.Abs (life - back.lifeTime) < 10f);
+			} finally {
+				CultureInfo.CurrentCulture = was;
+			}
 		}
 
 		[Fact]

@@ -60,6 +60,9 @@ namespace Game.Tests
 			Assert.True (Pack (Wuping.LittleFishMeat) + Pack (Wuping.ShrimpMeat) > 0);
 			Assert.Equal (before + Pack (Wuping.LittleFishMeat) + Pack (Wuping.ShrimpMeat), HandWupingManager.instance.wupingNum);
 			Assert.False (trap.catchInWupings [0].gameObject.activeSelf);
+			// Emptying restarts the trap's break timer: the save holds today as its last day.
+			SaveFromMenu ();
+			Assert.Equal (HealthManager.instance.dayNum, SqliteUtil.ListMySaveingData (1).Single (r => r.wpName == "SmallWaterTrap").lastPutDay);
 
 			Tap (trap.giveUpBtn);
 			Play.Wait (0.1f);
