@@ -30,7 +30,9 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
 			instance = this;
 		}
 		rect = GetComponent<RectTransform>();
-		centerPressPointer = rect.anchoredPosition;
+		// Pointer points are local to the button, measured from its pivot (its centre); its
+		// anchoredPosition is its place in the parent, another space.
+		centerPressPointer = Vector2.zero;
 	}
 
 	void OnEnable (){
@@ -126,8 +128,8 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
 	// 弹起处理
 	public void OnPointerUp(PointerEventData eventData) {
 		// Release before the hold time counts as cancel: the camera offset is dropped at once
-		// instead of after the delayed reset.
-		if(downTime > 0f){
+		// instead of after the delayed reset. A release with no aim held cancels nothing.
+		if(isDown && downTime > 0f){
 			moveArrow.gameObject.SetActive(false);
 			isDown = false;
 			CameraMove.instance.isShooting = false;

@@ -55,6 +55,12 @@ public class PeopleActionTail : MonoBehaviour
 			PeoplePlayer.instance.SetFaceRight (true);
 		}
 		float moveLength = Mathf.Sqrt (x * x + y * y);
+		// A zero offset (a tap on the centre) has no direction: it aims flat to the right, the way
+		// the player now faces.
+		if (moveLength == 0f) {
+			x = 1f;
+			moveLength = 1f;
+		}
 		// Only the drag direction counts, so throw power is always myPower.
 		xPower = myPower * x / moveLength;
 		yPower = myPower * y / moveLength;

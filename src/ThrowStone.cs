@@ -26,9 +26,9 @@ public class ThrowStone : MonoBehaviour {
     void FixedUpdate() {
         if (transform.position.y <= 0) {
             // gunStart marks the rolling phase; xPower decays by 10 per second toward zero, and
-            // rolling ends once it crosses zero.
+            // rolling ends once it crosses zero (at once for a stone with none, thrown straight up).
             if (gunStart) {
-                if (xPower > 0) {
+                if (xPower >= 0) {
                     xPower -= Time.deltaTime * 10;
                     if (xPower <= 0) {
                         gunStart = false;

@@ -125,6 +125,42 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AStoneThrownWithAPlainTapFliesFlatAheadAndOneThrownStraightUpFallsAtTheFeet ()
+		{
+			Hunt.EnterLevel (1, 1, null);
+			ToolManager.instance.toolStone.SetSaveDataEnable (2);
+			Play.Click ("ToolManager.Switch", "2");
+			float x = PeoplePlayer.instance.transform.position.x;
+			UnityEngine.Random.InitState (1);
+			UnityEngine.Host.Press (OnShootStayPressed.instance, 0.6f, 0f, 0f);
+			Play.Wait (3f);
+			Transform ahead = ThrowManager.instance.stones.Single (s => s.gameObject.activeSelf);
+			Assert.True (ahead.position.x > x + 5f);
+
+			UnityEngine.Host.Press (OnShootStayPressed.instance, 0.6f, 0f, 100f);
+			Play.Wait (5f);
+			Assert.False (PeopleActionTail.instance.throwStone.gameObject.activeSelf);
+			Transform feet = ThrowManager.instance.stones.Single (s => s.gameObject.activeSelf && s != ahead);
+			Assert.True (Mathf.Abs (feet.position.x - x) < 0.1f);
+		}
+
+		[Fact]
+		public void AnAimButtonPlacedInAScreenCornerAimsFromItsOwnCentre ()
+		{
+			Hunt.EnterLevel (1, 1, Hunt.Out<FrogAI>);
+			ToolManager.instance.toolStone.SetSaveDataEnable (1);
+			Play.Click ("ToolManager.Switch", "2");
+			// The aim button as a scene may place it, towards the bottom right of the screen.
+			((RectTransform)OnShootStayPressed.instance.transform).anchoredPosition = new Vector2 (500f, -250f);
+			OnShootStayPressed corner = (OnShootStayPressed)Object.Instantiate (OnShootStayPressed.instance);
+			FrogAI frog = Hunt.RestingFrog ();
+			Hunt.StandAt (frog.transform.position + new Vector3 (-4f, 0f, 0f));
+			UnityEngine.Host.Press (corner, 0.6f, 100f, 20f);
+			Play.Wait (1f);
+			Assert.True (frog.isDie);
+		}
+
+		[Fact]
 		public void AForkOnAFrogAlreadyDeadCountsNothingAgain ()
 		{
 			Hunt.EnterLevel (1, 1, Hunt.Out<FrogAI>, Hunt.Task (TaskType.CatchThingByZhucha, Wuping.FrogObject, 2));
