@@ -41,12 +41,13 @@ public class BirdAI : BaseAI
     void FixedUpdate()
     {
         // On level 0 the bird only flies off after SetTrainFlyRun, straight toward a fixed point,
-        // and skips the perch logic.
+        // and skips the perch logic; its shadow and body still follow its height.
         if (GameData.gameLevel == 0)
         {
             if (trainFlyRun)
             {
                 transform.position = Vector3.MoveTowards(transform.position, new Vector3(100f,10f,0f), Time.deltaTime * birdSpeed);
+                SysSpritePos();
             }
             return;
         }
