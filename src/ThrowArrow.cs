@@ -42,7 +42,7 @@ public class ThrowArrow : MonoBehaviour {
         // The sprite is drawn at half the height, pushed back in z by the same half, so y = 2
         // draws at (x, 1, z + 1).
         childSprite.position = ToTruePos();
-        // Only upward throws tumble; a downward throw keeps its launch rotation.
+        // Throws up to 30 degrees above level tumble; a steeper one keeps its launch rotation.
         if (toHigh) {
             angle -= Time.deltaTime * 90;
             childSprite.localRotation = Quaternion.Euler(new Vector3(45, 0, angle));
@@ -59,8 +59,8 @@ public class ThrowArrow : MonoBehaviour {
         if (targetObj != null) {
             targetObj.transform.position = shootThing.position;
         }
-        // Upward throws land at y <= 0; downward throws end at y <= 1 below, since they start low
-        // and would barely travel.
+        // Throws up to 30 degrees above level land at y <= 0; steeper ones end at y <= 1 below,
+        // when they come back down to the launch height.
         if (transform.position.y <= 0 && toHigh) {
             // Break chance: about 4% normally, about 24% after a catch; never in water and never
             // for the first three throws.
@@ -154,8 +154,8 @@ public class ThrowArrow : MonoBehaviour {
         shadowSprite.position = new Vector3(transform.position.x, 0, transform.position.z);
         childSprite.position = ToTruePos();
         angle = Angle360(new Vector3(xPower, yPower, 0));
-        // Angles above 210 count as a downward throw, which then uses the height-1 landing rule
-        // and no spin.
+        // Angles above 210 are throws more than 30 degrees above level, which then use the
+        // height-1 landing rule and no spin.
         if (angle > 210) {
             toHigh = false;
         } else {
