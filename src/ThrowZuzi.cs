@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Thrown fork: an arrow-like arc, but a bad downward throw can catch nothing at all.
+/// Thrown fork: an arrow-like arc, but a throw more than 30 degrees above level can catch nothing at all.
 /// </summary>
 public class ThrowZuzi : MonoBehaviour {
 
@@ -126,7 +126,7 @@ public class ThrowZuzi : MonoBehaviour {
         shadowSprite.position = new Vector3(transform.position.x, 0, transform.position.z);
         childSprite.position = ToTruePos();
         angle = Angle360(new Vector3(xPower, yPower, 0));
-        // Downward throws show a warning and cannot catch anything.
+        // Throws more than 30 degrees above level (angles above 210) show a warning and cannot catch anything.
         if (angle > 210) {
             LookTextManager.instance.ShowLookText(LangUtil.GetValue(LangKey.ThrowsBadWay));
             canHurt = false;
