@@ -404,13 +404,17 @@ public class HideTaskDogWupi : BaseWupi
     }
 
     /// <summary>
-    /// Delay after the thirst remark before the water button appears and the stage becomes 3.
+    /// Delay after the thirst remark before the water button appears and the stage becomes 3; only
+    /// the first of several entries' waits acts, so the button does not come back once water is given.
     /// </summary>
     private IEnumerator ShowGiveDogWater()
     {
         yield return new WaitForSeconds(3f);
-        ChangeTaskStatus(3);
-        drinkWaterBtn.SetActive(value: true);
+        if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 2)
+        {
+            ChangeTaskStatus(3);
+            drinkWaterBtn.SetActive(value: true);
+        }
     }
 
     private void ChangeTaskStatus(int end)

@@ -42,8 +42,10 @@ public class HideTaskOldManWupi : BaseWupi{
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) < 2 && !isTalking)
             {
                 SecondSee();
-            }else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 7 && !isTalking)
+            }else if ((HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 7 || HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 8) && !isTalking)
             {
+                // Stage 8 is a lament cut off (the man hidden or the level left): it plays again.
+                isTalking = true;
                 SoundUtil.Play(audioSource);
                 // Scene background sound is muted for the lament and set back to 1 only at the end
                 // of FindOldManDie.
@@ -229,8 +231,9 @@ public class HideTaskOldManWupi : BaseWupi{
             LookTextManager.instance.ShowLookText("I am going to bury your owner.");
         }
         // Stage 9, the bury button and the player's talking flag are all set only after every line
-        // has shown. Stopping this coroutine early would leave the player in the talking state at
-        // stage 8.
+        // has shown. Stopped early, the player stays in the talking state at stage 8 until the
+        // lament plays again.
+        isTalking = false;
         ScenePlayBackSound.instance.SetVolumn(1);
         ChangeTaskStatus(9);
         maizaBtn.SetActive(true);
@@ -474,6 +477,8 @@ public class HideTaskOldManWupi : BaseWupi{
         this.transform.localScale = new Vector3(1, 1, 1);
         this.gameObject.SetActive(true);
         isShow = true;
+        // Hiding stopped any talk or lament, so neither blocks the stage from playing again.
+        isTalking = false;
 
         int taskStatus = HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan);
         if (taskStatus < 6)

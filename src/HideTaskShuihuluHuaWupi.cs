@@ -30,10 +30,10 @@ public class HideTaskShuihuluHuaWupi : BaseCaijiWupi
 	void OnTriggerEnter(Collider collider) 
 	{
 		if(!isCanCaiji){return;}
-		if(shakeStart){return;}
 		if(Tags.Player.Equals(collider.tag))
 		{
-			if(collider.GetComponent<PeoplePlayer>().intoWater)
+			// A flower still drifting is not pushed again, but its buttons are still shown.
+			if(!shakeStart && collider.GetComponent<PeoplePlayer>().intoWater)
 			{
 				float ofx = transform.position.x - collider.transform.position.x;
 				float ofy = transform.position.z - collider.transform.position.z;

@@ -59,10 +59,10 @@ public class HomeManager : MonoBehaviour{
 			for (int i = 0; i < androidNeedHide.Length; i++) {
 				androidNeedHide [i].SetActive (false);
 			}
+			AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject> ("currentActivity");
+			currentActivity.Call ("init");
 		}
-		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject> ("currentActivity");
-		currentActivity.Call ("init");
 	}
 
 	// Use this for initialization

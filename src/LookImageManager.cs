@@ -134,8 +134,7 @@ public class LookImageManager : MonoBehaviour
 
 		iconHeightImage.GetComponent<Image>().sprite = GetIconSprite(imgMsg);
 		var dangerType = GetDangerType(imgMsg);
-		// Type 0 hides the danger badge; nothing here turns it back on, so a later badged message
-		// relies on it being active elsewhere.
+		// Type 0 hides the danger badge; a badged message shows it again.
 		if (dangerType == 0)
 		{
 			dangerTypeImage.gameObject.SetActive(false);
@@ -143,6 +142,7 @@ public class LookImageManager : MonoBehaviour
 		else
 		{
 			dangerTypeImage.sprite = GetDangerTypeSprite(dangerType);
+			dangerTypeImage.gameObject.SetActive(true);
 		}
 
 		var imgWidthHeight = GetSpriteWidthHeight(imgMsg);

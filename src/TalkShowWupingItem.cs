@@ -39,9 +39,8 @@ public class TalkShowWupingItem : MonoBehaviour
                     numText.color = new Color(numText.color.r,numText.color.g,numText.color.b,numText.color.a + Time.deltaTime * 4f);
                 }
 
-                // Only type 2 fades the alarm icon; other types of 2 or more keep its alpha
-                // unchanged.
-                if(currentType == 2){
+                // Types of 2 or more can show the alarm icon, so they fade it too.
+                if(currentType >= 2){
                     if(loseAlarmIcon.color.a < 1){
                         loseAlarmIcon.color = new Color(loseAlarmIcon.color.r,loseAlarmIcon.color.g,loseAlarmIcon.color.b,loseAlarmIcon.color.a + Time.deltaTime * 4f);
                     }
@@ -51,7 +50,7 @@ public class TalkShowWupingItem : MonoBehaviour
                 icon.color = new Color(icon.color.r,icon.color.g,icon.color.b,icon.color.a - Time.deltaTime * 4f);
                 numText.color = new Color(numText.color.r,numText.color.g,numText.color.b,numText.color.a - Time.deltaTime * 4f);
 
-                if(currentType == 2){
+                if(currentType >= 2){
                     loseAlarmIcon.color = new Color(loseAlarmIcon.color.r,loseAlarmIcon.color.g,loseAlarmIcon.color.b,loseAlarmIcon.color.a - Time.deltaTime * 4f);
                 }
             }

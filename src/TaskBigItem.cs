@@ -139,9 +139,10 @@ public class TaskBigItem:MonoBehaviour{
             // for one finished task.
             if(param.currentNum >= param.totalNum){
                 numText.color = new Color(0,1,0);
-                // The buttons are switched here without the start-node check used in SetActive.
-                waitSaveBtn.SetActive(true);
-                lookAdsBtn.SetActive(false);
+                if(!isHomeIndex){
+                    waitSaveBtn.SetActive(true);
+                    lookAdsBtn.SetActive(false);
+                }
 
                 backImage.color = new Color(backImage.color.r,backImage.color.g,backImage.color.b,0.75f);
 

@@ -106,6 +106,9 @@ public class TaskManager : MonoBehaviour {
 	/// </summary>
 	public List<TaskParam> SaveTasksAndChangeUI(){
 		List<TaskParam> doneTasks = new List<TaskParam> ();
+		if (GameData.gameLevel == 0) {
+			return doneTasks;
+		}
 		bool hasDone = false;
 		for (int i = 0; i < tasks.Count; i++) {
 			if (tasks [i].currentNum >= tasks [i].totalNum) {

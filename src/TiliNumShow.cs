@@ -18,9 +18,10 @@ public class TiliNumShow : MonoBehaviour
     private bool toDown = true;
 
     public void ShowTinengNum(float myTineng,float total){
-        // The bar width is not changed for zero or empty values, so it keeps its last width.
+        // Zero or empty values show an empty bar.
         if(myTineng <= 0 || total <= 0){
             showNum.text = "0 / " + (int)total;
+            rect.sizeDelta = new Vector2(0,initHeight);
         }else{
             if(myTineng > total){
                 myTineng = total;

@@ -501,7 +501,8 @@ public class TrainManager : MonoBehaviour
         //是否隐藏
         for (int j = count; j < maxLength; j++)
         {
-            if (trainPointOuts[j].activeSelf)
+            // A marker still waiting to be shown (emitting) is hidden too.
+            if (trainPointOuts[j].activeSelf || trainPointOuts[j].GetComponent<EllipsoidParticleEmitter>().emit)
             {
                 trainPointOuts[j].GetComponent<EllipsoidParticleEmitter>().emit = false;
                 StartCoroutine(WaitShowTheParticle(trainPointOuts[j], false));

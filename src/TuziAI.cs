@@ -266,7 +266,7 @@ public class TuziAI : BaseAI {
                 BeDanger();
             }
         }
-        else if (collider.tag.Equals(Tags.Wolf)||Tags.DaEyu.Equals(collider.tag))
+        else if (!isDie && (collider.tag.Equals(Tags.Wolf)||Tags.DaEyu.Equals(collider.tag)))
         {
             //是狼
             BeDanger();

@@ -136,6 +136,46 @@ namespace Game.Tests
 			Assert.Equal (1, FinishedIcons ());
 		}
 
+		[Fact]
+		public void TheThirstyDogMetTwiceGetsItsWaterButtonOnceAndNotAgainAfterTheWater ()
+		{
+			Play.NewRun ();
+			SqliteUtil.InitDb ();
+			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, 2 } });
+			GamePlayTests.EnterLevel (1);
+			Vector3 dog = new Vector3 (-80f, 0f, 15f);
+			Level.GoTo (dog);
+			Assert.Equal ("The dog looks very thirsty too.", Speech ());
+			// out of the dog's reach and back within its three seconds
+			PeoplePlayer.instance.transform.position = dog + new Vector3 (0f, 0f, -6f);
+			Play.Wait (0.3f);
+			PeoplePlayer.instance.transform.position = dog;
+			Play.Wait (0.3f);
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 3, 2f));
+			HandWupingManager.instance.AddHandThing (Wuping.BambooBoxWithWater, 1);
+			Level.Tap ("DogWaterBtn");
+			Play.Wait (2.5f);
+			Assert.Equal (4, Stage (HideTask.HelpOldMan));
+			Assert.Null (Play.Obj ("DogWaterBtn"));
+			Assert.NotNull (Play.Obj ("DogMeatBtn"));
+		}
+
+		[Fact]
+		public void TheOldMansLamentCutOffByWalkingAwayPlaysAgainAndOffersTheBurial ()
+		{
+			Play.NewRun ();
+			SqliteUtil.InitDb ();
+			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, 7 } });
+			GamePlayTests.EnterLevel (1);
+			Vector3 oldMan = new Vector3 (-44f, 0f, 22f);
+			Level.GoTo (oldMan + new Vector3 (0f, 0f, -1f));
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 8, 4f));
+			Revisit (oldMan + new Vector3 (0f, 0f, -1f));
+			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 9, 100f));
+			Assert.NotNull (Play.Obj ("OldManMaizangBtn"));
+			Assert.False (PeoplePlayer.instance.isTalking);
+		}
+
 		/// <summary>Picks a floor thing up, drags it to a point and puts it down (the pick, drop and confirm buttons).</summary>
 		static void CarryTo (BaseFloorWupi thing, Vector3 to)
 		{
