@@ -39,19 +39,11 @@ public class BaseWaterMoveCaijiWupi : BaseCaijiWupi
 			return;
 		}
 
-		// A touch during an ongoing drift does not reset the direction and timer mid-motion, but
-		// the player still gets the buttons.
-		if (shakeStart)
-		{
-			if (Tags.Player.Equals(collider.tag))
-			{
-				buttons.SetActive(true);
-			}
-			return;
-		}
 		if (Tags.Player.Equals(collider.tag))
 		{
-			if (collider.GetComponent<PeoplePlayer>().intoWater)
+			// A touch during an ongoing drift does not reset the direction and timer mid-motion,
+			// but the player still gets the buttons.
+			if (!shakeStart && collider.GetComponent<PeoplePlayer>().intoWater)
 			{
 				// 人物需要在船上，能让物品跳动
 				float dx = transform.position.x - collider.transform.position.x;
