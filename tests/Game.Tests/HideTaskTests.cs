@@ -29,6 +29,16 @@ namespace Game.Tests
 		}
 
 		/// <summary>A trap the player set earlier (as a save restores it), holding the given catch.</summary>
+		/// <summary>A new run whose save holds the old man's quest at that stage, then level 1 entered.</summary>
+		static string EnterLevel1WithTheOldManAt (int stage)
+		{
+			string data = Play.NewRun ();
+			SqliteUtil.InitDb ();
+			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, stage } });
+			GamePlayTests.EnterLevel (1);
+			return data;
+		}
+
 		static BaseTrapWupi Trap (Wuping trap, Vector3 at, string catches)
 		{
 			BaseTrapWupi t = PrefabUtil.ProducePrefab (Constants.traps [trap]).GetComponent<BaseTrapWupi> ();
@@ -39,10 +49,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTrackerShowsRowsDetailsAndFinishedIconsRestoresThemAfterAReloadAndTheLevelDetailShowsThemFound ()
 		{
-			string data = Play.NewRun ();
-			SqliteUtil.InitDb ();
-			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, 10 } });
-			GamePlayTests.EnterLevel (1);
+			string data = EnterLevel1WithTheOldManAt (10);
 			Assert.Equal (1, FinishedIcons ());
 			Play.Click ("FinishHideTaskIcon.ShowHideTaskFinishTip");
 			Assert.Equal (string.Format (LangUtil.GetValue (LangKey.HideTaskIsFinished), HideTaskUtil.GetTaskNameMenuTitle (HideTask.HelpOldMan)), Speech ());
@@ -139,10 +146,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheThirstyDogMetTwiceGetsItsWaterButtonOnceAndNotAgainAfterTheWater ()
 		{
-			Play.NewRun ();
-			SqliteUtil.InitDb ();
-			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, 2 } });
-			GamePlayTests.EnterLevel (1);
+			EnterLevel1WithTheOldManAt (2);
 			Vector3 dog = new Vector3 (-80f, 0f, 15f);
 			Level.GoTo (dog);
 			Assert.Equal ("The dog looks very thirsty too.", Speech ());
@@ -163,10 +167,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheOldMansLamentCutOffByWalkingAwayPlaysAgainAndOffersTheBurial ()
 		{
-			Play.NewRun ();
-			SqliteUtil.InitDb ();
-			SqliteUtil.SaveMyHideTasks (new System.Collections.Generic.Dictionary<HideTask, int> { { HideTask.HelpOldMan, 7 } });
-			GamePlayTests.EnterLevel (1);
+			EnterLevel1WithTheOldManAt (7);
 			Vector3 oldMan = new Vector3 (-44f, 0f, 22f);
 			Level.GoTo (oldMan + new Vector3 (0f, 0f, -1f));
 			Assert.True (Play.Until (() => Stage (HideTask.HelpOldMan) == 8, 4f));
