@@ -363,8 +363,8 @@ public class BuildManager : MonoBehaviour
 			int count = 0;
 			// Same slot rule for costs. StartBuild maps slot 0 to food, 1 to water and 2 to
 			// stamina, so costs must be listed in that order.
-			foreach (KeyValuePair<int,float> enity in buildInfo.needCost) {
-				tinengItems[count].SetTinengEnable(enity.Key, enity.Value);
+			foreach (KeyValuePair<int,float> cost in buildInfo.needCost) {
+				tinengItems[count].SetTinengEnable(cost.Key, cost.Value);
 				count++;
 			}
 			for (int i = count; i < tinengItems.Length; i++) {
@@ -407,10 +407,10 @@ public class BuildManager : MonoBehaviour
 		// currentWp must be unique or Add throws.
 		for (int i = 0; i<cailiaoItems.Length; i++) {
 			if (cailiaoItems[i].gameObject.activeSelf) {
-				int num = cailiaoItems[i].ifLoseCailiao();
-				if (num > 0) {
+				int lackNum = cailiaoItems[i].ifLoseCailiao();
+				if (lackNum > 0) {
 					need = true;
-					needCailiao.Add(cailiaoItems[i].currentWp, num);
+					needCailiao.Add(cailiaoItems[i].currentWp, lackNum);
 				}
 			}
 		}
@@ -506,10 +506,10 @@ public class BuildManager : MonoBehaviour
 		Dictionary<Wuping,int> needCailiao = new Dictionary<Wuping, int>();
 		for (int i = 0; i<cailiaoItems.Length; i++) {
 			if (cailiaoItems[i].gameObject.activeSelf) {
-				int num = cailiaoItems[i].ifLoseCailiao();
-				if (num > 0) {
+				int lackNum = cailiaoItems[i].ifLoseCailiao();
+				if (lackNum > 0) {
 					need = true;
-					needCailiao.Add(cailiaoItems[i].currentWp, num);
+					needCailiao.Add(cailiaoItems[i].currentWp, lackNum);
 				}
 			}
 		}
@@ -579,8 +579,8 @@ public class BuildManager : MonoBehaviour
 		// A null prefab marks a stay-in-place build that starts at once; otherwise the player
 		// first carries the prefab to a spot.
 		if (prefab != null) {
-			GameObject childMan = PrefabUtil.ProducePrefab(prefab);
-			PeoplePlayer.instance.ToReadyBuild(childMan);
+			GameObject buildObj = PrefabUtil.ProducePrefab(prefab);
+			PeoplePlayer.instance.ToReadyBuild(buildObj);
 			//animation状态切换
 			ActionManager.instance.Build();
 			HandWupingManager.instance.SureBuildThing(buildInfo, PeoplePlayer.instance.lastMyYingdi);
