@@ -546,7 +546,7 @@ static Dictionary<Wuping, string[]> cailiaoSpriteMap = new Dictionary<Wuping, st
 /// </summary>
 static Dictionary<Wuping, Sprite> wupingDict = new Dictionary<Wuping, Sprite> ();
 static Dictionary<int, Sprite> sceneIconDict = new Dictionary<int, Sprite> ();
-static Dictionary<BuildThing, Sprite> buidThingDict = new Dictionary<BuildThing, Sprite> ();
+static Dictionary<BuildThing, Sprite> buildThingDict = new Dictionary<BuildThing, Sprite> ();
 static Dictionary<MapThing, Sprite> mapthingDict = new Dictionary<MapThing, Sprite> ();
 
   /// <summary>
@@ -554,10 +554,10 @@ static Dictionary<MapThing, Sprite> mapthingDict = new Dictionary<MapThing, Spri
   /// catalog items whose prefab slot is null, so a null result does not show whether the key
   /// exists.
   /// </summary>
-  public static string GetPrefabName (BuildThing wp)
+  public static string GetPrefabName (BuildThing bt)
     {
-        if (buildSpriteMap.ContainsKey (wp)) {		
-            return buildSpriteMap [wp] [1];
+        if (buildSpriteMap.ContainsKey (bt)) {		
+            return buildSpriteMap [bt] [1];
         }
         return null;
     }
@@ -565,15 +565,15 @@ static Dictionary<MapThing, Sprite> mapthingDict = new Dictionary<MapThing, Spri
     /// Any language other than Chinese and ChineseFt falls through to the English slot, so a newly
     /// added language gets English text until another branch is added here.
     /// </summary>
-    public static string GetBuildName (BuildThing wp)
+    public static string GetBuildName (BuildThing bt)
     {
-        if (buildSpriteMap.ContainsKey (wp)) {		
+        if (buildSpriteMap.ContainsKey (bt)) {		
             if (Language.Chinese.Equals (GameData.lang)) {
-                return buildSpriteMap [wp] [2];
+                return buildSpriteMap [bt] [2];
             } else if (Language.ChineseFt.Equals (GameData.lang)) {
-                return buildSpriteMap [wp] [3];
+                return buildSpriteMap [bt] [3];
             } else {
-                return buildSpriteMap [wp] [4];
+                return buildSpriteMap [bt] [4];
             }
         }
         return null;
@@ -584,15 +584,15 @@ static Dictionary<MapThing, Sprite> mapthingDict = new Dictionary<MapThing, Spri
     /// fallback for any other language. Catalog entries with string.Empty descriptions return an
     /// empty string, and only an unknown key returns null.
     /// </summary>
-    public static string GetBuildMsg (BuildThing wp)
+    public static string GetBuildMsg (BuildThing bt)
     {
-        if (buildSpriteMap.ContainsKey (wp)) {	
+        if (buildSpriteMap.ContainsKey (bt)) {	
             if (Language.Chinese.Equals (GameData.lang)) {
-                return buildSpriteMap [wp] [5];
+                return buildSpriteMap [bt] [5];
             } else if (Language.ChineseFt.Equals (GameData.lang)) {
-                return buildSpriteMap [wp] [6];
+                return buildSpriteMap [bt] [6];
             } else {
-					return buildSpriteMap [wp] [7];
+					return buildSpriteMap [bt] [7];
             }
         }
         return null;
@@ -682,12 +682,12 @@ static Dictionary<MapThing, Sprite> mapthingDict = new Dictionary<MapThing, Spri
 	/// </summary>
 	public static Sprite GetBuildSprite (BuildThing bt)
     {		
-        if (buidThingDict.ContainsKey (bt)) {			
-            return buidThingDict [bt];
+        if (buildThingDict.ContainsKey (bt)) {			
+            return buildThingDict [bt];
         }			
         if (buildSpriteMap.ContainsKey (bt)) {
             Sprite sprite = Resources.Load (buildSpriteMap [bt] [0], typeof(Sprite)) as Sprite;		
-            buidThingDict.Add(bt,sprite);
+            buildThingDict.Add(bt,sprite);
             return sprite;
         }
         return null;
