@@ -58,9 +58,9 @@ public class StoreWupingManager : MonoBehaviour
         // The pack list uses the same filter, so both panels always show the same category.
         HandWupingManager.instance.ListItems(lookOne);
     }
-    public void ListItems(int lk)
+    public void ListItems(int look)
     {
-        lookOne = lk;
+        lookOne = look;
         // Every filter button is first reset to the dimmed style, then only the active one is
         // highlighted.
         lookShiwuBtn.GetComponent<Image>().color = new Color(0.8f, 0.8f, 0.8f, 0.75f);
@@ -378,10 +378,9 @@ public class StoreWupingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes num items of wp out of the current chest, despite the name; a num of 0 leaves
-    /// everything unchanged.
+    /// Takes num items of wp out of the current chest; a num of 0 leaves everything unchanged.
     /// </summary>
-    private void RemoveHandThing(Wuping wp,int num)
+    private void RemoveStoreThing(Wuping wp,int num)
     {
         if (num == 0)
         {
@@ -458,7 +457,7 @@ public class StoreWupingManager : MonoBehaviour
         {
             // Dropping removes one item from the chest, and the build material counts are then
             // refreshed for that item.
-            RemoveHandThing(lastSelectItem.itemWp,1);
+            RemoveStoreThing(lastSelectItem.itemWp,1);
             BuildManager.instance.ReCountCailiaoBySingle(lastSelectItem.itemWp);
             // Once the selected entry is used up, the selection and its action buttons are
             // cleared.
