@@ -74,9 +74,9 @@ public class MapManager : MonoBehaviour
 
 	public void ReCountMapThingPos()
 	{
-		foreach (var one in icons)
+		foreach (var pair in icons)
 		{
-			one.Value.SetIconPosition(playerPosition);
+			pair.Value.SetIconPosition(playerPosition);
 		}
 
 		DayManager.instance.RunMapCamera();
@@ -90,9 +90,9 @@ public class MapManager : MonoBehaviour
 		{
 			var result = SqliteUtil.ListMyFindThings(PlaceConstants.couldFindWuping[wp],
 				PeoplePlayer.instance.transform.position);
-			foreach (var oneR in result)
+			foreach (var found in result)
 			{
-				BuildNewItemShowIcon(oneR.Key, oneR.Value, 2, BuildUtil.GetWupingSprite(wp));
+				BuildNewItemShowIcon(found.Key, found.Value, 2, BuildUtil.GetWupingSprite(wp));
 			}
 
 			// An empty query shows a "none found" text instead of the pointer tip.
@@ -116,19 +116,19 @@ public class MapManager : MonoBehaviour
 			return;
 		}
 
-		var one = PrefabUtil.ProducePrefab("Prefab/UI/ItemShowIcon");
+		var iconObj = PrefabUtil.ProducePrefab("Prefab/UI/ItemShowIcon");
 		// Type 0 markers go under homeParent; any other type goes under itemParent.
 		if (type == 0)
 		{
-			one.transform.SetParent(homeParent);
+			iconObj.transform.SetParent(homeParent);
 		}
 		else
 		{
-			one.transform.SetParent(itemParent);
+			iconObj.transform.SetParent(itemParent);
 		}
 
-		one.transform.localScale = new Vector3(1, 1, 1);
-		var icon = one.GetComponent<ItemShowIcon>();
+		iconObj.transform.localScale = new Vector3(1, 1, 1);
+		var icon = iconObj.GetComponent<ItemShowIcon>();
 		icon.SetIconActive(tag, myWidth, myHeight, pos, type, sp);
 		icon.SetIconPosition(playerPosition);
 		icons.Add(tag, icon);
