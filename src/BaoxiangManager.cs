@@ -106,9 +106,9 @@ public class BaoxiangManager : MonoBehaviour
                 else
                 {
                     // Range(1, 3) with ints gives 1 or 2.
-                    int ran = UnityEngine.Random.Range(1, 3);
-                    items[i].SetItemValue(totalList[index], ran);
-                    totalNum += ran;
+                    int amount = UnityEngine.Random.Range(1, 3);
+                    items[i].SetItemValue(totalList[index], amount);
+                    totalNum += amount;
                 }
                 showLength++;
                 // Filling stops once 4 items are counted in total; for example quantities 2 and 2
