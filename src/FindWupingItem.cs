@@ -8,18 +8,18 @@ public class FindWupingItem : MonoBehaviour
 {
 	public Image icon;
 	public Text tip;
-	private Wuping twp;
+	private Wuping findWp;
 	
 	public void SetActive(Wuping wp)
 	{
 		icon.sprite = BuildUtil.GetWupingSprite(wp);
 		tip.text = BuildUtil.GetWupingName(wp);
-		twp = wp;
+		findWp = wp;
 	}
 
 	public void LookAd()
 	{
-		LookAdTipManager.instance.OpenWupingWhereTip(twp);
+		LookAdTipManager.instance.OpenWupingWhereTip(findWp);
 	}
 
 }

@@ -13,23 +13,23 @@ public class GameBeforeEnity : MonoBehaviour {
 
 	private float totalTime = 3f;
 
-	private int m;
+	private int imageCount;
 
-	private int n;
+	private int textCount;
 
 	void Awake () {
 		childImages = GetComponentsInChildren<Image>();
 		childTexts = GetComponentsInChildren<Text>();
 
-		m = childImages.Length;
-		n = childTexts.Length;
+		imageCount = childImages.Length;
+		textCount = childTexts.Length;
 	}
 
 	void Update () {
 		if(totalTime > 0f){
 			totalTime -= Time.deltaTime;
 			if(totalTime < 1f){
-				for(int i = 0; i < m; i++){
+				for(int i = 0; i < imageCount; i++){
 					Color color = childImages[i].color;
 					// Alpha only drops while above the remaining time, so each element reaches
 					// zero together with the timer, e.g. at 0.5 s left alpha is held at about 0.5.
@@ -37,7 +37,7 @@ public class GameBeforeEnity : MonoBehaviour {
 						childImages[i].color = new Color(childImages[i].color.r, childImages[i].color.g, childImages[i].color.b, childImages[i].color.a - Time.deltaTime);
 					}
 				}	
-				for(int j = 0; j < n; j++){
+				for(int j = 0; j < textCount; j++){
 					Color color = childTexts[j].color;
 					if(color.a > totalTime){
 						childTexts[j].color = new Color(childTexts[j].color.r, childTexts[j].color.g, childTexts[j].color.b, childTexts[j].color.a - Time.deltaTime);
