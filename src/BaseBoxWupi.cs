@@ -180,8 +180,8 @@ public class BaseBoxWupi : BaseWupi {
 
 	//收起
 	public void GetBoxUp(){
-		// CheckPagIsEnough returning true means the bag lacks room, so pickup is refused.
-		if(HandWupingManager.instance.CheckPagIsEnough(1)){
+		// CheckPackIsFull returning true means the bag lacks room, so pickup is refused.
+		if(HandWupingManager.instance.CheckPackIsFull(1)){
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;
 		}

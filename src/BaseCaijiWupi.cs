@@ -100,7 +100,7 @@ public class BaseCaijiWupi : BaseWupi {
 	//開始採集
 	public override void StartCaiji(){
 		// A true result means the bag cannot hold caijiNum more items.
-		if(HandWupingManager.instance.CheckPagIsEnough(this.caijiNum)){
+		if(HandWupingManager.instance.CheckPackIsFull(this.caijiNum)){
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;
 		}

@@ -161,7 +161,7 @@ public class BaseFloorWupi : BaseWupi {
 				foreach(KeyValuePair<Wuping,int> kv in Constants.needKill[wupingName]){
 					xuyaoKongjian+=kv.Value;
 				}
-				if(HandWupingManager.instance.CheckPagIsEnough(xuyaoKongjian)){
+				if(HandWupingManager.instance.CheckPackIsFull(xuyaoKongjian)){
 					LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 					return;
 				}
@@ -172,13 +172,13 @@ public class BaseFloorWupi : BaseWupi {
 			PeoplePlayer.instance.ShowDefaultTool(1);
 		}else{
 			// Trees need room for 5 firewood and stones for 3 slabs, matching what FenjieEnd adds.
-			if(HandWupingManager.instance.CheckPagIsEnough(5)){
+			if(HandWupingManager.instance.CheckPackIsFull(5)){
 				if(Wuping.FloorTree.Equals(wupingName)){
 					LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 					return;
 				}
 			}
-			if(HandWupingManager.instance.CheckPagIsEnough(3)){
+			if(HandWupingManager.instance.CheckPackIsFull(3)){
 				if(Wuping.FloorStone.Equals(wupingName)){
 					LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 					return;

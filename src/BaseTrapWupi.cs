@@ -632,7 +632,7 @@ public class BaseTrapWupi : BaseWupi
 
     /// <summary>
     /// Emptying on the same day as placement or the last emptying always reports nothing. An empty
-    /// trap is reset to its unsprung look. CheckPagIsEnough returning true is treated as a full
+    /// trap is reset to its unsprung look. CheckPackIsFull returning true is treated as a full
     /// backpack.
     /// </summary>
     public void GetCatchThing()
@@ -660,7 +660,7 @@ public class BaseTrapWupi : BaseWupi
             LookTextManager.instance.ShowLookText(LangUtil.GetValue(LangKey.NothingInTrap));
             return;
         }
-        if (HandWupingManager.instance.CheckPagIsEnough(totalNum))
+        if (HandWupingManager.instance.CheckPackIsFull(totalNum))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;
@@ -694,7 +694,7 @@ public class BaseTrapWupi : BaseWupi
         {
             totalNum += item.Value;
         }
-        if (HandWupingManager.instance.CheckPagIsEnough(totalNum))
+        if (HandWupingManager.instance.CheckPackIsFull(totalNum))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;
@@ -729,7 +729,7 @@ public class BaseTrapWupi : BaseWupi
     {
         if (Wuping.SmallWaterTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPackIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -739,7 +739,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.BigWaterTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(5))
+            if (HandWupingManager.instance.CheckPackIsFull(5))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -750,7 +750,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.XiaTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(3))
+            if (HandWupingManager.instance.CheckPackIsFull(3))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -761,7 +761,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.YeziTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPackIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -771,7 +771,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.SmallBirdTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPackIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -781,7 +781,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.BigBirdTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(2))
+            if (HandWupingManager.instance.CheckPackIsFull(2))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -791,7 +791,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.StoneTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPackIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -801,7 +801,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.BigAnimalTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(3))
+            if (HandWupingManager.instance.CheckPackIsFull(3))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;

@@ -213,9 +213,9 @@ public class BirdAI : BaseAI
 
     public override void BeCatch()
     {
-        // CheckPagIsEnough returning true is treated as a full package; the bird stays on the
+        // CheckPackIsFull returning true is treated as a full package; the bird stays on the
         // ground.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

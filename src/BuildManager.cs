@@ -441,8 +441,8 @@ public class BuildManager : MonoBehaviour
 			return;
 		}
 		if (buildInfo.needPackageNum > 0) {
-			// CheckPagIsEnough returning true is treated as a full bag here, so the build stops.
-			if (HandWupingManager.instance.CheckPagIsEnough(buildInfo.needPackageNum)) {
+			// CheckPackIsFull returning true is treated as a full bag here, so the build stops.
+			if (HandWupingManager.instance.CheckPackIsFull(buildInfo.needPackageNum)) {
 				LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 				CloseBigMenuBox();
 				return;

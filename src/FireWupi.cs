@@ -496,7 +496,7 @@ public class FireWupi : BaseYingdiWupi
 
 		// Refunds the upgrade materials, 4 BigLeaf and 2 HardLittleWood, then removes the fire;
 		// the 6 passed here equals those 6 items.
-		if (HandWupingManager.instance.CheckPagIsEnough(6))
+		if (HandWupingManager.instance.CheckPackIsFull(6))
 		{
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;

@@ -246,9 +246,9 @@ public class FishAI : BaseAI
 
     public override void BeCatch()
     {
-        // A true result from CheckPagIsEnough means the package is full; the fish stays where it
+        // A true result from CheckPackIsFull means the package is full; the fish stays where it
         // is.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

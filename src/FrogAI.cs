@@ -338,7 +338,7 @@ public class FrogAI : BaseAI
     public override void BeCatch()
     {
         // The gather is refused with a package-full message and the carcass stays in place.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

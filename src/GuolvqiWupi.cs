@@ -157,7 +157,7 @@ public class GuolvqiWupi : BaseYingdiWupi
 		{
 			// Dismantling is refused when the pack cannot take the two returned items; nothing is
 			// given or destroyed in that case.
-			if(HandWupingManager.instance.CheckPagIsEnough(2))
+			if(HandWupingManager.instance.CheckPackIsFull(2))
 			{
 				LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 				return;

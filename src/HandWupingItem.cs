@@ -119,7 +119,7 @@ public class HandWupingItem : MonoBehaviour
 		// hides at zero.
 		if (isBaoxiang)
 		{
-			if(!HandWupingManager.instance.CheckPagIsEnough(1))
+			if(!HandWupingManager.instance.CheckPackIsFull(1))
 			{
 				//将物品添加进背包
 				HandWupingManager.instance.AddHandThing(itemWp, 1);

@@ -464,7 +464,7 @@ public class HandWupingManager : MonoBehaviour {
 	}
 
 	/** 查看背包是否已满 */
-	public bool CheckPagIsEnough(int num){
+	public bool CheckPackIsFull(int num){
 		// This returns true when the pack would overflow. Example: 28 held plus 3 added is 31,
 		// which is over the limit of 30.
 		if (wupingNum + num > wupingMax)

@@ -65,7 +65,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour
     /// </summary>
     public void StartCaiji()
     {
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
         }

@@ -100,7 +100,7 @@ public class LubiaoWupi : BaseYingdiWupi
 	public void HuishouLubiao()
 	{
 		// The check returns true when the pack cannot fit two items; then nothing is given.
-		if(HandWupingManager.instance.CheckPagIsEnough(2))
+		if(HandWupingManager.instance.CheckPackIsFull(2))
 		{
 			//空间不足
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);

@@ -271,7 +271,7 @@ public class PangxieAI : BaseAI
     public override void BeCatch()
     {
         // If the package is full the gather is refused and the body stays in place.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

@@ -756,7 +756,7 @@ public class PeoplePlayer : MonoBehaviour {
 		foreach (KeyValuePair<Wuping, int> kv in Constants.needKill[wp]) {
 			need += kv.Value;
 		}
-		if (HandWupingManager.instance.CheckPagIsEnough(need - 1)) {
+		if (HandWupingManager.instance.CheckPackIsFull(need - 1)) {
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;
 		}

@@ -312,14 +312,14 @@ public class SijiaosheAI : BaseAI {
     }
 
     /// <summary>
-    /// A true result from CheckPagIsEnough is treated as a full pack: a message is shown and
+    /// A true result from CheckPackIsFull is treated as a full pack: a message is shown and
     /// nothing is picked up. Otherwise the state is reset before the item is added, so the next
     /// activation starts alive at home.
     /// </summary>
     public override void BeCatch()
     {
         //检测背包是否足够
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

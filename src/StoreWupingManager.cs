@@ -475,9 +475,9 @@ public class StoreWupingManager : MonoBehaviour
     {
         if (lastSelectItem != null)
         {
-            // CheckPagIsEnough returning true means the pack is full, so the item is taken only
+            // CheckPackIsFull returning true means the pack is full, so the item is taken only
             // when it returns false.
-            if (!HandWupingManager.instance.CheckPagIsEnough(1))
+            if (!HandWupingManager.instance.CheckPackIsFull(1))
             {
                 HandWupingManager.instance.PlayAddThingSound(lastSelectItem.itemWp);
                 HandWupingManager.instance.AddHandThing(lastSelectItem.itemWp,1);

@@ -321,13 +321,13 @@ public class TuziAI : BaseAI {
     }
 
     /// <summary>
-    /// A true result from CheckPagIsEnough is treated as a full pack: nothing is picked up.
+    /// A true result from CheckPackIsFull is treated as a full pack: nothing is picked up.
     /// Otherwise the state is reset before the item is added.
     /// </summary>
     public override void BeCatch()
     {
         //检测背包是否足够
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

@@ -301,13 +301,13 @@ public class YeyaAI : BaseAI {
     }
 
     /// <summary>
-    /// A true result from CheckPagIsEnough is treated as a full pack. Unlike the frog and rabbit,
+    /// A true result from CheckPackIsFull is treated as a full pack. Unlike the frog and rabbit,
     /// no state is reset here; BeActive resets it.
     /// </summary>
     public override void BeCatch()
     {
         //检测背包是否足够
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPackIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

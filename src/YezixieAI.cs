@@ -182,7 +182,7 @@ public class YezixieAI : BaseAI {
 
 	public override void BeCatch(){
 		// If the pack lacks room, the animal stays dead and can be picked up later.
-		if (HandWupingManager.instance.CheckPagIsEnough (1)) {
+		if (HandWupingManager.instance.CheckPackIsFull (1)) {
 			LookImageManager.instance.ShowLookImage (ImageMsg.PackageFull);
 			return;
 		} 

@@ -52,7 +52,7 @@ namespace Game.Tests
 		public void AFullPackRefusesTheCatchWithItsMessage ()
 		{
 			FrogAI frog = Hunt.KillFrog ();
-			while (!HandWupingManager.instance.CheckPagIsEnough (1)) HandWupingManager.instance.AddHandThing (Wuping.FireWood, 1);
+			while (!HandWupingManager.instance.CheckPackIsFull (1)) HandWupingManager.instance.AddHandThing (Wuping.FireWood, 1);
 			Hunt.StandAt (frog.transform.position);
 			Hunt.Tap (Hunt.Button (frog, "CatchBtn"));
 			Assert.Equal ("IconUI/daizi", Hunt.Bubble);
