@@ -67,7 +67,7 @@ public class HandWupingManager : MonoBehaviour {
 	public GameObject lookTrapBtn;
 	public GameObject lookOtherBtn;
 
-    private AudioSource audioSouce;
+    private AudioSource audioSource;
     public AudioClip addThingNormalClip;
     public AudioClip addThingMeatClip;
     public AudioClip addThingMucaiClip;
@@ -100,7 +100,7 @@ public class HandWupingManager : MonoBehaviour {
         }
 		wupingNumText.text = wupingNum + " / " + wupingMax;
 		wupingNumText2.text = wupingNum + " / " + wupingMax;
-        audioSouce = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 	}
 
 	void Start () {
@@ -128,10 +128,10 @@ public class HandWupingManager : MonoBehaviour {
 	 * 展示物品列表
 	 * @lookOne:想看的物品类别  0所有 1食物 2陷阱 3其他
 	 **/
-	public void ListItems(int lk){
+	public void ListItems(int look){
 		// Every filter button is first dimmed, then only the chosen category is highlighted.
 		// Filter 0 highlights none of them.
-		lookOne = lk;
+		lookOne = look;
 		lookShiwuBtn.GetComponent<Image>().color = new Color(0.8f,0.8f,0.8f,0.75f);
 		lookShiwuBtn.GetComponentInChildren<Text>().color = new Color(1f,1f,1f,0.75f);
 		lookTrapBtn.GetComponent<Image>().color = new Color(0.8f,0.8f,0.8f,0.75f);
@@ -187,10 +187,10 @@ public class HandWupingManager : MonoBehaviour {
 	 **/
 	public void AddHandThing(Wuping wp, int num){
 		if (handThings.ContainsKey (wp)) {
-			int newNum;
-			handThings.TryGetValue(wp,out newNum);
-			handThings[wp] = newNum + num;
-			handThingsItems[wp].SetItemValue(wp,newNum + num);
+			int heldNum;
+			handThings.TryGetValue(wp,out heldNum);
+			handThings[wp] = heldNum + num;
+			handThingsItems[wp].SetItemValue(wp,heldNum + num);
 		} else {
 			handThings.Add(wp,num);
 			GameObject item = PrefabUtil.ProducePrefab(prefabName);
@@ -313,12 +313,12 @@ public class HandWupingManager : MonoBehaviour {
 			return;
 		}
 		if (handThings.ContainsKey (wp)) {
-			int newNum;
-			handThings.TryGetValue(wp,out newNum);
+			int heldNum;
+			handThings.TryGetValue(wp,out heldNum);
 			// The count is not clamped, so removing more than is held leaves a negative entry, and
 			// wupingNum below drops by the full num anyway.
-			handThings[wp] = newNum - num;
-			handThingsItems[wp].SetItemValue(wp,newNum - num);
+			handThings[wp] = heldNum - num;
+			handThingsItems[wp].SetItemValue(wp,heldNum - num);
 		}
 		// This indexer throws KeyNotFoundException when wp was never added, so callers must only
 		// remove items that have been added at least once.
@@ -356,9 +356,9 @@ public class HandWupingManager : MonoBehaviour {
 			return CountFloorThingNum(wp,PeoplePlayer.instance.transform.position);
 		}
 		if (handThings.ContainsKey (wp)) {
-			int newNum;
-			handThings.TryGetValue(wp,out newNum);
-			return newNum;
+			int heldNum;
+			handThings.TryGetValue(wp,out heldNum);
+			return heldNum;
 		} else {
 			return 0;
 		}
@@ -687,7 +687,7 @@ public class HandWupingManager : MonoBehaviour {
 
 	//检查东西是否缺乏
 	public bool CheckIfLoseCailiao(Dictionary<Wuping,int> needCailiao){
-		bool hava = false;
+		bool missing = false;
 		Dictionary<Wuping,int> currWuping = new Dictionary<Wuping, int>();
 		foreach (KeyValuePair<Wuping, int> item in needCailiao) {
 			int c = GetHandThingNum(item.Key);
@@ -695,29 +695,29 @@ public class HandWupingManager : MonoBehaviour {
 			// 3 are missing.
 			if(item.Value > c){
 				currWuping.Add(item.Key, item.Value - c);
-				hava = true;
+				missing = true;
 			}
 		}
-		if (hava) {
+		if (missing) {
 			//如果到了储存地点
 			if(PeoplePlayer.instance.lastMyYingdi != null){
-				hava = false;
+				missing = false;
 				Dictionary<Wuping,int> currWupingOut = new Dictionary<Wuping, int>();
 				foreach(KeyValuePair<Wuping, int> item in currWuping){
 					int c = PeoplePlayer.instance.lastMyYingdi.GetNumByWuping(item.Key);
 					if(item.Value > c){
 						currWupingOut.Add(item.Key, item.Value - c);
-						hava = true;
+						missing = true;
 					}
 				}
-				if(hava){
+				if(missing){
 					LookDetailNewManager.instance.NeedWuping(currWupingOut);
 				}
 			}else{
 				LookDetailNewManager.instance.NeedWuping(currWuping);
 			}
 		}
-		return hava;
+		return missing;
 	}
 
 	/**
@@ -787,8 +787,8 @@ public class HandWupingManager : MonoBehaviour {
 		// materials again while a trap is being placed.
 		currentBuild = null;
 		if (Constants.traps.ContainsKey (lastSelectWuping)) {
-			GameObject co = PrefabUtil.ProducePrefab(Constants.traps[lastSelectWuping]);
-			PeoplePlayer.instance.ToReadyBuild (co);
+			GameObject trapObj = PrefabUtil.ProducePrefab(Constants.traps[lastSelectWuping]);
+			PeoplePlayer.instance.ToReadyBuild (trapObj);
 			ActionManager.instance.Build ();
 		}
 		HideHandThingList ();
@@ -800,8 +800,8 @@ public class HandWupingManager : MonoBehaviour {
 	public void GoToPutOther(){
 		currentBuild = null;
 		if (Constants.otherPuts.ContainsKey (lastSelectWuping)) {
-			GameObject co = PrefabUtil.ProducePrefab(Constants.otherPuts[lastSelectWuping]);
-			PeoplePlayer.instance.ToReadyBuild (co);
+			GameObject putObj = PrefabUtil.ProducePrefab(Constants.otherPuts[lastSelectWuping]);
+			PeoplePlayer.instance.ToReadyBuild (putObj);
 			ActionManager.instance.Build ();
 		}
 		HideHandThingList ();
@@ -907,18 +907,18 @@ public class HandWupingManager : MonoBehaviour {
         // plays the meat sound.
         if(Constants.homeMeats.Contains(wp) || Constants.meatFood.Contains(wp)){
             //播放肉类的声音
-            audioSouce.clip = addThingMeatClip;
+            audioSource.clip = addThingMeatClip;
         }else if(Wuping.HardLittleWood.Equals(wp) || Wuping.FireWood.Equals(wp)){
             //播放木材的声音
-            audioSouce.clip = addThingMucaiClip;
+            audioSource.clip = addThingMucaiClip;
         }else if(Wuping.Shupi.Equals(wp)){
-            audioSouce.clip = addThingShupiClip;
+            audioSource.clip = addThingShupiClip;
         }else if(Constants.waterPuts.ContainsKey(wp)){
-            audioSouce.clip = addThingWaterClip;
+            audioSource.clip = addThingWaterClip;
         }else{
-            audioSouce.clip = addThingNormalClip;
+            audioSource.clip = addThingNormalClip;
         }
-        SoundUtil.Play(audioSouce);
+        SoundUtil.Play(audioSource);
     }
 
 }
