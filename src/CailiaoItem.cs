@@ -18,8 +18,7 @@ public class CailiaoItem : MonoBehaviour
 	public void SetCailiaoEnable(Wuping wp, int num)
 	{
 		currentWp = wp;
-		Sprite temp = BuildUtil.GetWupingSprite(wp);
-		cailiaoImage.sprite = temp;
+		cailiaoImage.sprite = BuildUtil.GetWupingSprite(wp);
 		// The owned count is hand items plus whatever is stored in the last camp, if there is one.
 		totalNum =  HandWupingManager.instance.GetHandThingNum(wp);
 		if (PeoplePlayer.instance.lastMyYingdi != null)
@@ -51,8 +50,7 @@ public class CailiaoItem : MonoBehaviour
 	/// </summary>
 	public int ifLoseCailiao()
 	{
-		int losenum = currentNum - totalNum;
-		return losenum;
+		return currentNum - totalNum;
 	}
 
 	public void ShowWupingName()

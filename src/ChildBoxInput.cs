@@ -103,9 +103,9 @@ public class ChildBoxInput : MonoBehaviour {
 		// Counts per tag because several colliders with the same tag can overlap at once; Exit
 		// decrements only known tags, so a count never starts negative.
 		if(includes.ContainsKey(collider.tag)){
-			int temp;
-			includes.TryGetValue(collider.tag, out temp);
-			includes[collider.tag] = temp + 1;
+			int count;
+			includes.TryGetValue(collider.tag, out count);
+			includes[collider.tag] = count + 1;
 		}else{
 			includes.Add(collider.tag, 1); 
 		}
@@ -124,9 +124,9 @@ public class ChildBoxInput : MonoBehaviour {
 			return;
 		}
 		if(includes.ContainsKey(collider.tag)){
-			int temp;
-			includes.TryGetValue(collider.tag, out temp);
-			includes[collider.tag] = temp - 1;
+			int count;
+			includes.TryGetValue(collider.tag, out count);
+			includes[collider.tag] = count - 1;
 		}
 	}
 

@@ -74,8 +74,7 @@ public class DetailItem : MonoBehaviour
 
 	public void SetDetailGetEnable(Wuping wp, int num)
 	{
-		Sprite temp = BuildUtil.GetWupingSprite(wp);
-		detailImage.sprite = temp;
+		detailImage.sprite = BuildUtil.GetWupingSprite(wp);
 		detailText.text = BuildUtil.GetWupingName(wp) + " x " + num;
 		// Gain popups last 3 seconds, loss popups 5, cost popups 3.
 		showTime = 3;
@@ -91,8 +90,7 @@ public class DetailItem : MonoBehaviour
 
 	public void SetDetailLoseEnable(Wuping wp, int num)
 	{
-		Sprite temp = BuildUtil.GetWupingSprite(wp);
-		detailImage.sprite = temp;
+		detailImage.sprite = BuildUtil.GetWupingSprite(wp);
 		detailText.text = BuildUtil.GetWupingName(wp) + " x " + num;
 		showTime = 5;
 		
@@ -108,8 +106,7 @@ public class DetailItem : MonoBehaviour
 	
 	public void SetDetailCostEnable(Wuping wp, int num)
 	{
-		Sprite temp = BuildUtil.GetWupingSprite(wp);
-		detailImage.sprite = temp;
+		detailImage.sprite = BuildUtil.GetWupingSprite(wp);
 		detailText.text = BuildUtil.GetWupingName(wp) + " x " + num;
 		showTime = 3;
 		

@@ -94,8 +94,8 @@ public class HomeLeaf : MonoBehaviour{
 		// Until this wait ends the leaf stays where it stopped, because the total time is not
 		// positive and FixedUpdate leaves it alone.
 		yield return new WaitForSeconds (time);
-		float ram = Random.Range (0.75f, 1f);
-		fengye.localScale = new Vector3 (ram, ram, ram);
+		float scale = Random.Range (0.75f, 1f);
+		fengye.localScale = new Vector3 (scale, scale, scale);
 		fengye.anchoredPosition = fengyeInitPos;
 		fengyeShadow.anchoredPosition = fengyeShadowInitPos;
 		fengye.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 0f));
@@ -122,8 +122,8 @@ public class HomeLeaf : MonoBehaviour{
 		// This works the same way as InitFengye but uses the other leaf's own fields, so the two
 		// leaves never share timing.
 		yield return new WaitForSeconds (time);
-		float ram = Random.Range (0.75f, 1f);
-		normalye.localScale = new Vector3 (ram, ram, ram);
+		float scale = Random.Range (0.75f, 1f);
+		normalye.localScale = new Vector3 (scale, scale, scale);
 		normalye.anchoredPosition = normalInitPos;
 		normalyeShadow.anchoredPosition = normalShadowInitPos;
 		normalye.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 0f));
