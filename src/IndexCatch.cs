@@ -160,11 +160,11 @@ public class IndexCatch : BaseIndex
             // Runs once; hasOpen2 stops later opens from adding duplicate items. Item order
             // follows the dictionary's enumeration.
             foreach (KeyValuePair<Wuping, int[]> kvp in catchMap) {
-                GameObject cIt = PrefabUtil.ProducePrefab(prefabObj);
-                cIt.transform.SetParent(grid);
-                cIt.transform.localScale = new Vector3(1, 1, 1);
-                cIt.GetComponent<IndexCatchItem>().ShowCatch(kvp.Key, kvp.Value);
-                items.Add(cIt.GetComponent<IndexCatchItem>());
+                GameObject itemObj = PrefabUtil.ProducePrefab(prefabObj);
+                itemObj.transform.SetParent(grid);
+                itemObj.transform.localScale = new Vector3(1, 1, 1);
+                itemObj.GetComponent<IndexCatchItem>().ShowCatch(kvp.Key, kvp.Value);
+                items.Add(itemObj.GetComponent<IndexCatchItem>());
             }
             StartCoroutine(LazySelectTop());
             contentObj2.SetActive(true);

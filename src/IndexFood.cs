@@ -45,11 +45,11 @@ public class IndexFood : BaseIndex
                 {
                     continue;
                 }
-                GameObject cIt = PrefabUtil.ProducePrefab(prefabObj);
-                cIt.transform.SetParent(grid);
-                cIt.transform.localScale = new Vector3(1, 1, 1);
-                cIt.GetComponent<IndexFoodItem>().ShowFood(kvp.Key);
-                items.Add(cIt.GetComponent<IndexFoodItem>());
+                GameObject itemObj = PrefabUtil.ProducePrefab(prefabObj);
+                itemObj.transform.SetParent(grid);
+                itemObj.transform.localScale = new Vector3(1, 1, 1);
+                itemObj.GetComponent<IndexFoodItem>().ShowFood(kvp.Key);
+                items.Add(itemObj.GetComponent<IndexFoodItem>());
             }
             ResetLangContext();
             lastLang = GameData.lang;

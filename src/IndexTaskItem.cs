@@ -21,8 +21,8 @@ public class IndexTaskItem : MonoBehaviour {
         // "2019-05-06". Smaller values are shown unformatted.
         if (taskParam.finishTime > 201801010000)
         {
-            string itStr = taskParam.finishTime + "";
-            finishTime.text = itStr.Substring(0, 4) + "-" + itStr.Substring(4, 2) + "-" + itStr.Substring(6, 2);
+            string timeStr = taskParam.finishTime + "";
+            finishTime.text = timeStr.Substring(0, 4) + "-" + timeStr.Substring(4, 2) + "-" + timeStr.Substring(6, 2);
         }
         else {
             finishTime.text = taskParam.finishTime + "";
