@@ -54,7 +54,7 @@ public class IndexSettingsManager : BaseIndex
         }
         // Shown first: the language buttons' texts are looked up below, and only shown ones are found.
         settingContent.SetActive(true);
-        CheckLangeStatus();
+        CheckLanguageStatus();
         CheckAutoSaveFinishTaskStatus();
         CheckAutoSaveOverNightStatus();
         ResetLangContext();
@@ -73,14 +73,14 @@ public class IndexSettingsManager : BaseIndex
     /// 0 selects Simplified Chinese, 1 selects Traditional Chinese, and any other value selects
     /// English.
     /// </summary>
-    public void ChoseLanguage(int num) {
-        Language oldLanguge = PrefsUtil.GetLanguage();
+    public void ChoseLanguage(int langIndex) {
+        Language oldLanguage = PrefsUtil.GetLanguage();
         
-        if (num == 0)
+        if (langIndex == 0)
         {
             PrefsUtil.SetLanguage(Language.Chinese);
         }
-        else if(num == 1)
+        else if(langIndex == 1)
         {
             PrefsUtil.SetLanguage(Language.ChineseFt);
         }
@@ -89,13 +89,13 @@ public class IndexSettingsManager : BaseIndex
             PrefsUtil.SetLanguage(Language.English);
         }
 
-        // The language is read back from prefs rather than derived from num, so GameData stays in
+        // The language is read back from prefs rather than derived from langIndex, so GameData stays in
         // step with what was stored.
         GameData.lang = PrefsUtil.GetLanguage();
-        CheckLangeStatus();
+        CheckLanguageStatus();
         // Texts are rebuilt and the click sound plays only when the language really changed.
         // Choosing the current language again stays silent.
-        if (!GameData.lang.Equals(oldLanguge))
+        if (!GameData.lang.Equals(oldLanguage))
         {
             //switch language
             if (!isInHome)
@@ -167,7 +167,7 @@ public class IndexSettingsManager : BaseIndex
     /// <summary>
     /// 检查语言设置的当前状态
     /// </summary>
-    private void CheckLangeStatus()
+    private void CheckLanguageStatus()
     {
         // The chosen option gets alpha 0.87 with opaque text, and the others get 0.5. Anything
         // that is not one of the two Chinese variants highlights English.
@@ -257,12 +257,12 @@ public class IndexSettingsManager : BaseIndex
     /// <summary>
     /// 显示或隐藏部分设置项
     /// </summary>
-    /// <param name="ft"></param>
-    public void setButtons(GameObject ft)
+    /// <param name="content"></param>
+    public void setButtons(GameObject content)
     {
-        // GetComponentsInChildren also returns ft itself. Inactive children are skipped, so
+        // GetComponentsInChildren also returns content itself. Inactive children are skipped, so
         // objects that are already hidden are not visited.
-        foreach (Transform trans in ft.gameObject.GetComponentsInChildren<Transform>())
+        foreach (Transform trans in content.gameObject.GetComponentsInChildren<Transform>())
         {
             if (trans.name.Equals("LanguageContent") || trans.name.Equals("MiddleLine"))
             {
