@@ -83,25 +83,25 @@ public class IndexSceneDetail : BaseIndex
         //关卡内容
         sceneContent.text = GetSceneContent();
         //想到日期
-        int xindao = PrefsUtil. GetGameLevelDay(lastLevel);
+        int reachedDay = PrefsUtil. GetGameLevelDay(lastLevel);
         // A status of 0 is treated as never played, so the stored day count is shown as 0 even if
         // one exists.
         if (levelStatus > 0)
         {
-            dayTitle.text = xindao + "";
+            dayTitle.text = reachedDay + "";
         }
         else {
             dayTitle.text = "0";
         }
         
 
-        int surviceDay = GetSceneSurviceDay();
+        int surviveDay = GetSceneSurviveDay();
         bool isPerfect = true;
         
         //当前关卡信息
-        mainTaskContent.text = string.Format(LangUtil.GetValue (LangKey.MainTaskSurviceDay), surviceDay + "");
+        mainTaskContent.text = string.Format(LangUtil.GetValue (LangKey.MainTaskSurviceDay), surviveDay + "");
         // With no entry in the day map the goal is 0, so any stored day count meets it.
-        if (xindao >= surviceDay)
+        if (reachedDay >= surviveDay)
         {
             mainTaskGou.SetActive(true);
             mainTaskContent.color = new Color(0f, 1f, 0f, 0.784f);
@@ -266,7 +266,7 @@ public class IndexSceneDetail : BaseIndex
     }
 
     //获取主线任务所需天数
-    private int GetSceneSurviceDay() {
+    private int GetSceneSurviveDay() {
         if (Constants.sceneMainTaskDayMap.ContainsKey(lastLevel))
         {
             return Constants.sceneMainTaskDayMap[lastLevel];
