@@ -101,9 +101,9 @@ public class LookDetailNewManager : MonoBehaviour
 
      public void GetOneWuping(Wuping wp, int num)
      {
-         Dictionary<Wuping, int> thswp = new Dictionary<Wuping, int>();
-         thswp.Add(wp, num);
-         CommShowWuping(thswp, 0, constantCaijiTime);
+         Dictionary<Wuping, int> oneWuping = new Dictionary<Wuping, int>();
+         oneWuping.Add(wp, num);
+         CommShowWuping(oneWuping, 0, constantCaijiTime);
          // Only a single gained item gets the fly-to-backpack icon and pickup sound.
          StartCoroutine(ShowIconFollow(wp));
          StartCoroutine(PlayPickUpSound(wp));

@@ -34,7 +34,7 @@ public class LookImageFollowManager : MonoBehaviour
     private float showTime;
 
     private bool toToolDefault;
-    private bool toPackge;
+    private bool toPackage;
 
 
     void Awake()
@@ -69,7 +69,7 @@ public class LookImageFollowManager : MonoBehaviour
             }
             // Backpack wins over the default toolbar slot; otherwise the icon goes to the
             // tool-in-use slot.
-            if (toPackge)
+            if (toPackage)
             {
                 // Lerp by a fraction per tick eases toward the target, slowing as it nears and
                 // never quite reaching it within one second.
@@ -95,7 +95,7 @@ public class LookImageFollowManager : MonoBehaviour
     /// </summary>
     public void ShowIconFollow(ImageFollowType followType)
     {        
-        toPackge = false;
+        toPackage = false;
         // Axe, knife and Wadiqi fly to the default toolbar slot; other types go to the tool-in-use
         // slot.
         toToolDefault = IfToToolDefault(followType);
@@ -110,7 +110,7 @@ public class LookImageFollowManager : MonoBehaviour
 
     public void ShowIconPackageFollow(Wuping wp)
     { 
-        toPackge = true;
+        toPackage = true;
         icon.sprite = BuildUtil.GetWupingSprite(wp);
         icon.color = new Color(1,1,1,0);
         // Backpack icons are always 30 by 30.

@@ -24,14 +24,14 @@ public class LookWhereManager : MonoBehaviour
 
 	private void Start()
 	{
-		StartCoroutine(InitCoundFindThing());
+		StartCoroutine(InitCouldFindThing());
 	}
 
 	/// <summary>
 	/// Level 0 uses the fixed training list; other levels need an entry in sceneInfoMap, else the
 	/// list stays empty.
 	/// </summary>
-	private IEnumerator InitCoundFindThing()
+	private IEnumerator InitCouldFindThing()
 	{
 		List<Wuping> wupingList = null;
 		if (GameData.gameLevel == 0)
@@ -53,10 +53,10 @@ public class LookWhereManager : MonoBehaviour
 				// Only resources with an entry in couldFindWuping get a row.
 				if (PlaceConstants.couldFindWuping.ContainsKey(wupingList[i]))
 				{
-					var oneh = PrefabUtil.ProducePrefab("Prefab/UI/FindWupingItem");
-					oneh.transform.SetParent(itemParent);
-					oneh.transform.localScale = new Vector3(1, 1, 1);
-					oneh.GetComponent<FindWupingItem>().SetActive(wupingList[i]);
+					var itemObj = PrefabUtil.ProducePrefab("Prefab/UI/FindWupingItem");
+					itemObj.transform.SetParent(itemParent);
+					itemObj.transform.localScale = new Vector3(1, 1, 1);
+					itemObj.GetComponent<FindWupingItem>().SetActive(wupingList[i]);
 					// One row per frame so building the list does not stall a single frame.
 					yield return 0;
 				}
