@@ -55,7 +55,7 @@ public class NeedCailiaoChildEnity: MonoBehaviour{
         return true;
     }
 
-    public bool CheckVisiableBySingle(Wuping wp){
+    public bool CheckVisibleBySingle(Wuping wp){
         if(!needWpType.Equals(wp)){
             return false;
         }
@@ -63,7 +63,7 @@ public class NeedCailiaoChildEnity: MonoBehaviour{
         return true;
     }
 
-    public bool CheckVisiableByCailiao(Dictionary<Wuping,int> cailiao){
+    public bool CheckVisibleByCailiao(Dictionary<Wuping,int> cailiao){
         if(!cailiao.ContainsKey(needWpType)){
             return false;
         }

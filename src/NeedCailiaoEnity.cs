@@ -32,7 +32,7 @@ public class NeedCailiaoEnity : MonoBehaviour
         // The loop does not stop at the first match, so every slot is asked.
         bool found = false;
         for(int i = 0;i < cailiaos.Length;i++){
-            if(cailiaos[i].CheckVisiableBySingle(wp)){
+            if(cailiaos[i].CheckVisibleBySingle(wp)){
                 found = true;
             }
         }
@@ -53,7 +53,7 @@ public class NeedCailiaoEnity : MonoBehaviour
 
         bool found = false;
         for(int i = 0;i < cailiaos.Length;i++){
-            if(cailiaos[i].CheckVisiableByCailiao(cailiao)){
+            if(cailiaos[i].CheckVisibleByCailiao(cailiao)){
                 found = true;
             }
         }
