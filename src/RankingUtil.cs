@@ -24,12 +24,12 @@ public class RankingUtil :  MonoBehaviour {
 		}
 	}
 
-	public static void SubmitPerfectData(int level,double num){
+	public static void SubmitPerfectData(int level,double progress){
 		if (RuntimePlatform.IPhonePlayer.Equals (Application.platform) ) {
 			if(GameData.iosManager!= null){
 				// The id spelling "pefect_level_" must match the achievement ids already
 				// registered.
-				GameData.iosManager.GetComponent<IOSManager> ().SetReportProgress("pefect_level_" + level,num);
+				GameData.iosManager.GetComponent<IOSManager> ().SetReportProgress("pefect_level_" + level,progress);
 			}
 		}
 	}
