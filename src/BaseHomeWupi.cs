@@ -42,12 +42,11 @@ public class BaseHomeWupi : BaseWupi
 		}
 		this.nameTag = tag;
 		// wpType is passed as the home range, unlike the fixed 250 used for the frog in Start.
-		this.baseAI.SetHomeTag(tag, (float)this.wpType);
-		base.transform.position = pos;
+		this.baseAI.SetHomeTag(tag, this.wpType);
+		transform.position = pos;
 		if (status == 0)
 		{
-			Animals animals = Animals.Bird;
-			if (animals.Equals(this.animal))
+			if (Animals.Bird.Equals(this.animal))
 			{
 				if (this.home != null)
 				{
@@ -59,11 +58,11 @@ public class BaseHomeWupi : BaseWupi
 					{
 						this.baseAI.BeHidden();
 					}
-					else if (PlaceConstants.birdBirth.Contains((float)this.wpType) && PlaceManager.instance.birdPoints.ContainsKey(scal))
+					else if (PlaceConstants.birdBirth.Contains(this.wpType) && PlaceManager.instance.birdPoints.ContainsKey(scal))
 					{
 						// Higher weather levels lower the chance. At level 2 the roll must beat 4,
 						// which is 50%; from level 4.5 up it can never pass.
-						if ((float)UnityEngine.Random.Range(0, 10) > WeatherManager.instance.level * 2f)
+						if (UnityEngine.Random.Range(0, 10) > WeatherManager.instance.level * 2f)
 						{
 							// By day 6 of 10 rolls show the bird; at night only 8 and 9 do.
 							if (!DayManager.instance.IfNight())
@@ -103,9 +102,7 @@ public class BaseHomeWupi : BaseWupi
 			}
 			else
 			{
-				Animals animals2 = Animals.Fish;
-				Animals animals3 = Animals.Xiaolongxia;
-				if (animals2.Equals(this.animal) || animals3.Equals(this.animal))
+				if (Animals.Fish.Equals(this.animal) || Animals.Xiaolongxia.Equals(this.animal))
 				{
 					if (UnityEngine.Random.Range(0, 10) > 6)
 					{
@@ -303,7 +300,7 @@ public class BaseHomeWupi : BaseWupi
 		{
 			this.baseAI.BeHidden();
 		}
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		this.isShow = true;
 	}
 
@@ -319,6 +316,6 @@ public class BaseHomeWupi : BaseWupi
 		{
 			this.baseHome.frogGone = false;
 		}
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }
