@@ -50,11 +50,11 @@ public class BaseThrowWupi : BaseWupi
 		}
 	}
 
-	public void SetThrowTarget(GameObject obj)
+	public void SetThrowTarget(GameObject target)
 	{
-		if (obj != null && this.targetPos != null)
+		if (target != null && this.targetPos != null)
 		{
-			obj.transform.position = this.targetPos.position;
+			target.transform.position = this.targetPos.position;
 		}
 	}
 
@@ -64,8 +64,7 @@ public class BaseThrowWupi : BaseWupi
 	/// </summary>
 	public void PickUp()
 	{
-		ThrowThing throwThing = ThrowThing.ThrowStone;
-		if (throwThing.Equals(this.throwThing))
+		if (ThrowThing.ThrowStone.Equals(this.throwThing))
 		{
 			if (!ToolManager.instance.toolStone.AddStone())
 			{
@@ -80,8 +79,7 @@ public class BaseThrowWupi : BaseWupi
 				TrainManager.instance.FinishTheTask();
 			}
 		}
-		ThrowThing throwThing2 = ThrowThing.ThrowZuzi;
-		if (throwThing2.Equals(this.throwThing))
+		if (ThrowThing.ThrowZuzi.Equals(this.throwThing))
 		{
 			if (!ToolManager.instance.toolZuzi.AddZuzi())
 			{
@@ -111,11 +109,11 @@ public class BaseThrowWupi : BaseWupi
 		if (this.inFloor)
 		{
 			PlaceManager.instance.AddChangeObj(this.nameTag, 1, this.wpType);
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		this.buttons.SetActive(false);
 	}
