@@ -48,13 +48,13 @@ public class BaseWaterMoveCaijiWupi : BaseCaijiWupi
 				// 人物需要在船上，能让物品跳动
 				float dx = transform.position.x - collider.transform.position.x;
 				float dz = transform.position.z - collider.transform.position.z;
-				float squr = (float)Math.Sqrt(dx * dx + dz * dz);
-				if (squr > 0f)
+				float distance = (float)Math.Sqrt(dx * dx + dz * dz);
+				if (distance > 0f)
 				{
-					// Unit direction away from the player scaled by maxSpeed; the squr > 0 check
+					// Unit direction away from the player scaled by maxSpeed; the distance > 0 check
 					// avoids dividing by zero when both sit on the same x/z point.
-					toX = maxSpeed * dx / squr;
-					toY = maxSpeed * dz / squr;
+					toX = maxSpeed * dx / distance;
+					toY = maxSpeed * dz / distance;
 					shakeStart = true;
 					shakeTime = 1f;
 				}

@@ -46,13 +46,13 @@ public class BaseWaterMoveWupi : BaseWupi
 				// 人物需要在船上，能让物品跳动
 				float dx = transform.position.x - collider.transform.position.x;
 				float dz = transform.position.z - collider.transform.position.z;
-				float squr = (float)Math.Sqrt(dx * dx + dz * dz);
-				if (squr > 0f)
+				float distance = (float)Math.Sqrt(dx * dx + dz * dz);
+				if (distance > 0f)
 				{
 					// Direction points away from the player, normalised; a zero distance leaves
 					// the item still.
-					toX = maxSpeed * dx / squr;
-					toY = maxSpeed * dz / squr;
+					toX = maxSpeed * dx / distance;
+					toY = maxSpeed * dz / distance;
 					shakeStart = true;
 					shakeTime = 1f;
 				}
