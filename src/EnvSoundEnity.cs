@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class EnvSoundEnity : MonoBehaviour {
 
-	private AudioSource audioSouce;
+	private AudioSource audioSource;
 
 	private float currentTime = 0f;
 
@@ -19,7 +19,7 @@ public class EnvSoundEnity : MonoBehaviour {
 	public bool ifDaySound = true;
 
 	void Awake () {
-		audioSouce = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 		ResetSound();
 	}
 
@@ -38,7 +38,7 @@ public class EnvSoundEnity : MonoBehaviour {
 		if(currentTime > 0f){
 			currentTime -= Time.deltaTime;	
 			if(currentTime <= 0f){
-				SoundUtil.Play(audioSouce);
+				SoundUtil.Play(audioSource);
 				ResetSound();
 			}
 		}
@@ -46,6 +46,6 @@ public class EnvSoundEnity : MonoBehaviour {
 
 	private void ResetSound(){
 		currentTime = Random.Range(minTime, maxTime);
-		audioSouce.volume = Random.Range(minVol, maxVol);
+		audioSource.volume = Random.Range(minVol, maxVol);
 	}
 }

@@ -5,22 +5,22 @@ using UnityEngine;
 /// </summary>
 public class Other2DSound : MonoBehaviour {
 
-	private AudioSource audioSouce;
+	private AudioSource audioSource;
 
 	public AudioClip wolfBegin;
 	public AudioClip liegouBegin;
 
 	void Awake () {
-		audioSouce = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 	}
 
 	public void PlayWolfStart(){
-		audioSouce.clip = wolfBegin;
-		SoundUtil.Play(audioSouce);
+		audioSource.clip = wolfBegin;
+		SoundUtil.Play(audioSource);
 	}
 
 	public void PlayLiegouStart(){
-		audioSouce.clip = liegouBegin;
-		SoundUtil.Play(audioSouce);
+		audioSource.clip = liegouBegin;
+		SoundUtil.Play(audioSource);
 	}
 }
