@@ -52,12 +52,12 @@ public class BaseTrapWupi : BaseWupi
             // ThinkCatchSomeThing sets checkPutDay to the current day, so one pass normally ends
             // the catch-up. When a roll returns before that assignment (level 0), the check
             // repeats on every frame while the day differs.
-            int timeMax = 0;
+            int rollCount = 0;
             for (int i = checkPutDay; i < HealthManager.instance.dayNum; i++)
             {
                 ThinkCatchSomeThing();
-                timeMax++;
-                if (timeMax > 2)
+                rollCount++;
+                if (rollCount > 2)
                 {
                     break;
                 }
@@ -133,7 +133,7 @@ public class BaseTrapWupi : BaseWupi
 
     private bool CheckIfNearPeople()
     {
-        Vector3 trapPos = transform.position; ;
+        Vector3 trapPos = transform.position;
         if (Vector3.Distance(trapPos, PeoplePlayer.instance.transform.position) < 15f)
         {
             return true;
@@ -303,7 +303,7 @@ public class BaseTrapWupi : BaseWupi
             {
                 canCatchTurtle = true;
             }
-            if (!catchThings.ContainsKey(Wuping.JiayuFresh) && canCatchTurtle != false && catchThings.Count < 2)
+            if (!catchThings.ContainsKey(Wuping.JiayuFresh) && canCatchTurtle && catchThings.Count < 2)
             {
                 catchThings.Add(Wuping.JiayuFresh, 1);
             }
@@ -510,8 +510,8 @@ public class BaseTrapWupi : BaseWupi
                 for (int i = 0; i < item.Value; i++)
                 {
                     catchInWupings[index].sprite = BuildUtil.GetWupingSprite(item.Key);
-                    float showOrder = Constants.foodParam[item.Key][0];
-                    catchInWupings[index].transform.localScale = new Vector3(showOrder, showOrder, showOrder);
+                    float showScale = Constants.foodParam[item.Key][0];
+                    catchInWupings[index].transform.localScale = new Vector3(showScale, showScale, showScale);
                     catchInWupings[index].gameObject.SetActive(true);
                     index++;
                     if (index >= catchInWupings.Length)
