@@ -239,7 +239,7 @@ public class BaseYingdiWupi : BaseWupi
 	/// <summary>
 	/// 返回睡觉点的位置，这个会根据当前位置进行计算
 	/// </summary>
-	public Vector3 SetPointSleep()
+	public Vector3 GetSleepPoint()
 	{
 		float x = PeoplePlayer.instance.transform.position.x;
 		// Clamps the player's x into the range between the left and right sleep points.
@@ -252,7 +252,7 @@ public class BaseYingdiWupi : BaseWupi
 			x = this.sleepPointRight.position.x;
 		}
 
-		return new Vector3(x, 0, this.sleepPointLeft.position.z); ;
+		return new Vector3(x, 0, this.sleepPointLeft.position.z);
 	}
 
 	/// <summary>
@@ -427,8 +427,8 @@ public class BaseYingdiWupi : BaseWupi
 							if (Enum.IsDefined(typeof(Wuping), its[0]))
 							{
 								int number = Convert.ToInt32(its[1]);
-								Wuping hash = (Wuping)Enum.Parse(typeof(Wuping), its[0]);
-								storeThings.Add(hash, number);
+								Wuping storedThing = (Wuping)Enum.Parse(typeof(Wuping), its[0]);
+								storeThings.Add(storedThing, number);
 								storeNum += number;
 							}
 						}

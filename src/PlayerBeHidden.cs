@@ -108,7 +108,7 @@ public class PlayerBeHidden : MonoBehaviour
                         return;
                     }
                     // The sleep point comes from the camp object, and the player is sent there.
-                    Vector3 sleepPoint = hitObj.transform.parent.parent.GetComponent<BaseYingdiWupi> ().SetPointSleep ();
+                    Vector3 sleepPoint = hitObj.transform.parent.parent.GetComponent<BaseYingdiWupi> ().GetSleepPoint ();
                     peoplePlayer.ToSleep (sleepPoint);
                 } else if ("CatchBtn".Equals (hitObj.name)) {
                     hitObj.transform.parent.parent.GetComponent<BaseAI> ().BeCatch ();
