@@ -45,7 +45,7 @@ public class FireWupi : BaseYingdiWupi
 	/// <summary>
 	/// 已经被更新过
 	/// </summary>
-	private bool isUpdateFire;
+	private bool isFireUpgraded;
 
 	public GameObject otherButtons;
 
@@ -105,7 +105,7 @@ public class FireWupi : BaseYingdiWupi
 			// 新手教学时火不消耗
 			if (GameData.gameLevel > 0)
 			{
-				if (isUpdateFire)
+				if (isFireUpgraded)
 				{
 					// 已经更新过就是普通的
 					lifeTime -= Time.deltaTime;
@@ -178,10 +178,10 @@ public class FireWupi : BaseYingdiWupi
 	/// <summary>
 	/// 设置火的等级
 	/// </summary>
-	/// <param name="scal"></param>
-	public void SetFireScale(float scal)
+	/// <param name="scale"></param>
+	public void SetFireScale(float scale)
 	{
-		this.fireScale = scal;
+		this.fireScale = scale;
 		// 小于一定级别需要告诉白天管理器增加感冒风险
 		DayManager.instance.ChangeFireScale(nameTag, fireScale);
 		HideFires();
@@ -248,7 +248,7 @@ public class FireWupi : BaseYingdiWupi
 			DayManager.instance.RemoveFirePoint(nameTag);
 			// An unupgraded dead fire stops blocking movement; an upgraded one keeps its
 			// colliders.
-			if (!isUpdateFire)
+			if (!isFireUpgraded)
 			{
 				for (int i = 0; i < colliders.Length; i++)
 				{
@@ -308,7 +308,7 @@ public class FireWupi : BaseYingdiWupi
 	/// 有可见的火吗？
 	/// </summary>
 	/// <returns></returns>
-	public bool HaveSideFire()
+	public bool HaveVisibleFire()
 	{
 		if (lifeTime <= 0)
 		{
@@ -350,7 +350,7 @@ public class FireWupi : BaseYingdiWupi
 			if (this.lifeTime <= 0)
 			{
 				// A dead fire only offers the other buttons if it has been upgraded.
-				if (isUpdateFire)
+				if (isFireUpgraded)
 				{
 					// 弹出其他按钮
 					this.otherButtons.SetActive(true);
@@ -392,12 +392,10 @@ public class FireWupi : BaseYingdiWupi
 			{
 				return;
 			}
-			Dictionary<Wuping, int> removeDic;
 			// 消耗一根柴火
-			Dictionary<Wuping, int> removeDic3 = new Dictionary<Wuping, int> {
+			Dictionary<Wuping, int> removeDic = new Dictionary<Wuping, int> {
 				{ Wuping.FireWood,  1}
 			};
-			removeDic = removeDic3;
 			if (HandWupingManager.instance.CheckIfLoseCailiao(removeDic) == false)
 			{
 				// 移除物质
@@ -451,7 +449,7 @@ public class FireWupi : BaseYingdiWupi
 	/// </summary>
 	public void UpdateFire()
 	{
-		if (isUpdateFire)
+		if (isFireUpgraded)
 		{
 			LookTextManager.instance.ShowLookText(LangUtil.GetValue(LangKey.IHaveOne));
 			return;
@@ -464,23 +462,21 @@ public class FireWupi : BaseYingdiWupi
 			return;
 		}
 
-		Dictionary<Wuping, int> dic;
-		Dictionary<Wuping, int> dic2 = new Dictionary<Wuping, int>{
+		Dictionary<Wuping, int> upgradeCost = new Dictionary<Wuping, int>{
 			{ Wuping.HardLittleWood, 2 },
 			{ Wuping.BigLeaf, 4 }
 		};
-		dic = dic2;
-		if (HandWupingManager.instance.CheckIfLoseCailiao(dic) == false)
+		if (HandWupingManager.instance.CheckIfLoseCailiao(upgradeCost) == false)
 		{
 			// 扣除体能
 			HealthManager.instance.CostTineng(2, 15f, false);
 			// 我消耗这些东西啊
-			LookDetailNewManager.instance.CostWuping(dic);
+			LookDetailNewManager.instance.CostWuping(upgradeCost);
 			// 扣除体素
-			HandWupingManager.instance.RemoveHandAndYingdiCailiao(dic);
+			HandWupingManager.instance.RemoveHandAndYingdiCailiao(upgradeCost);
 			// 升级完成额,新增火炉
 			fireHidden.SetActive(true);
-			isUpdateFire = true;
+			isFireUpgraded = true;
 
 			// 保护火实现
 			TaskManager.instance.CheckBuildSomeThing(BuildThing.ProtectFire, 1);
@@ -489,7 +485,7 @@ public class FireWupi : BaseYingdiWupi
 
 	public void ReGet()
 	{
-		if (!isUpdateFire)
+		if (!isFireUpgraded)
 		{
 			return;
 		}
@@ -526,7 +522,7 @@ public class FireWupi : BaseYingdiWupi
 	public override PlaceSave GetPlaceSave()
 	{
 		// Dead, unupgraded fires are not saved and disappear on reload.
-		if (!isUpdateFire && lifeTime <= 0)
+		if (!isFireUpgraded && lifeTime <= 0)
 		{
 			return null;
 		}
@@ -537,7 +533,7 @@ public class FireWupi : BaseYingdiWupi
 		pls.z = this.transform.position.z;
 		// Format "lifeTime,upgradeFlag", for example "250.5,1".
 		string sd = lifeTime.ToString(CultureInfo.InvariantCulture) + ",";
-		if (isUpdateFire)
+		if (isFireUpgraded)
 		{
 			sd += "1";
 		}
@@ -575,26 +571,26 @@ public class FireWupi : BaseYingdiWupi
 
 		if (data.saveData != null && !string.Empty.Equals(data.saveData))
 		{
-			string[] vv = data.saveData.Split(',');
+			string[] saveFields = data.saveData.Split(',');
 			// Malformed data returns before AddNewFire, so this fire is never registered with
 			// FireManager.
-			if (vv.Length < 2)
+			if (saveFields.Length < 2)
 			{
 				return;
 			}
 
 			// 是否已升级
-			if ("1".Equals(vv[1]))
+			if ("1".Equals(saveFields[1]))
 			{
-				isUpdateFire = true;
+				isFireUpgraded = true;
 				fireHidden.SetActive(true);
 			}
 			else
 			{
-				isUpdateFire = false;
+				isFireUpgraded = false;
 				fireHidden.SetActive(false);
 			}
-			lifeTime = Convert.ToSingle(vv[0], CultureInfo.InvariantCulture);
+			lifeTime = Convert.ToSingle(saveFields[0], CultureInfo.InvariantCulture);
 			if (lifeTime > 300)
 			{
 				SetFireScale(2.5f);
@@ -669,12 +665,12 @@ public class FireWupi : BaseYingdiWupi
 	{
 		buttons.SetActive(false);
 		this.cookThingObj.GetComponent<SpriteRenderer>().sprite = BuildUtil.GetWupingSprite(wp);
-		float param = 0.5f;
+		float thingScale = 0.5f;
 		if (Constants.foodParam.ContainsKey(wp))
 		{
-			param = Constants.foodParam[wp][0];
+			thingScale = Constants.foodParam[wp][0];
 		}
-		this.cookThingObj.localScale = new Vector3(param, param, param);
+		this.cookThingObj.localScale = new Vector3(thingScale, thingScale, thingScale);
 		// Above 1.5 means the big or mid fire, and the food then sits at the higher position.
 		if (fireScale > 1.5f)
 		{

@@ -755,7 +755,7 @@ public class HandWupingManager : MonoBehaviour {
 			return;
 		}
 		// Filtering needs a filter that is ready plus either a nearby fire or a lit torch.
-		if(PeoplePlayer.instance.lastMyFire == null || !PeoplePlayer.instance.lastMyFire.HaveSideFire()){
+		if(PeoplePlayer.instance.lastMyFire == null || !PeoplePlayer.instance.lastMyFire.HaveVisibleFire()){
 			if(!ToolManager.instance.toolHuoba.IfHuobaFire()){
 				LookImageManager.instance.ShowLookImage(ImageMsg.NeedFire);
 				return;
