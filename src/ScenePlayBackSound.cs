@@ -31,16 +31,16 @@ public class ScenePlayBackSound : MonoBehaviour
     {
         if (waitTime > 0) {
             waitTime -= Time.deltaTime;
-            // The timer runs only while positive. CountSound re-arms it, so playback repeats
+            // The timer runs only while positive. PlayNextClip re-arms it, so playback repeats
             // indefinitely.
             if (waitTime <= 0) {
 
-                CountSound ();
+                PlayNextClip ();
             }
         }
     }
 
-    void CountSound ()
+    void PlayNextClip ()
     {
 
         // The integer Range excludes its upper bound, so the step is 1 to total-1 and the same
