@@ -232,11 +232,11 @@ public class DaeyuAI : BaseAI
         {
             return;
         }
-        float turn = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (turn > 0f)
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0f)
         {
-            moveX = speed * Time.deltaTime * preMoveX / turn;
-            moveY = speed * Time.deltaTime * preMoveY / turn;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
             if (moveX > 0f && faceRight == false)
             {
                 SetFaceRight(true);

@@ -191,13 +191,13 @@ public class FrogAI : BaseAI
         {
             return;
         }
-        // Normalises the heading so speed is the same in any direction: for preMove (3, 4), d = 5
+        // Normalises the heading so speed is the same in any direction: for preMove (3, 4), length = 5
         // and the step is speed*dt*(0.6, 0.8).
-        float d = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (d > 0)
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0)
         {
-            moveX = speed * Time.deltaTime * preMoveX / d;
-            moveY = speed * Time.deltaTime * preMoveY / d;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
             if (moveX > 0 && !faceRight)
             {
                 SetFaceRight(true);

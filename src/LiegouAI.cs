@@ -228,11 +228,11 @@ public class LiegouAI : BaseAI
         {
             return;
         }
-        float d = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (d > 0)
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0)
         {
-            moveX = speed * Time.deltaTime * preMoveX / d;
-            moveY = speed * Time.deltaTime * preMoveY / d;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
             if (moveX > 0 && !faceRight)
             {
                 SetFaceRight(true);

@@ -144,12 +144,12 @@ public class PangxieAI : BaseAI
         {
             return;
         }
-        // Normalises the heading so speed is the same in any direction: for (3, 4), d = 5.
-        float d = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (d > 0)
+        // Normalises the heading so speed is the same in any direction: for (3, 4), length = 5.
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0)
         {
-            moveX = speed * Time.deltaTime * preMoveX / d;
-            moveY = speed * Time.deltaTime * preMoveY / d;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
             if (moveX > 0 && !faceRight)
             {
                 SetFaceRight(true);

@@ -168,14 +168,14 @@ public class SijiaosheAI : BaseAI {
         // Normalising makes each step speed * deltaTime long, whatever the offset size. For
         // example, offset (3, 4) has length 5; with speed 2 and deltaTime 0.02 the step is (0.024,
         // 0.032).
-        float TempLength = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (TempLength > 0)
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0)
         {
             //目标点和起点的 X ，Z 偏移 
 
             //将偏移规范化得到方向向量
-            moveX = speed * Time.deltaTime * preMoveX / TempLength;
-            moveY = speed * Time.deltaTime * preMoveY / TempLength;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
 
             //更改朝向
             if (moveX > 0 && !faceRight)

@@ -180,14 +180,14 @@ public class TuziAI : BaseAI {
 
         // Normalising makes each step speed * deltaTime long. For example, offset (6, 8) has
         // length 10; with speed 3 and deltaTime 0.02 the step is (0.036, 0.048).
-        float TempLength = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (TempLength > 0)
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0)
         {
             //目标点和起点的 X ，Z 偏移 
 
             //将偏移规范化得到方向向量
-            moveX = speed * Time.deltaTime * preMoveX / TempLength;
-            moveY = speed * Time.deltaTime * preMoveY / TempLength;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
 
             //更改朝向
             if (moveX > 0 && !faceRight)

@@ -107,14 +107,14 @@ public class YeyaAI : BaseAI {
             return;
         }
 
-        float TempLength = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-        if (TempLength > 0)
+        float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+        if (length > 0)
         {
             //目标点和起点的 X ，Z 偏移 
 
             //将偏移规范化得到方向向量
-            moveX = speed * Time.deltaTime * preMoveX / TempLength;
-            moveY = speed * Time.deltaTime * preMoveY / TempLength;
+            moveX = speed * Time.deltaTime * preMoveX / length;
+            moveY = speed * Time.deltaTime * preMoveY / length;
 
             //更改朝向
             if (moveX > 0 && !faceRight)

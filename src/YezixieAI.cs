@@ -102,10 +102,10 @@ public class YezixieAI : BaseAI {
 			return;
 		// Normalising the direction makes the step length speed*deltaTime whatever the size of
 		// preMove; for example (10, 0) at speed 2 and deltaTime 0.02 gives a step of 0.04.
-		float sqr = Mathf.Sqrt(preMoveX*preMoveX+preMoveY*preMoveY);
-		if(sqr>0){
-			moveX = speed*Time.deltaTime*preMoveX/sqr;
-			moveY = speed*Time.deltaTime*preMoveY/sqr;
+		float length = Mathf.Sqrt(preMoveX*preMoveX+preMoveY*preMoveY);
+		if(length>0){
+			moveX = speed*Time.deltaTime*preMoveX/length;
+			moveY = speed*Time.deltaTime*preMoveY/length;
 			//判断方向
 			if (moveX > 0 && !faceRight) {
 				SetFaceRight (true);
