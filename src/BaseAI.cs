@@ -28,7 +28,7 @@ public class BaseAI : MonoBehaviour {
     }
     public virtual void BeActive(Vector3 homePos) { }
     public virtual void BeHidden() { }
-    public virtual void SetWolfDamage(int num, Vector3 hitPoint) { }
+    public virtual void SetWolfDamage(int hitDamage, Vector3 hitPoint) { }
     public virtual void BeActiveFlyPoint(Vector3[] points) { }
     public virtual void EnterWater() { }
     public virtual void OutWater() { }

@@ -18,7 +18,7 @@ public class DaeyuAI : BaseAI
     public string wolfName;
     public CapsuleCollider capsuleColl;
     private int damage = 0;
-    private float dangeTime = 0f;
+    private float chaseTime = 0f;
 
     private float speed = Speed.DaeyuSpeed;
     private float speedNormal = Speed.DaeyuSpeed;
@@ -31,7 +31,7 @@ public class DaeyuAI : BaseAI
     /// <summary>
     /// Initial delay before the first decision after activation, restored by BeActive.
     /// </summary>
-    private float betTime = 4.5f;
+    private float thinkTime = 4.5f;
     private int damageMax = 5;
 
     public AudioSource audioSource;
@@ -55,19 +55,19 @@ public class DaeyuAI : BaseAI
         if (!isGiveUp)
         {
             // Chase time only accrues while still hostile; past 100 seconds the creature gives up.
-            dangeTime += Time.deltaTime;
+            chaseTime += Time.deltaTime;
         }
-        if (betTime > 0f)
+        if (thinkTime > 0f)
         {
-            betTime -= Time.deltaTime;
-            if (betTime <= 0f)
+            thinkTime -= Time.deltaTime;
+            if (thinkTime <= 0f)
             {
                 // After giving up it hides only once the player is more than 25 units away,
                 // checked every 1 to 3 seconds.
                 if (isGiveUp)
                 {
-                    float dis = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
-                    if (dis > 25f)
+                    float playerDistance = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
+                    if (playerDistance > 25f)
                     {
                         if (PlaceManager.instance.followObjs.Contains(homeTag))
                         {
@@ -80,7 +80,7 @@ public class DaeyuAI : BaseAI
                 {
                     ThinkWhatToDo();
                 }
-                betTime = Random.Range(1f,3f);
+                thinkTime = Random.Range(1f,3f);
             } 
         }              
         if (walkType > 0)
@@ -106,17 +106,17 @@ public class DaeyuAI : BaseAI
             OutOfDanger();
             return;
         }
-        if (dangeTime > 100f)
+        if (chaseTime > 100f)
         {
             OutOfDanger();
             return;
         }
-        float dis = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
-        if (dis < 2f)
+        float distance = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
+        if (distance < 2f)
         {
             ToRun();
         }
-        else if (dis < 4f)
+        else if (distance < 4f)
         {
             if (PeoplePlayer.instance.lastMyFire == null && !ToolManager.instance.toolHuoba.IfHuobaFire())
             {
@@ -134,14 +134,14 @@ public class DaeyuAI : BaseAI
                 ToIdle();
             }
         }
-        else if (dis < 8f)
+        else if (distance < 8f)
         {
-            int walk = Random.Range(0, 10);
-            if (walk > 6)
+            int random = Random.Range(0, 10);
+            if (random > 6)
             {
                 ToIdle();
             }
-            else if (walk > 4)
+            else if (random > 4)
             {
                 ToWalk();
             }
@@ -320,14 +320,14 @@ public class DaeyuAI : BaseAI
         PeoplePlayer.instance.inDangerNum -= 1;
     }
 
-    public override void SetWolfDamage(int num, Vector3 hitPoint)
+    public override void SetWolfDamage(int hitDamage, Vector3 hitPoint)
     {
         if (isGiveUp)
         {
             return;
         }
         SoundUtil.Play(audioSource);
-        damage += num;
+        damage += hitDamage;
         // Five points of damage drive it off and count as a fight won; lesser hits knock it
         // sideways away from the hit and stun it for 6 to 8 seconds.
         if (damage >= damageMax)
@@ -346,7 +346,7 @@ public class DaeyuAI : BaseAI
                 rigidBody.AddForce(new Vector3(-1f, 0f, 0f), ForceMode.Impulse);
             }
             ToIdle();
-            betTime = Random.Range(6f, 8f);
+            thinkTime = Random.Range(6f, 8f);
         }
     }
 
@@ -367,8 +367,8 @@ public class DaeyuAI : BaseAI
         isGiveUp = false;
         followPeople = false;
         damage = 0;
-        dangeTime = 0f;
-        betTime = 4.5f;
+        chaseTime = 0f;
+        thinkTime = 4.5f;
         walkType = 0;
         preMoveX = 0f;
         preMoveY = 0f;

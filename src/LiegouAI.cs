@@ -24,14 +24,14 @@ public class LiegouAI : BaseAI
 
     int damage = 0;
 
-    float benCanSpeed = Speed.wolfSpeed;
+    float speedNormal = Speed.wolfSpeed;
     float speed = Speed.wolfSpeed;
     float speedFast = Speed.wolfSpeed * 4;
     bool faceRight = true;
 
-    float dangeTime = 0f;
+    float chaseTime = 0f;
 
-    float betTime = 4.5f;
+    float thinkTime = 4.5f;
     int damageMax = 5;
 
     public AudioSource audioSource;
@@ -49,22 +49,22 @@ public class LiegouAI : BaseAI
 
         if (!isGiveUp)
         {
-            dangeTime += Time.deltaTime;
+            chaseTime += Time.deltaTime;
         }
 
-        // Decisions are made only when betTime runs out, and then again every 1 to 3 seconds; hits
+        // Decisions are made only when thinkTime runs out, and then again every 1 to 3 seconds; hits
         // push this out to 3 to 5 seconds.
-        if (betTime > 0)
+        if (thinkTime > 0)
         {
-            betTime -= Time.deltaTime;
-            if (betTime <= 0)
+            thinkTime -= Time.deltaTime;
+            if (thinkTime <= 0)
             {
                 if (isGiveUp)
                 {
                     // A dog that has given up is hidden only once the player is more than 25 units
                     // away, so it never vanishes in sight.
-                    float rPos = Vector3.Distance(PeoplePlayer.instance.transform.position, this.transform.position);
-                    if (rPos > 25)
+                    float playerDistance = Vector3.Distance(PeoplePlayer.instance.transform.position, this.transform.position);
+                    if (playerDistance > 25)
                     {
                         if (PlaceManager.instance.followObjs.Contains(homeTag))
                         {
@@ -78,7 +78,7 @@ public class LiegouAI : BaseAI
                     ThinkWhatToDo();
                 }
 
-                betTime = Random.Range(1f, 3f);
+                thinkTime = Random.Range(1f, 3f);
             }
         }
         // walkType 0 means idle, so no movement is applied.
@@ -100,8 +100,8 @@ public class LiegouAI : BaseAI
             OutOfDanger();
             return;
         }
-        // dangeTime counts only while chasing, so after about 100 seconds the dog gives up.
-        if (dangeTime > 100)
+        // chaseTime counts only while chasing, so after about 100 seconds the dog gives up.
+        if (chaseTime > 100)
         {
             OutOfDanger();
             return;
@@ -110,12 +110,12 @@ public class LiegouAI : BaseAI
         // Under 2 units it always charges. From 2 to 4 it charges half... 4/10 of the time unless
         // the player has a fire or a lit torch. From 4 to 8 it mostly waits or walks. Beyond 8 it
         // charges 9/10 of the time.
-        float posDangeX = Vector3.Distance(PeoplePlayer.instance.transform.position, this.transform.position);
-        if (posDangeX < 2)
+        float distance = Vector3.Distance(PeoplePlayer.instance.transform.position, this.transform.position);
+        if (distance < 2)
         {
             ToRun();
         }
-        else if (posDangeX < 4)
+        else if (distance < 4)
         {
             if (PeoplePlayer.instance.lastMyFire == null && !ToolManager.instance.toolHuoba.IfHuobaFire())
             {
@@ -133,14 +133,14 @@ public class LiegouAI : BaseAI
                 ToIdle();
             }
         }
-        else if (posDangeX < 8)
+        else if (distance < 8)
         {
-            int rRet = Random.Range(0, 10);
-            if (rRet > 6)
+            int random = Random.Range(0, 10);
+            if (random > 6)
             {
                 ToIdle();
             }
-            else if (rRet > 4)
+            else if (random > 4)
             {
                 ToWalk();
             }
@@ -193,7 +193,7 @@ public class LiegouAI : BaseAI
     {
         anim.SetFloat(Anim.Speed, 0);
         walkType = 0;
-        speed = benCanSpeed;
+        speed = speedNormal;
 
         // While idling the dog always turns to face the player.
         if (PeoplePlayer.instance.transform.position.x > transform.position.x)
@@ -209,7 +209,7 @@ public class LiegouAI : BaseAI
     {
         anim.SetFloat(Anim.Speed, 1);
         walkType = 1;
-        speed = benCanSpeed;
+        speed = speedNormal;
 
         
     }
@@ -316,14 +316,14 @@ public class LiegouAI : BaseAI
 
         PeoplePlayer.instance.inDangerNum--;
     }
-    public override void SetWolfDamage(int num, Vector3 hitPoint)
+    public override void SetWolfDamage(int hitDamage, Vector3 hitPoint)
     {
         if (isGiveUp)
         {
             return;
         }
         SoundUtil.Play(audioSource);
-        damage += num;
+        damage += hitDamage;
         // After a total damage of damageMax (5) the dog retreats and the fight counts toward
         // tasks; smaller hits knock it away from the hit point along x, and it pauses.
         if (damage >= damageMax)
@@ -345,7 +345,7 @@ public class LiegouAI : BaseAI
                 rigidBody.AddForce(new Vector3(-1, 0, 0), ForceMode.Impulse);
             }
             ToIdle();
-            betTime = Random.Range(3f, 5f);
+            thinkTime = Random.Range(3f, 5f);
         }
     }
 
@@ -355,7 +355,7 @@ public class LiegouAI : BaseAI
     /// </summary>
     public override void BeActive(Vector3 homePos)
     {
-        speed = benCanSpeed;
+        speed = speedNormal;
         anim.SetBool(Anim.DoDie, false);
         anim.SetFloat(Anim.Speed, 0);
         homePosition = homePos;
@@ -364,8 +364,8 @@ public class LiegouAI : BaseAI
         isGiveUp = false;
         followPeople = false;
         damage = 0;
-        dangeTime = 0;
-        betTime = 4.5f;
+        chaseTime = 0;
+        thinkTime = 4.5f;
         walkType = 0;
         preMoveX = 0;
         preMoveY = 0;

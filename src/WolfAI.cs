@@ -23,7 +23,7 @@ public class WolfAI : BaseAI {
 
     private bool faceRight = true;
 
-    private float betTime = 4.5f;
+    private float thinkTime = 4.5f;
 
     public float moveX;
     public float moveY;
@@ -45,7 +45,7 @@ public class WolfAI : BaseAI {
     private int damage = 0;
     private int damageMax = 5;
 
-    private float dangeTime = 0;
+    private float chaseTime = 0;
 
     public AudioSource audioSource;
 
@@ -54,8 +54,8 @@ public class WolfAI : BaseAI {
     }
     
     /// <summary>
-    /// The wolf does nothing until the player first enters its trigger. dangeTime counts how long
-    /// the chase has lasted, and betTime is the gap between decisions.
+    /// The wolf does nothing until the player first enters its trigger. chaseTime counts how long
+    /// the chase has lasted, and thinkTime is the gap between decisions.
     /// </summary>
     void FixedUpdate()
     {
@@ -65,20 +65,20 @@ public class WolfAI : BaseAI {
         }
         if (!isGiveUp)
         {
-            dangeTime += Time.deltaTime;
+            chaseTime += Time.deltaTime;
         }
-        // When betTime runs out, a chasing wolf makes a new decision. A wolf that has given up
+        // When thinkTime runs out, a chasing wolf makes a new decision. A wolf that has given up
         // hides only once the player is more than 25 units away. The next check comes 1 to 3
         // seconds later.
-        if (betTime > 0)
+        if (thinkTime > 0)
         {
-            betTime -= Time.deltaTime;
-            if (betTime <= 0)
+            thinkTime -= Time.deltaTime;
+            if (thinkTime <= 0)
             {
                 if (isGiveUp)
                 {
-                    float tempDis = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
-                    if (tempDis > 25)
+                    float playerDistance = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
+                    if (playerDistance > 25)
                     {
                         //消失
                         if (PlaceManager.instance.followObjs.Contains(homeTag))
@@ -93,7 +93,7 @@ public class WolfAI : BaseAI {
                     ThinkWhatToDo();    
                 }
                 
-                betTime = Random.Range(1f, 3f);
+                thinkTime = Random.Range(1f, 3f);
             }
         }
 
@@ -121,7 +121,7 @@ public class WolfAI : BaseAI {
             return;
         }
 
-        if (dangeTime > 100)
+        if (chaseTime > 100)
         {
             OutOfDanger();
             return;
@@ -372,8 +372,8 @@ public class WolfAI : BaseAI {
     /// <summary>
     /// 狼受到伤害
     /// </summary>
-    /// <param name="num"></param>
-    public override void SetWolfDamage(int num,Vector3 hitPoint)
+    /// <param name="hitDamage"></param>
+    public override void SetWolfDamage(int hitDamage,Vector3 hitPoint)
     {
         // Damage is ignored after the wolf gives up. Hits add up, and reaching damageMax (5) makes
         // it retreat and record a drop at its home.
@@ -382,7 +382,7 @@ public class WolfAI : BaseAI {
             return;
         }
         SoundUtil.Play(audioSource);
-        damage += num;
+        damage += hitDamage;
         if (damage >= damageMax)
         {
             OutOfDanger();
@@ -403,11 +403,11 @@ public class WolfAI : BaseAI {
                 rigidBody.AddForce(new Vector3(-1, 0, 0), ForceMode.Impulse);
             }
             ToIdle();
-            betTime = Random.Range(3f, 5f);
+            thinkTime = Random.Range(3f, 5f);
         }
     }
     /// <summary>
-    /// Resets the chase and all timers. betTime goes back to 4.5 seconds before the first decision.
+    /// Resets the chase and all timers. thinkTime goes back to 4.5 seconds before the first decision.
     /// </summary>
     public override void BeActive(Vector3 homePos)
     {
@@ -421,9 +421,9 @@ public class WolfAI : BaseAI {
         isGiveUp = false;
         followPeople = false;
         damage = 0;
-        dangeTime = 0;
+        chaseTime = 0;
         capsuleColl.enabled = true;
-        betTime = 4.5f;
+        thinkTime = 4.5f;
         walkType = 0;
         preMoveX = 0;
         preMoveY = 0;
