@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PangxieHome : BaseHome
 {
-    float frogGoneTime = AnimalRetTime.PangxieTime;
+    float pangxieGoneTime = AnimalRetTime.PangxieTime;
     public GameObject pangxie;
     string matchPangxieName;
 
@@ -19,8 +19,8 @@ public class PangxieHome : BaseHome
     {
         if (frogGone)
         {
-            frogGoneTime -= Time.deltaTime;
-            if (frogGoneTime <= 0)
+            pangxieGoneTime -= Time.deltaTime;
+            if (pangxieGoneTime <= 0)
             {
                 pangxie.SetActive(true);
                 frogGone = false;
@@ -48,7 +48,7 @@ public class PangxieHome : BaseHome
             frogGone = true;
             // The release timer is reset on each arrival, since it is left at or below zero after
             // the previous release.
-            frogGoneTime = AnimalRetTime.PangxieTime;
+            pangxieGoneTime = AnimalRetTime.PangxieTime;
             collider.GetComponent<BaseAI>().SetGone();
         }
     }

@@ -7,15 +7,15 @@ using UnityEngine;
 public class SijiaosheHome : BaseHome {
 
     public GameObject frog;
-    private string matchFrogName = null;
-    private float frogGoneTime = AnimalRetTime.SijiaosheTime;
+    private string matchSijiaosheName = null;
+    private float sijiaosheGoneTime = AnimalRetTime.SijiaosheTime;
 
     private void Awake()
     {
         // The name joins this object's hash code with the animal kind, so OnTriggerEnter matches
         // only the frog paired with this home.
-        matchFrogName = gameObject.GetHashCode()+"_"+Animals.Sijiaoshe;
-        frog.GetComponent<BaseAI>().animName = matchFrogName;
+        matchSijiaosheName = gameObject.GetHashCode()+"_"+Animals.Sijiaoshe;
+        frog.GetComponent<BaseAI>().animName = matchSijiaosheName;
     }
     void FixedUpdate()
     {
@@ -23,8 +23,8 @@ public class SijiaosheHome : BaseHome {
         // keeping the home position set in SetGone.
         if (frogGone)
         {
-            frogGoneTime -= Time.deltaTime;
-            if (frogGoneTime <= 0)
+            sijiaosheGoneTime -= Time.deltaTime;
+            if (sijiaosheGoneTime <= 0)
             {
                 frog.SetActive(true);
                 frogGone = false;
@@ -43,7 +43,7 @@ public class SijiaosheHome : BaseHome {
         // is ignored.
         if (collider.tag.Equals(Tags.Sijiaoshe))
         {
-            if (matchFrogName.Equals(collider.GetComponent<BaseAI>().animName))
+            if (matchSijiaosheName.Equals(collider.GetComponent<BaseAI>().animName))
             {
                 if (collider.GetComponent<BaseAI>().isDie)
                 {
@@ -55,7 +55,7 @@ public class SijiaosheHome : BaseHome {
                 }
                 frogGone = true;
                 // Each return restarts the full wait before the frog comes back.
-                frogGoneTime = AnimalRetTime.SijiaosheTime;
+                sijiaosheGoneTime = AnimalRetTime.SijiaosheTime;
                 collider.GetComponent<BaseAI>().SetGone();
             }
         }

@@ -7,15 +7,15 @@ using UnityEngine;
 public class TuziHome : BaseHome {
 
     public GameObject frog;
-    private string matchFrogName = null;
-    private float frogGoneTime = AnimalRetTime.TuziTime;
+    private string matchTuziName = null;
+    private float tuziGoneTime = AnimalRetTime.TuziTime;
 
     private void Awake()
     {
         // The name joins this object's hash code with the animal kind, so only the rabbit paired
         // with this home matches.
-        matchFrogName = gameObject.GetHashCode()+"_"+Animals.Tuzi;
-        frog.GetComponent<BaseAI>().animName = matchFrogName;
+        matchTuziName = gameObject.GetHashCode()+"_"+Animals.Tuzi;
+        frog.GetComponent<BaseAI>().animName = matchTuziName;
     }
     void FixedUpdate()
     {
@@ -23,8 +23,8 @@ public class TuziHome : BaseHome {
         // at the position SetGone left it.
         if (frogGone)
         {
-            frogGoneTime -= Time.deltaTime;
-            if (frogGoneTime <= 0)
+            tuziGoneTime -= Time.deltaTime;
+            if (tuziGoneTime <= 0)
             {
                 frog.SetActive(true);
                 frogGone = false;
@@ -43,7 +43,7 @@ public class TuziHome : BaseHome {
         // home is ignored.
         if (collider.tag.Equals(Tags.Tuzi))
         {
-            if (matchFrogName.Equals(collider.GetComponent<BaseAI>().animName))
+            if (matchTuziName.Equals(collider.GetComponent<BaseAI>().animName))
             {
                 if (collider.GetComponent<BaseAI>().isDie)
                 {
@@ -55,7 +55,7 @@ public class TuziHome : BaseHome {
                 }
                 frogGone = true;
                 // Each return restarts the full wait.
-                frogGoneTime = AnimalRetTime.TuziTime;
+                tuziGoneTime = AnimalRetTime.TuziTime;
                 collider.GetComponent<BaseAI>().SetGone();
             }
         }

@@ -3,23 +3,23 @@ using UnityEngine;
 public class YezixieHome : BaseHome {
 
 	public GameObject frog;
-	private string matchFrogName;
+	private string matchYezixieName;
 
-	private float frogGoneTime = AnimalRetTime.TuziTime;
+	private float yezixieGoneTime = AnimalRetTime.TuziTime;
 
 	void Awake(){
 		// The hash code plus the animal name gives a name unique to this home, so it only takes
 		// back its own animal.
-		matchFrogName = gameObject.GetHashCode() + "_" + Animals.Yezixie.ToString ();
-		frog.GetComponent<BaseAI> ().animName = matchFrogName;
+		matchYezixieName = gameObject.GetHashCode() + "_" + Animals.Yezixie.ToString ();
+		frog.GetComponent<BaseAI> ().animName = matchYezixieName;
 	}
 
 	void FixedUpdate () {
 		if (!frogGone)
 			return;
 		// The timer is reset on each return, so the animal reappears TuziTime seconds later.
-		frogGoneTime -= Time.deltaTime;
-		if (frogGoneTime <= 0) {
+		yezixieGoneTime -= Time.deltaTime;
+		if (yezixieGoneTime <= 0) {
 			frog.SetActive (true);
 			frogGone = false;
 		}
@@ -30,13 +30,13 @@ public class YezixieHome : BaseHome {
 		if(collider.isTrigger)
 			return;
 		// Dead or calm animals are ignored, so only one fleeing from the player goes back in.
-		if (collider.tag.Equals (Tags.Tuzi) && matchFrogName.Equals(collider.gameObject.GetComponent<BaseAI> ().animName)) {
+		if (collider.tag.Equals (Tags.Tuzi) && matchYezixieName.Equals(collider.gameObject.GetComponent<BaseAI> ().animName)) {
 			if (collider.gameObject.GetComponent<BaseAI> ().isDie)
 				return;
 			if(!collider.gameObject.GetComponent<BaseAI> ().ifDanger)
 				return;
 			frogGone = true;
-			frogGoneTime = AnimalRetTime.TuziTime;
+			yezixieGoneTime = AnimalRetTime.TuziTime;
 			collider.gameObject.GetComponent<BaseAI> ().SetGone ();
 		}
 	}
