@@ -34,7 +34,7 @@ public class BirdAI : BaseAI
         // here.
         if (GameData.gameLevel == 0)
         {
-            SysSpritePos();
+            SyncSpritePos();
         }
     }
 
@@ -47,7 +47,7 @@ public class BirdAI : BaseAI
             if (trainFlyRun)
             {
                 transform.position = Vector3.MoveTowards(transform.position, new Vector3(100f,10f,0f), Time.deltaTime * birdSpeed);
-                SysSpritePos();
+                SyncSpritePos();
             }
             return;
         }
@@ -74,7 +74,7 @@ public class BirdAI : BaseAI
                 }
             }
         }
-        SysSpritePos();
+        SyncSpritePos();
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ public class BirdAI : BaseAI
     /// the same half. At y 2 the body sits 1 up and 1 back, and the shadow alpha is 1 - 2*0.25 =
     /// 0.5; from y 4 up the shadow is invisible.
     /// </summary>
-    private void SysSpritePos()
+    private void SyncSpritePos()
     {        
         shadowBody.localPosition = new Vector3(0f, -transform.position.y, 0f);
         birdBody.position = new Vector3(transform.position.x, transform.position.y / 2f, transform.position.z + transform.position.y / 2f);
@@ -241,7 +241,7 @@ public class BirdAI : BaseAI
         flyPoints = points;
         currentPosId = 0;
         transform.position = flyPoints[0];
-        SysSpritePos();
+        SyncSpritePos();
         gameObject.SetActive(true);
     }
 
