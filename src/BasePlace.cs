@@ -38,7 +38,7 @@ public abstract class BasePlace
 	/// Seconds outdoors per 1 health lost: [0] at night, [1] in heavy rain. Both are divisors, so
 	/// both must be above 0.
 	/// </summary>
-	public virtual float[] GetHeathCutValue()
+	public virtual float[] GetHealthCutValue()
 	{
 		return new float[]{ 30f, 20f };
 	}
@@ -47,7 +47,7 @@ public abstract class BasePlace
 	/// Rain of the level for WeatherManager.SetRainProperty: [0] chance from 0 to 1 that a new
 	/// weather spell is rain, [1] highest rain level (2 rain, 3 heavy rain).
 	/// </summary>
-	public virtual float[] GetRainPropity()
+	public virtual float[] GetRainProperty()
 	{
 		return new float[]{ 0.3f, 3f };
 	}

@@ -216,12 +216,12 @@ public class Place1 : BasePlace
 		return canBuild;
 	}
 
-	public override float[] GetHeathCutValue()
+	public override float[] GetHealthCutValue()
 	{
 		return new float[]{ 30f, 20f };
 	}
 
-	public override float[] GetRainPropity()
+	public override float[] GetRainProperty()
 	{
 		return new float[]{ 0.3f, 3f };
 	}

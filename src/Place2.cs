@@ -223,7 +223,7 @@ public class Place2 : BasePlace
 	/// <summary>
 	/// Nights are cold on the plain.
 	/// </summary>
-	public override float[] GetHeathCutValue()
+	public override float[] GetHealthCutValue()
 	{
 		return new float[]{ 25f, 20f };
 	}
@@ -231,7 +231,7 @@ public class Place2 : BasePlace
 	/// <summary>
 	/// Dry, and light rain at most; the pangolin's rock still needs rain to break.
 	/// </summary>
-	public override float[] GetRainPropity()
+	public override float[] GetRainProperty()
 	{
 		return new float[]{ 0.2f, 2f };
 	}

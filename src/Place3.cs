@@ -218,12 +218,12 @@ public class Place3 : BasePlace
 		return canBuild;
 	}
 
-	public override float[] GetHeathCutValue()
+	public override float[] GetHealthCutValue()
 	{
 		return new float[]{ 25f, 15f };
 	}
 
-	public override float[] GetRainPropity()
+	public override float[] GetRainProperty()
 	{
 		return new float[]{ 0.25f, 3f };
 	}

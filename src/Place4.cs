@@ -228,12 +228,12 @@ public class Place4 : BasePlace
 	/// <summary>
 	/// Damp nights and heavy rain wear health fastest here.
 	/// </summary>
-	public override float[] GetHeathCutValue()
+	public override float[] GetHealthCutValue()
 	{
 		return new float[]{ 20f, 12f };
 	}
 
-	public override float[] GetRainPropity()
+	public override float[] GetRainProperty()
 	{
 		return new float[]{ 0.45f, 3f };
 	}

@@ -478,8 +478,8 @@ public class PlaceManager : MonoBehaviour
         DayManager.instance.SetCameraColor(this.placeData.GetCameraColor());
         BuildManager.instance.SetSomeBuildHide(this.placeData.ListObjCanBuild());
         PeoplePlayer.instance.ResetSpeed();
-        PeoplePlayer.instance.SetHealthCuntValue(this.placeData.GetHeathCutValue());
-        WeatherManager.instance.SetRainProperty(this.placeData.GetRainPropity());
+        PeoplePlayer.instance.SetHealthCuntValue(this.placeData.GetHealthCutValue());
+        WeatherManager.instance.SetRainProperty(this.placeData.GetRainProperty());
         HealthManager.instance.CheckPeopleStatus();
         if (this.placeData.GetSceneSound() != null)
         {

@@ -17,7 +17,7 @@ public class WeatherManager : MonoBehaviour {
 	public GameObject heavyRainObj;		// added while level is above 2
 	public AudioSource rainSound;		// loops while level is above 1
 
-	// The place's rain values (BasePlace.GetRainPropity): the chance that a new weather spell is
+	// The place's rain values (BasePlace.GetRainProperty): the chance that a new weather spell is
 	// rain, and the highest rain level. No rain until SetRainProperty gives them.
 	private float rainChance = 0f;
 	private float maxLevel = 3f;
