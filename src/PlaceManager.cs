@@ -99,7 +99,7 @@ public class PlaceManager : MonoBehaviour
             return;
         }
         this.LoadMyPlaceData();
-        base.StartCoroutine(this.LoadGameScene(PeoplePlayer.instance.transform.position));
+        StartCoroutine(this.LoadGameScene(PeoplePlayer.instance.transform.position));
         PrefabUtil.DestroyHomeMusic();
     }
 
@@ -116,16 +116,16 @@ public class PlaceManager : MonoBehaviour
                 this.changeObjs[nameTag].beChangeDay = HealthManager.instance.dayNum;
                 if (PlaceConstants.flushMap.ContainsKey(type))
                 {
-                    int num = PlaceConstants.flushMap[type][0];
+                    int minDays = PlaceConstants.flushMap[type][0];
                     // Regrow delay is drawn from [min, min + 4 + day/10) and capped at the table
                     // maximum; Random.Range with ints excludes the top. Example: min 2, max 6, day 25
                     // draws 2..7, so a 7 is cut to 6.
-                    int num2 = UnityEngine.Random.Range(num, num + 4 + HealthManager.instance.dayNum / 10);
-                    if (num2 > PlaceConstants.flushMap[type][1])
+                    int regrowDays = UnityEngine.Random.Range(minDays, minDays + 4 + HealthManager.instance.dayNum / 10);
+                    if (regrowDays > PlaceConstants.flushMap[type][1])
                     {
-                        num2 = PlaceConstants.flushMap[type][1];
+                        regrowDays = PlaceConstants.flushMap[type][1];
                     }
-                    this.changeObjs[nameTag].beRelifeNextDay = HealthManager.instance.dayNum + num2;
+                    this.changeObjs[nameTag].beRelifeNextDay = HealthManager.instance.dayNum + regrowDays;
                 }
                 else
                 {
@@ -141,13 +141,13 @@ public class PlaceManager : MonoBehaviour
                 placeChange.beChangeDay = HealthManager.instance.dayNum;
                 if (PlaceConstants.flushMap.ContainsKey(type))
                 {
-                    int num = PlaceConstants.flushMap[type][0];
-                    int num2 = UnityEngine.Random.Range(num, num + 4 + HealthManager.instance.dayNum / 10);
-                    if (num2 > PlaceConstants.flushMap[type][1])
+                    int minDays = PlaceConstants.flushMap[type][0];
+                    int regrowDays = UnityEngine.Random.Range(minDays, minDays + 4 + HealthManager.instance.dayNum / 10);
+                    if (regrowDays > PlaceConstants.flushMap[type][1])
                     {
-                        num2 = PlaceConstants.flushMap[type][1];
+                        regrowDays = PlaceConstants.flushMap[type][1];
                     }
-                    placeChange.beRelifeNextDay = HealthManager.instance.dayNum + num2;
+                    placeChange.beRelifeNextDay = HealthManager.instance.dayNum + regrowDays;
                 }
                 else
                 {
@@ -167,42 +167,42 @@ public class PlaceManager : MonoBehaviour
         }
         // The grid key is the position cast to int, which truncates toward zero, so x of -0.5 and
         // 0.5 both fall in cell 0.
-        int num = (int)pos.x;
-        int num2 = (int)pos.z;
+        int gridX = (int)pos.x;
+        int gridZ = (int)pos.z;
         lock (this.saveLock)
         {
-            if (!this.datas.ContainsKey(num))
+            if (!this.datas.ContainsKey(gridX))
             {
                 return;
             }
-            if (!this.datas[num].ContainsKey(num2))
+            if (!this.datas[gridX].ContainsKey(gridZ))
             {
                 return;
             }
-            for (int i = 0; i < this.datas[num][num2].Count; i++)
+            for (int i = 0; i < this.datas[gridX][gridZ].Count; i++)
             {
-                if (this.datas[num][num2][i].wpTag.Equals(nameTag))
+                if (this.datas[gridX][gridZ][i].wpTag.Equals(nameTag))
                 {
-                    this.datas[num][num2].RemoveAt(i);
+                    this.datas[gridX][gridZ].RemoveAt(i);
                     // Only the first entry with the tag is removed from each list; a duplicate tag
                     // would stay.
                     break;
                 }
             }
         }
-        if (!this.showObjs.ContainsKey(num))
+        if (!this.showObjs.ContainsKey(gridX))
         {
             return;
         }
-        if (!this.showObjs[num].ContainsKey(num2))
+        if (!this.showObjs[gridX].ContainsKey(gridZ))
         {
             return;
         }
-        for (int j = 0; j < this.showObjs[num][num2].Count; j++)
+        for (int j = 0; j < this.showObjs[gridX][gridZ].Count; j++)
         {
-            if (this.showObjs[num][num2][j].nameTag.Equals(nameTag))
+            if (this.showObjs[gridX][gridZ][j].nameTag.Equals(nameTag))
             {
-                this.showObjs[num][num2].RemoveAt(j);
+                this.showObjs[gridX][gridZ].RemoveAt(j);
                 break;
             }
         }
@@ -219,28 +219,28 @@ public class PlaceManager : MonoBehaviour
         {
             return;
         }
-        int num = (int)placeParam.pos.x;
-        int num2 = (int)placeParam.pos.z;
+        int gridX = (int)placeParam.pos.x;
+        int gridZ = (int)placeParam.pos.z;
         lock (this.saveLock)
         {
-            if (!this.datas.ContainsKey(num))
+            if (!this.datas.ContainsKey(gridX))
             {
-                this.datas.Add(num, new Dictionary<int, List<PlaceParam>>());
+                this.datas.Add(gridX, new Dictionary<int, List<PlaceParam>>());
             }
-            if (!this.datas[num].ContainsKey(num2))
+            if (!this.datas[gridX].ContainsKey(gridZ))
             {
-                this.datas[num].Add(num2, new List<PlaceParam>());
+                this.datas[gridX].Add(gridZ, new List<PlaceParam>());
             }
-            this.datas[num][num2].Add(placeParam);
-            if (!this.showObjs.ContainsKey(num))
+            this.datas[gridX][gridZ].Add(placeParam);
+            if (!this.showObjs.ContainsKey(gridX))
             {
-                this.showObjs.Add(num, new Dictionary<int, List<BaseWupi>>());
+                this.showObjs.Add(gridX, new Dictionary<int, List<BaseWupi>>());
             }
-            if (!this.showObjs[num].ContainsKey(num2))
+            if (!this.showObjs[gridX].ContainsKey(gridZ))
             {
-                this.showObjs[num].Add(num2, new List<BaseWupi>());
+                this.showObjs[gridX].Add(gridZ, new List<BaseWupi>());
             }
-            this.showObjs[num][num2].Add(baseWupi);
+            this.showObjs[gridX][gridZ].Add(baseWupi);
             // Every moved object is logged in changeObjs, so the move is written out with the next
             // save.
             this.AddChangeObjPos(placeParam.wpTag, placeParam.wpType, placeParam.pos);
@@ -288,190 +288,166 @@ public class PlaceManager : MonoBehaviour
         if (this.clearTime <= 0f)
         {
             this.clearTime = this.clearTimeBetween;
-            base.StartCoroutine(this.LoadGameScene(PeoplePlayer.instance.transform.position));
+            StartCoroutine(this.LoadGameScene(PeoplePlayer.instance.transform.position));
         }
     }
 
     private void LoadMyPlaceData()
     {
-        string prefsPlayerInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHandThings, GameData.gameLevel);
-        if (prefsPlayerInfo != null && !string.Empty.Equals(prefsPlayerInfo))
+        string handThingsInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHandThings, GameData.gameLevel);
+        if (handThingsInfo != null && !string.Empty.Equals(handThingsInfo))
         {
-            string[] array = prefsPlayerInfo.Split(new char[]
+            string[] handThingEntries = handThingsInfo.Split(',');
+            if (handThingEntries.Length > 0)
             {
-                ','
-            });
-            if (array.Length > 0)
-            {
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < handThingEntries.Length; i++)
                 {
-                    if (array[i] != null && !string.Empty.Equals(array[i]))
+                    if (handThingEntries[i] != null && !string.Empty.Equals(handThingEntries[i]))
                     {
-                        string[] array2 = array[i].Split(new char[]
-                        {
-                            ':'
-                        });
+                        string[] handThingParts = handThingEntries[i].Split(':');
                         // Pieces naming no Wuping value, or lacking a ":count" part, are skipped.
-                        if (array2.Length > 1 && Enum.IsDefined(typeof(Wuping), array2[0]))
+                        if (handThingParts.Length > 1 && Enum.IsDefined(typeof(Wuping), handThingParts[0]))
                         {
-                            Wuping param = (Wuping)Enum.Parse(typeof(Wuping), array2[0]);
-                            HandWupingManager.instance.AddHandThing(param, Convert.ToInt32(array2[1]));
+                            Wuping handThing = (Wuping)Enum.Parse(typeof(Wuping), handThingParts[0]);
+                            HandWupingManager.instance.AddHandThing(handThing, Convert.ToInt32(handThingParts[1]));
                         }
                     }
                 }
             }
         }
-        string prefsPlayerInfo2 = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel);
-        bool param2 = false;
-        if (prefsPlayerInfo2 != null && !string.Empty.Equals(prefsPlayerInfo2))
+        string toolInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel);
+        bool torchLoaded = false;
+        if (toolInfo != null && !string.Empty.Equals(toolInfo))
         {
-            string[] array3 = prefsPlayerInfo2.Split(new char[]
+            string[] toolEntries = toolInfo.Split(',');
+            if (toolEntries.Length > 0)
             {
-                ','
-            });
-            if (array3.Length > 0)
-            {
-                for (int j = 0; j < array3.Length; j++)
+                for (int j = 0; j < toolEntries.Length; j++)
                 {
-                    if (array3[j] != null && !string.Empty.Equals(array3[j]))
+                    if (toolEntries[j] != null && !string.Empty.Equals(toolEntries[j]))
                     {
-                        string[] array4 = array3[j].Split(new char[]
+                        string[] toolParts = toolEntries[j].Split(':');
+                        if (toolParts.Length > 1)
                         {
-                            ':'
-                        });
-                        if (array4.Length > 1)
-                        {
-                            if ("ToolKnife".Equals(array4[0]))
+                            if ("ToolKnife".Equals(toolParts[0]))
                             {
-                                ToolDefaultManager.instance.knife.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolDefaultManager.instance.knife.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolAx".Equals(array4[0]))
+                            else if ("ToolAx".Equals(toolParts[0]))
                             {
-                                ToolDefaultManager.instance.ax.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolDefaultManager.instance.ax.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolWadiqi".Equals(array4[0]))
+                            else if ("ToolWadiqi".Equals(toolParts[0]))
                             {
-                                ToolDefaultManager.instance.wadiqi.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolDefaultManager.instance.wadiqi.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolHigh".Equals(array4[0]))
+                            else if ("ToolHigh".Equals(toolParts[0]))
                             {
-                                ToolDefaultManager.instance.highTool.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolDefaultManager.instance.highTool.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolFire".Equals(array4[0]))
+                            else if ("ToolFire".Equals(toolParts[0]))
                             {
-                                param2 = true;
-                                ToolManager.instance.toolHuoba.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                torchLoaded = true;
+                                ToolManager.instance.toolHuoba.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolStone".Equals(array4[0]))
+                            else if ("ToolStone".Equals(toolParts[0]))
                             {
-                                ToolManager.instance.toolStone.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolManager.instance.toolStone.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolZuzi".Equals(array4[0]))
+                            else if ("ToolZuzi".Equals(toolParts[0]))
                             {
-                                ToolManager.instance.toolZuzi.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolManager.instance.toolZuzi.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
-                            else if ("ToolGong".Equals(array4[0]))
+                            else if ("ToolGong".Equals(toolParts[0]))
                             {
-                                ToolManager.instance.toolGong.SetSaveDataEnable(Convert.ToInt16(array4[1]));
+                                ToolManager.instance.toolGong.SetSaveDataEnable(Convert.ToInt16(toolParts[1]));
                             }
                         }
                     }
                 }
             }
         }
-        if (param2)
+        if (torchLoaded)
         {
             ToolManager.instance.SwitchHuoba(1);
         }
-        string prefsPlayerInfo3 = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHealthInfo, GameData.gameLevel);
-        if (prefsPlayerInfo3 != null && !string.Empty.Equals(prefsPlayerInfo3))
+        string healthInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHealthInfo, GameData.gameLevel);
+        if (healthInfo != null && !string.Empty.Equals(healthInfo))
         {
-            string[] array5 = prefsPlayerInfo3.Split(new char[]
+            string[] healthParts = healthInfo.Split(',');
+            if (healthParts.Length > 3)
             {
-                ','
-            });
-            if (array5.Length > 3)
-            {
-                HealthManager.instance.ReloadSaveData(Convert.ToSingle(array5[0], CultureInfo.InvariantCulture), Convert.ToSingle(array5[1], CultureInfo.InvariantCulture), Convert.ToSingle(array5[2], CultureInfo.InvariantCulture), Convert.ToSingle(array5[3], CultureInfo.InvariantCulture));
+                HealthManager.instance.ReloadSaveData(Convert.ToSingle(healthParts[0], CultureInfo.InvariantCulture), Convert.ToSingle(healthParts[1], CultureInfo.InvariantCulture), Convert.ToSingle(healthParts[2], CultureInfo.InvariantCulture), Convert.ToSingle(healthParts[3], CultureInfo.InvariantCulture));
             }
         }
-        string prefsPlayerInfo4 = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel);
-        if (prefsPlayerInfo4 != null && !string.Empty.Equals(prefsPlayerInfo4))
+        string weatherInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel);
+        if (weatherInfo != null && !string.Empty.Equals(weatherInfo))
         {
-            string[] array6 = prefsPlayerInfo4.Split(new char[]
+            string[] weatherParts = weatherInfo.Split(',');
+            if (weatherParts.Length > 3)
             {
-                ','
-            });
-            if (array6.Length > 3)
-            {
-                WeatherManager.instance.ReloadSaveData(Convert.ToSingle(array6[2], CultureInfo.InvariantCulture), Convert.ToSingle(array6[3], CultureInfo.InvariantCulture));
-                DayManager.instance.ReloadSaveData(Convert.ToInt16(array6[0]), Convert.ToSingle(array6[1], CultureInfo.InvariantCulture));
+                WeatherManager.instance.ReloadSaveData(Convert.ToSingle(weatherParts[2], CultureInfo.InvariantCulture), Convert.ToSingle(weatherParts[3], CultureInfo.InvariantCulture));
+                DayManager.instance.ReloadSaveData(Convert.ToInt16(weatherParts[0]), Convert.ToSingle(weatherParts[1], CultureInfo.InvariantCulture));
             }
         }
         int gameLevelDay = PrefsUtil.GetGameLevelDay(GameData.gameLevel);
         HealthManager.instance.ReloadDayData(gameLevelDay);
-        bool flag = false;
-        string prefsPlayerInfo5 = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerInfo, GameData.gameLevel);
-        if (prefsPlayerInfo5 != null && !string.Empty.Equals(prefsPlayerInfo5))
+        bool positionLoaded = false;
+        string positionInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerInfo, GameData.gameLevel);
+        if (positionInfo != null && !string.Empty.Equals(positionInfo))
         {
-            string[] array7 = prefsPlayerInfo5.Split(new char[]
+            string[] positionParts = positionInfo.Split(',');
+            if (positionParts.Length > 2)
             {
-                ','
-            });
-            if (array7.Length > 2)
-            {
-                PeoplePlayer.instance.transform.position = new Vector3(Convert.ToSingle(array7[0], CultureInfo.InvariantCulture), Convert.ToSingle(array7[1], CultureInfo.InvariantCulture), Convert.ToSingle(array7[2], CultureInfo.InvariantCulture));
-                flag = true;
+                PeoplePlayer.instance.transform.position = new Vector3(Convert.ToSingle(positionParts[0], CultureInfo.InvariantCulture), Convert.ToSingle(positionParts[1], CultureInfo.InvariantCulture), Convert.ToSingle(positionParts[2], CultureInfo.InvariantCulture));
+                positionLoaded = true;
             }
         }
-        string prefsPlayerInfo6 = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerCamera, GameData.gameLevel);
-        if (prefsPlayerInfo6 != null && !string.Empty.Equals(prefsPlayerInfo6))
+        string cameraInfo = PrefsUtil.GetPrefsPlayerInfo(PrefsPlayerInfo.PlayerCamera, GameData.gameLevel);
+        if (cameraInfo != null && !string.Empty.Equals(cameraInfo))
         {
-            string[] array8 = prefsPlayerInfo6.Split(new char[]
+            string[] cameraParts = cameraInfo.Split(',');
+            if (cameraParts.Length > 2)
             {
-                ','
-            });
-            if (array8.Length > 2)
-            {
-                DayManager.instance.transform.position = new Vector3(Convert.ToSingle(array8[0], CultureInfo.InvariantCulture), Convert.ToSingle(array8[1], CultureInfo.InvariantCulture), Convert.ToSingle(array8[2], CultureInfo.InvariantCulture));
+                DayManager.instance.transform.position = new Vector3(Convert.ToSingle(cameraParts[0], CultureInfo.InvariantCulture), Convert.ToSingle(cameraParts[1], CultureInfo.InvariantCulture), Convert.ToSingle(cameraParts[2], CultureInfo.InvariantCulture));
             }
         }
         // Enum names from all placed-object tables are merged into one name-to-prefab map.
         // Dictionary.Add throws if two tables share a name.
-        Dictionary<string, string> dictionary = new Dictionary<string, string>();
+        Dictionary<string, string> prefabNames = new Dictionary<string, string>();
         foreach (KeyValuePair<Wuping, string> keyValuePair in Constants.traps)
         {
-            dictionary.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
+            prefabNames.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
         }
-        foreach (KeyValuePair<BuildThing, string> keyValuePair2 in Constants.builds)
+        foreach (KeyValuePair<BuildThing, string> keyValuePair in Constants.builds)
         {
-            dictionary.Add(keyValuePair2.Key.ToString(), keyValuePair2.Value);
+            prefabNames.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
         }
-        foreach (KeyValuePair<Wuping, string> keyValuePair3 in Constants.otherPuts)
+        foreach (KeyValuePair<Wuping, string> keyValuePair in Constants.otherPuts)
         {
-            dictionary.Add(keyValuePair3.Key.ToString(), keyValuePair3.Value);
+            prefabNames.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
         }
-        foreach (KeyValuePair<Wuping, string> keyValuePair4 in Constants.floorAnimal)
+        foreach (KeyValuePair<Wuping, string> keyValuePair in Constants.floorAnimal)
         {
-            dictionary.Add(keyValuePair4.Key.ToString(), keyValuePair4.Value);
+            prefabNames.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
         }
-        foreach (KeyValuePair<Wuping, string> keyValuePair5 in Constants.waterPuts)
+        foreach (KeyValuePair<Wuping, string> keyValuePair in Constants.waterPuts)
         {
-            dictionary.Add(keyValuePair5.Key.ToString(), keyValuePair5.Value);
+            prefabNames.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
         }
-        List<PlaceSave> list = SqliteUtil.ListMySaveingData(GameData.gameLevel);
-        for (int k = 0; k < list.Count; k++)
+        List<PlaceSave> savedObjs = SqliteUtil.ListMySaveingData(GameData.gameLevel);
+        for (int k = 0; k < savedObjs.Count; k++)
         {
             // Saved rows whose name is not in the map are skipped without error.
-            if (dictionary.ContainsKey(list[k].wpName))
+            if (prefabNames.ContainsKey(savedObjs[k].wpName))
             {
-                GameObject gameObject = PrefabUtil.ProducePrefab(dictionary[list[k].wpName]);
-                gameObject.GetComponent<BaseWupi>().RebuildSaveData(list[k]);
+                GameObject gameObject = PrefabUtil.ProducePrefab(prefabNames[savedObjs[k].wpName]);
+                gameObject.GetComponent<BaseWupi>().RebuildSaveData(savedObjs[k]);
             }
         }
         // The saved position wins; the level's start point is used only when no position was
         // saved.
-        if (!flag)
+        if (!positionLoaded)
         {
             PeoplePlayer.instance.transform.position = this.placeData.GetPeoplePos();
         }
@@ -524,7 +500,7 @@ public class PlaceManager : MonoBehaviour
                 {
                     PlaceUtil.BuildAllThings(this.datas, this.birdPoints, this.placeData, true);
                 }
-                base.StartCoroutine(this.ShowObjs(0, 0, 0, 0, true, true));
+                StartCoroutine(this.ShowObjs(0, 0, 0, 0, true, true));
                 this.init = true;
             }
             else if (this.lastX != this.x || this.lastZ != this.z)
@@ -534,7 +510,7 @@ public class PlaceManager : MonoBehaviour
                 if (Math.Abs(this.lastX - this.x) > this.limitXLong * 2 || Math.Abs(this.lastZ - this.z) > this.limitZLong * 2)
                 {
                     this.CleanObjs(0, 0, 0, 0, true);
-                    base.StartCoroutine(this.ShowObjs(0, 0, 0, 0, true, false));
+                    StartCoroutine(this.ShowObjs(0, 0, 0, 0, true, false));
                 }
                 else
                 {
@@ -547,7 +523,7 @@ public class PlaceManager : MonoBehaviour
                     int minZ = (this.lastZ + this.z - this.limitZLong * 2 + Math.Abs(this.lastZ - this.z)) / 2;
                     int maxZ = (this.lastZ + this.z + this.limitZLong * 2 - Math.Abs(this.lastZ - this.z)) / 2;
                     this.CleanObjs(minX, maxX, minZ, maxZ, false);
-                    base.StartCoroutine(this.ShowObjs(minX, maxX, minZ, maxZ, false, false));
+                    StartCoroutine(this.ShowObjs(minX, maxX, minZ, maxZ, false, false));
                 }
             }
             this.lastX = this.x;
@@ -639,7 +615,7 @@ public class PlaceManager : MonoBehaviour
         {
             return;
         }
-        bool flag = true;
+        bool needNewObj = true;
         // On a later pass a hidden, unfrozen instance of the same prefab is reused before a new
         // one is made; the first build always makes fresh instances.
         if (!isFirstBuild && this.gameObjs.ContainsKey(param.prefabName))
@@ -665,12 +641,12 @@ public class PlaceManager : MonoBehaviour
                     }
                     this.gameObjs[param.prefabName][l].BeShow(param.pos, param.scale, param.wpTag, param.status, isFirstBuild);
                     this.showObjs[i][j].Add(this.gameObjs[param.prefabName][l]);
-                    flag = false;
+                    needNewObj = false;
                     break;
                 }
             }
         }
-        if (flag)
+        if (needNewObj)
         {
             GameObject gameObject = PrefabUtil.ProducePrefab(param.prefabName);
             if (this.changeObjs.ContainsKey(param.wpTag))
@@ -781,30 +757,29 @@ public class PlaceManager : MonoBehaviour
     {
         if (HandWupingManager.instance.handThings.Count > 0)
         {
-            string text = string.Empty;
-            int num = 0;
-            bool flag = false;
+            string handThingsText = string.Empty;
+            int counted = 0;
+            bool wroteAny = false;
             foreach (KeyValuePair<Wuping, int> keyValuePair in HandWupingManager.instance.handThings)
             {
-                num++;
+                counted++;
                 if (keyValuePair.Value > 0)
                 {
-                    string str = text;
                     // Hand items are written as "Name:count" joined by commas; items with count 0
                     // are skipped. A trailing comma can be left, and LoadMyPlaceData skips the
                     // empty piece it makes.
-                    text = str + keyValuePair.Key.ToString() + ":" + keyValuePair.Value;
-                    flag = true;
+                    handThingsText = handThingsText + keyValuePair.Key.ToString() + ":" + keyValuePair.Value;
+                    wroteAny = true;
                 }
-                if (num < HandWupingManager.instance.handThings.Count)
+                if (counted < HandWupingManager.instance.handThings.Count)
                 {
-                    if (flag)
+                    if (wroteAny)
                     {
-                        text += ",";
+                        handThingsText += ",";
                     }
                 }
             }
-            PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHandThings, GameData.gameLevel, text);
+            PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHandThings, GameData.gameLevel, handThingsText);
         }
         else
         {
@@ -814,7 +789,7 @@ public class PlaceManager : MonoBehaviour
         }
         // Stored in the order food, water, stamina, health, the same order ReloadSaveData reads on
         // load.
-        string val = string.Concat(new object[]
+        string healthText = string.Concat(new object[]
         {
             HealthManager.instance.myShiwuNum.ToString(CultureInfo.InvariantCulture),
             ",",
@@ -824,10 +799,10 @@ public class PlaceManager : MonoBehaviour
             ",",
             HealthManager.instance.myHealthNum.ToString(CultureInfo.InvariantCulture)
         });
-        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHealthInfo, GameData.gameLevel, val);
+        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHealthInfo, GameData.gameLevel, healthText);
         // Weather is saved as day type, day time, weather level, weather time; loading sends
         // fields 2 and 3 to WeatherManager and fields 0 and 1 to DayManager.
-        string val2 = string.Concat(new object[]
+        string weatherText = string.Concat(new object[]
         {
             DayManager.instance.currentType,
             ",",
@@ -837,53 +812,50 @@ public class PlaceManager : MonoBehaviour
             ",",
             WeatherManager.instance.time.ToString(CultureInfo.InvariantCulture)
         });
-        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel, val2);
-        string text2 = string.Empty;
+        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel, weatherText);
+        string toolsText = string.Empty;
         if (ToolDefaultManager.instance.knife.gameObject.activeSelf && ToolDefaultManager.instance.knife.num > 0)
         {
-            text2 = text2 + "ToolKnife:" + ToolDefaultManager.instance.knife.num + ",";
+            toolsText = toolsText + "ToolKnife:" + ToolDefaultManager.instance.knife.num + ",";
         }
         if (ToolDefaultManager.instance.ax.gameObject.activeSelf && ToolDefaultManager.instance.ax.num > 0)
         {
-            text2 = text2 + "ToolAx:" + ToolDefaultManager.instance.ax.num + ",";
+            toolsText = toolsText + "ToolAx:" + ToolDefaultManager.instance.ax.num + ",";
         }
         if (ToolDefaultManager.instance.wadiqi.gameObject.activeSelf && ToolDefaultManager.instance.wadiqi.num > 0)
         {
-            text2 = text2 + "ToolWadiqi:" + ToolDefaultManager.instance.wadiqi.num + ",";
+            toolsText = toolsText + "ToolWadiqi:" + ToolDefaultManager.instance.wadiqi.num + ",";
         }
         if (ToolDefaultManager.instance.highTool.gameObject.activeSelf && ToolDefaultManager.instance.highTool.num > 0)
         {
-            text2 = text2 + "ToolHigh:" + ToolDefaultManager.instance.highTool.num + ",";
+            toolsText = toolsText + "ToolHigh:" + ToolDefaultManager.instance.highTool.num + ",";
         }
         // The torch is saved by its remaining time rather than a count; restoring it also switches
         // the torch on.
         if (ToolManager.instance.toolHuoba.gameObject.activeSelf && ToolManager.instance.toolHuoba.time > 0)
         {
-            text2 = text2 + "ToolFire:" + ToolManager.instance.toolHuoba.time + ",";
+            toolsText = toolsText + "ToolFire:" + ToolManager.instance.toolHuoba.time + ",";
         }
         if (ToolManager.instance.toolStone.gameObject.activeSelf && ToolManager.instance.toolStone.num > 0)
         {
-            text2 = text2 + "ToolStone:" + ToolManager.instance.toolStone.num + ",";
+            toolsText = toolsText + "ToolStone:" + ToolManager.instance.toolStone.num + ",";
         }
         if (ToolManager.instance.toolZuzi.gameObject.activeSelf && ToolManager.instance.toolZuzi.num > 0)
         {
-            text2 = text2 + "ToolZuzi:" + ToolManager.instance.toolZuzi.num + ",";
+            toolsText = toolsText + "ToolZuzi:" + ToolManager.instance.toolZuzi.num + ",";
         }
         // The ToolGong entry is written whenever it is active, even at count 0, unlike the other
         // tools.
         if (ToolManager.instance.toolGong.gameObject.activeSelf)
         {
-            text2 = text2 + "ToolGong:" + ToolManager.instance.toolGong.num + ",";
+            toolsText = toolsText + "ToolGong:" + ToolManager.instance.toolGong.num + ",";
         }
         // Written even when no tool qualifies (an empty list), so tools used up since an earlier
         // save do not come back on load.
-        text2 = text2.TrimEnd(new char[]
-        {
-            ','
-        });
-        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel, text2);
+        toolsText = toolsText.TrimEnd(',');
+        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel, toolsText);
         PrefsUtil.SetGameLevelDay(GameData.gameLevel, HealthManager.instance.dayNum);
-        string val3 = string.Concat(new object[]
+        string positionText = string.Concat(new object[]
         {
             PeoplePlayer.instance.transform.position.x.ToString(CultureInfo.InvariantCulture),
             ",",
@@ -891,8 +863,8 @@ public class PlaceManager : MonoBehaviour
             ",",
             PeoplePlayer.instance.transform.position.z.ToString(CultureInfo.InvariantCulture)
         });
-        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerInfo, GameData.gameLevel, val3);
-        string val4 = string.Concat(new object[]
+        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerInfo, GameData.gameLevel, positionText);
+        string cameraText = string.Concat(new object[]
         {
             DayManager.instance.transform.position.x.ToString(CultureInfo.InvariantCulture),
             ",",
@@ -900,7 +872,7 @@ public class PlaceManager : MonoBehaviour
             ",",
             DayManager.instance.transform.position.z.ToString(CultureInfo.InvariantCulture)
         });
-        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerCamera, GameData.gameLevel, val4);
+        PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerCamera, GameData.gameLevel, cameraText);
     }
 
     public void FlushDataOneDayStart()
@@ -911,12 +883,12 @@ public class PlaceManager : MonoBehaviour
         }
         lock (this.saveLock)
         {
-            Dictionary<string, PlaceChange> dictionary = SqliteUtil.ListChangeObjCanShowData(GameData.gameLevel);
+            Dictionary<string, PlaceChange> savedChanges = SqliteUtil.ListChangeObjCanShowData(GameData.gameLevel);
             // Rows from the database are only added for tags not yet in changeObjs, so changes held
             // in memory are kept.
-            if (dictionary.Count > 0)
+            if (savedChanges.Count > 0)
             {
-                foreach (KeyValuePair<string, PlaceChange> keyValuePair in dictionary)
+                foreach (KeyValuePair<string, PlaceChange> keyValuePair in savedChanges)
                 {
                     if (!PlaceManager.instance.changeObjs.ContainsKey(keyValuePair.Key))
                     {
