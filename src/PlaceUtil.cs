@@ -50,7 +50,7 @@ public class PlaceUtil : MonoBehaviour {
         for(int i = 0; i < objDatas.Length; i++){
             // Each entry is "type,scale,x,y,z"; shorter entries are skipped. Convert.ToSingle
             // throws on a field that is not a number.
-            string[] parts = objDatas[i].Split(new char[]{','});
+            string[] parts = objDatas[i].Split(',');
             if(parts.Length < 5){
                 continue;
             }
@@ -77,9 +77,9 @@ public class PlaceUtil : MonoBehaviour {
                 continue;
             }
             if(initBird && PlaceConstants.alwaysShow.Contains(values[0])){
-                GameObject obj = PrefabUtil.ProducePrefab(param.prefabName);
-                obj.GetComponent<BaseWupi>().wpType = param.wpType;
-                obj.GetComponent<BaseWupi>().BeShow(param.pos, param.scale, param.wpTag, param.status, true);
+                GameObject waterFloor = PrefabUtil.ProducePrefab(param.prefabName);
+                waterFloor.GetComponent<BaseWupi>().wpType = param.wpType;
+                waterFloor.GetComponent<BaseWupi>().BeShow(param.pos, param.scale, param.wpTag, param.status, true);
             }else{
                 // The cast truncates toward zero, so x = -0.5 and x = 0.5 both fall in cell 0.
                 int keyX = (int)values[2];

@@ -181,8 +181,8 @@ public class PrefsUtil {
 		return 0;
 	}
 
-	public static void SetLevelPerfectData(string key,int pross){
-		PlayerPrefs.SetInt ("level_perfect_data_" + key, pross);
+	public static void SetLevelPerfectData(string key,int progress){
+		PlayerPrefs.SetInt ("level_perfect_data_" + key, progress);
 	}
 	/// <summary>
 	/// The level status is reset to 0 only if it was saved before. The day and the saved player
@@ -218,8 +218,7 @@ public class PrefsUtil {
 	public static string GetAllLevelDateInfo(){
 		// The order is levels 1, 3, 2, 4, joined by "_", e.g. "1_5_1_1". Readers of this string
 		// depend on that order.
-		string data = GetGameLevelDay (1)+"_"+ GetGameLevelDay (3) + "_" + GetGameLevelDay (2) + "_"+ GetGameLevelDay (4);
-		return data;
+		return GetGameLevelDay (1)+"_"+ GetGameLevelDay (3) + "_" + GetGameLevelDay (2) + "_"+ GetGameLevelDay (4);
 	}
 	/// <summary>
 	/// A Game Center name takes priority. Otherwise a guest name is made once and reused, e.g.
