@@ -216,7 +216,7 @@ public class DayManager : MonoBehaviour {
 		
 	}
 
-	public void ChangeFireScale(string nameTag , float scal){
+	public void ChangeFireScale(string nameTag , float scale){
 
 		if (maskNightLayers.ContainsKey (nameTag)) {
 			GameObject value;
@@ -224,9 +224,9 @@ public class DayManager : MonoBehaviour {
 
 			// Exact float matches: 2.5 gives 15 x 7.5, 1.75 gives 10 x 5, any other value falls to
 			// the smallest 5 x 2.5.
-			if(scal == 2.5f){
+			if(scale == 2.5f){
 				value.GetComponentInChildren<FogOfWarAlphaPositioner> ().transform.localScale = new Vector3(15f, 7.5f, 1f);
-			}else if(scal == 1.75f){
+			}else if(scale == 1.75f){
 				value.GetComponentInChildren<FogOfWarAlphaPositioner> ().transform.localScale = new Vector3(10f, 5f, 1f);
 			}else{
 				value.GetComponentInChildren<FogOfWarAlphaPositioner> ().transform.localScale = new Vector3(5f, 2.5f, 1f);

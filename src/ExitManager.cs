@@ -163,18 +163,18 @@ public class ExitManager : MonoBehaviour
 
     private void CheckPeopleStatus()
     {
-        int num = 0;
+        int dangerCount = 0;
         if (HealthManager.instance.myShiwuNum < Constants.shiwuDangerMax)
         {
-            num++;
+            dangerCount++;
         }
         if (HealthManager.instance.myWaterNum < Constants.waterDangerMax)
         {
-            num++;
+            dangerCount++;
         }
         if (HealthManager.instance.myHealthNum < Constants.healthDangerMax)
         {
-            num++;
+            dangerCount++;
         }
 
         dayText.text = HealthManager.instance.dayNum + "";
@@ -184,7 +184,7 @@ public class ExitManager : MonoBehaviour
         backBtnObj.SetActive(true);
         backGrayBtnObj.SetActive(false);
 
-        if (num > 0)
+        if (dangerCount > 0)
         {
             saveBtnObj.SetActive(false);
             saveGrayBtnObj.SetActive(true);
