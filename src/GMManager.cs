@@ -18,7 +18,7 @@ public class GMManager : MonoBehaviour
     private float time;
     private bool isShow;
 
-    private Transform mouseTran;
+    private Transform headTopTran;
 
     public RectTransform dangerZone; //危险指示
     public GameObject foodDangerIcon;
@@ -39,7 +39,7 @@ public class GMManager : MonoBehaviour
 
     void Start ()
     {
-        mouseTran = PeoplePlayer.instance.GetHeadTopPoint();
+        headTopTran = PeoplePlayer.instance.GetHeadTopPoint();
     }
 
     void Update ()
@@ -175,7 +175,7 @@ public class GMManager : MonoBehaviour
             // While in danger the indicator follows the head-top point on screen each frame.
             if (inDanger)
             {
-                dangerZone.position = Camera.main.WorldToScreenPoint(mouseTran.position);
+                dangerZone.position = Camera.main.WorldToScreenPoint(headTopTran.position);
             }
         }
 
@@ -208,9 +208,9 @@ public class GMManager : MonoBehaviour
         }
     }
 
-    public void ShowText(string msg,float nextTime)
+    public void ShowText(string msg,float showTime)
     {
-        time = nextTime;
+        time = showTime;
         text.text = msg;
         backImage.color = new Color(backImage.color.r, backImage.color.g, backImage.color.b,0);
         text.color = new Color(text.color.r, text.color.g, text.color.b, 0);
@@ -223,10 +223,10 @@ public class GMManager : MonoBehaviour
     {
         yield return null;
         // The back image is 20 units wider than the laid-out text.
-        float val = text.GetComponent<RectTransform>().sizeDelta.x + 20;
+        float backWidth = text.GetComponent<RectTransform>().sizeDelta.x + 20;
         // The countdown starts only here, so the tip stays fully transparent for the first frame.
         isShow = true;
-        backRect.sizeDelta = new Vector2(val, backRect.sizeDelta.y);
+        backRect.sizeDelta = new Vector2(backWidth, backRect.sizeDelta.y);
     }
 
     public void HideText()

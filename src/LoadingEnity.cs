@@ -49,8 +49,7 @@ public class LoadingEnity : MonoBehaviour {
             sceneTitle.text = sceneTitleStr;
             dayNum.text = PrefsUtil.GetGameLevelDay(GameData.gameLevel) + string.Empty;
             trainingObj.SetActive(false);
-            Sprite diSprite = (Sprite)Resources.Load(Constants.sceneDituMap[GameData.gameLevel], typeof(Sprite));
-            diTuImage.sprite = diSprite;
+            diTuImage.sprite = (Sprite)Resources.Load(Constants.sceneDituMap[GameData.gameLevel], typeof(Sprite));
             diTuImage.gameObject.SetActive(true);
         }
         for (int i = 0; i < langTexts.Length; i++)
@@ -75,16 +74,16 @@ public class LoadingEnity : MonoBehaviour {
         {
             timeAdd = 0;
             timeCount++;
-            int i = timeCount % 4;
-            if (i == 3)
+            int dots = timeCount % 4;
+            if (dots == 3)
             {
                 loadingText.text = loadingStr + "...";
             }
-            else if (i == 2)
+            else if (dots == 2)
             {
                 loadingText.text = loadingStr + "..";
             }
-            else if (i == 1)
+            else if (dots == 1)
             {
                 loadingText.text = loadingStr + ".";
             }
