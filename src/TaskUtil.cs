@@ -25,14 +25,14 @@ public class TaskUtil
 	/// Loads each icon once and caches it. A failed load is cached as null, so the load is not
 	/// retried.
 	/// </summary>
-	public static Sprite GetTaskTypeSprite(TaskType wp) {
-		if (taskTypeSpriteDict.ContainsKey(wp)) {
-			return taskTypeSpriteDict[wp];
+	public static Sprite GetTaskTypeSprite(TaskType taskType) {
+		if (taskTypeSpriteDict.ContainsKey(taskType)) {
+			return taskTypeSpriteDict[taskType];
 		}
 
-		if (extraTaskSpriteMap.ContainsKey(wp)) {
-			Sprite sprite = Resources.Load(extraTaskSpriteMap[wp], typeof(Sprite)) as Sprite;
-			taskTypeSpriteDict.Add(wp, sprite);
+		if (extraTaskSpriteMap.ContainsKey(taskType)) {
+			Sprite sprite = Resources.Load(extraTaskSpriteMap[taskType], typeof(Sprite)) as Sprite;
+			taskTypeSpriteDict.Add(taskType, sprite);
 			return sprite;
 		}
 
@@ -65,14 +65,14 @@ public class TaskUtil
 
 	private static Dictionary<TaskType, Sprite> taskTypeActionSpriteDict = new Dictionary<TaskType, Sprite>();
 
-	public static Sprite GetTaskTypeActionSprite(TaskType wp) {
-		if (taskTypeActionSpriteDict.ContainsKey(wp)) {
-			return taskTypeActionSpriteDict[wp];
+	public static Sprite GetTaskTypeActionSprite(TaskType taskType) {
+		if (taskTypeActionSpriteDict.ContainsKey(taskType)) {
+			return taskTypeActionSpriteDict[taskType];
 		}
 
-		if (extraTaskActionSpriteMap.ContainsKey(wp)) {
-			Sprite sprite = Resources.Load(extraTaskActionSpriteMap[wp], typeof(Sprite)) as Sprite;
-			taskTypeActionSpriteDict.Add(wp, sprite);
+		if (extraTaskActionSpriteMap.ContainsKey(taskType)) {
+			Sprite sprite = Resources.Load(extraTaskActionSpriteMap[taskType], typeof(Sprite)) as Sprite;
+			taskTypeActionSpriteDict.Add(taskType, sprite);
 			return sprite;
 		}
 
@@ -301,17 +301,17 @@ public class TaskUtil
 	/// </summary>
 	public static TaskParam ProduceNewTask(List<TaskParam> tasks) {
 		TaskParam p = new TaskParam ();
-		int f1 = UnityEngine.Random.Range (0, 10);
+		int buildRoll = UnityEngine.Random.Range (0, 10);
 		// Range(0,10) gives 0..9, so "> 8" passes only on 9: a one-in-ten chance of a build task.
-		if (f1 > 8) {
+		if (buildRoll > 8) {
 			p.taskType = TaskType.BuildSomeThing;
-			Dictionary<BuildThing,string[]> v0 = PlaceManager.instance.placeData.ListTaskCanBuild ();
+			Dictionary<BuildThing,string[]> candidates = PlaceManager.instance.placeData.ListTaskCanBuild ();
 			// Index chosen uniformly over the entries. When the entry at that index is a
 			// duplicate, both i and m are bumped so the next entry is tried instead; a duplicate
 			// at the last entry ends the loop with no task and falls through to the next stage.
-			int i=UnityEngine.Random.Range(0,v0.Count);
+			int i=UnityEngine.Random.Range(0,candidates.Count);
 			int m=0;
-			foreach (KeyValuePair<BuildThing, string[]> pair in v0) {
+			foreach (KeyValuePair<BuildThing, string[]> pair in candidates) {
 				if(i==m) {
 					p.bt = pair.Key;
 					// Build tasks are also skipped when the matching tool is already active, so
@@ -324,11 +324,10 @@ public class TaskUtil
 					// Each candidate string has the form "count-difficulty", e.g. "3-2" gives
 					// totalNum 3 and diff 2. A string without '-' or with non-numeric parts throws
 					// here.
-					int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-					string v1=pair.Value[ii];
-					string[] v2=v1.Split('-');
-					p.totalNum=Convert.ToInt32(v2[0]);
-					p.diff=Convert.ToInt32(v2[1]);
+					int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+					string[] countAndDiff=pair.Value[choice].Split('-');
+					p.totalNum=Convert.ToInt32(countAndDiff[0]);
+					p.diff=Convert.ToInt32(countAndDiff[1]);
 					CountWillProduceTask(p);
 					return p;
 				} else {
@@ -339,10 +338,10 @@ public class TaskUtil
 		// Rolls 7..9 pass, a three-in-ten chance. Tasks from this list are unique by task type
 		// alone, matching IfHaveSomeTask.
 		if (UnityEngine.Random.Range (0, 10) > 6) {
-			Dictionary<TaskType,string[]> v0 = PlaceManager.instance.placeData.ListOtherTasks ();
-			int i=UnityEngine.Random.Range(0,v0.Count);
+			Dictionary<TaskType,string[]> candidates = PlaceManager.instance.placeData.ListOtherTasks ();
+			int i=UnityEngine.Random.Range(0,candidates.Count);
 			int m=0;
-			foreach (KeyValuePair<TaskType, string[]> pair in v0) {
+			foreach (KeyValuePair<TaskType, string[]> pair in candidates) {
 				if(i==m) {
 					p.taskType = pair.Key;
 					if(IfHaveSomeTask(p,tasks)) {
@@ -350,11 +349,10 @@ public class TaskUtil
 						m += 1;
 						continue;
 					}
-					int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-					string v1=pair.Value[ii];
-					string[] v2=v1.Split('-');
-					p.totalNum=Convert.ToInt32(v2[0]);
-					p.diff=Convert.ToInt32(v2[1]);
+					int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+					string[] countAndDiff=pair.Value[choice].Split('-');
+					p.totalNum=Convert.ToInt32(countAndDiff[0]);
+					p.diff=Convert.ToInt32(countAndDiff[1]);
 					CountWillProduceTask(p);
 					return p;
 				} else {
@@ -365,26 +363,26 @@ public class TaskUtil
 		// Catch method is split by a 0..99 roll: 76..99 stone, 51..75 bamboo fork, 26..50 bow,
 		// 0..25 trap.
 		if (UnityEngine.Random.Range (0, 10) > 7) {
-			int f2 = UnityEngine.Random.Range (0, 100);
-			Dictionary<Wuping,string[]> v0 = null;
-			if(f2 > 75) {
+			int catchRoll = UnityEngine.Random.Range (0, 100);
+			Dictionary<Wuping,string[]> candidates = null;
+			if(catchRoll > 75) {
 				p.taskType = TaskType.CatchThingByStone;
-				v0 = PlaceManager.instance.placeData.ListTaskCanToolStoneCatch();
-			} else if(f2 > 50) {
+				candidates = PlaceManager.instance.placeData.ListTaskCanToolStoneCatch();
+			} else if(catchRoll > 50) {
 				p.taskType = TaskType.CatchThingByZhucha;
-				v0 = PlaceManager.instance.placeData.ListTaskCanToolZhuchaCatch();
-			} else if(f2 > 25) {
+				candidates = PlaceManager.instance.placeData.ListTaskCanToolZhuchaCatch();
+			} else if(catchRoll > 25) {
 				p.taskType = TaskType.CatchThingByGong;
-				v0 = PlaceManager.instance.placeData.ListTaskCanToolGongCatch();
+				candidates = PlaceManager.instance.placeData.ListTaskCanToolGongCatch();
 			} else {
 				p.taskType = TaskType.CatchThingByTrap;
-				v0 = PlaceManager.instance.placeData.ListTaskCanToolTrapCatch();
+				candidates = PlaceManager.instance.placeData.ListTaskCanToolTrapCatch();
 			}
 			// Range(0,0) returns 0 for an empty dictionary, the loop body never runs and the stage
 			// falls through.
-			int i=UnityEngine.Random.Range(0,v0.Count);
+			int i=UnityEngine.Random.Range(0,candidates.Count);
 			int m=0;
-			foreach (KeyValuePair<Wuping, string[]> pair in v0) {
+			foreach (KeyValuePair<Wuping, string[]> pair in candidates) {
 				if(i==m) {
 					p.wp = pair.Key;
 					if(IfHaveSomeTask(p,tasks)) {
@@ -392,11 +390,10 @@ public class TaskUtil
 						m += 1;
 						continue;
 					}
-					int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-					string v1=pair.Value[ii];
-					string[] v2=v1.Split('-');
-					p.totalNum=Convert.ToInt32(v2[0]);
-					p.diff=Convert.ToInt32(v2[1]);
+					int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+					string[] countAndDiff=pair.Value[choice].Split('-');
+					p.totalNum=Convert.ToInt32(countAndDiff[0]);
+					p.diff=Convert.ToInt32(countAndDiff[1]);
 					// Trap catches never get a night or rain condition. For the rest, roll 9 makes
 					// it rainy (+2 difficulty), roll 7..8 makes it night (+1), and 0..6 leaves no
 					// condition. This must happen before CountWillProduceTask, which reads diff
@@ -420,10 +417,10 @@ public class TaskUtil
 		}
 		if (UnityEngine.Random.Range (0, 10) > 7) {
 			p.taskType = TaskType.CookSomeThing;
-			Dictionary<Wuping,string[]> v0 = PlaceManager.instance.placeData.ListTaskCanCook ();
-			int i=UnityEngine.Random.Range(0,v0.Count);
+			Dictionary<Wuping,string[]> candidates = PlaceManager.instance.placeData.ListTaskCanCook ();
+			int i=UnityEngine.Random.Range(0,candidates.Count);
 			int m=0;
-			foreach (KeyValuePair<Wuping, string[]> pair in v0) {
+			foreach (KeyValuePair<Wuping, string[]> pair in candidates) {
 				if(i==m) {
 					p.wp = pair.Key;
 					if(IfHaveSomeTask(p,tasks)) {
@@ -431,11 +428,10 @@ public class TaskUtil
 						m += 1;
 						continue;
 					}
-					int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-					string v1=pair.Value[ii];
-					string[] v2=v1.Split('-');
-					p.totalNum=Convert.ToInt32(v2[0]);
-					p.diff=Convert.ToInt32(v2[1]);
+					int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+					string[] countAndDiff=pair.Value[choice].Split('-');
+					p.totalNum=Convert.ToInt32(countAndDiff[0]);
+					p.diff=Convert.ToInt32(countAndDiff[1]);
 					CountWillProduceTask(p);
 					return p;
 				} else {
@@ -447,11 +443,11 @@ public class TaskUtil
 		// an empty list from reaching the loop.
 		if (UnityEngine.Random.Range (0, 10) > 8 && HealthManager.instance.dayNum>3) {
 			p.taskType = TaskType.FightSomething;
-			Dictionary<Wuping,string[]> v0 = PlaceManager.instance.placeData.ListTaskCanFight ();
-			if(v0.Count>0) {
-				int i=UnityEngine.Random.Range(0,v0.Count);
+			Dictionary<Wuping,string[]> candidates = PlaceManager.instance.placeData.ListTaskCanFight ();
+			if(candidates.Count>0) {
+				int i=UnityEngine.Random.Range(0,candidates.Count);
 				int m=0;
-				foreach (KeyValuePair<Wuping, string[]> pair in v0) {
+				foreach (KeyValuePair<Wuping, string[]> pair in candidates) {
 					if(i==m) {
 						p.wp = pair.Key;
 						if(IfHaveSomeTask(p,tasks)) {
@@ -459,11 +455,10 @@ public class TaskUtil
 							m += 1;
 							continue;
 						}
-						int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-						string v1=pair.Value[ii];
-						string[] v2=v1.Split('-');
-						p.totalNum=Convert.ToInt32(v2[0]);
-						p.diff=Convert.ToInt32(v2[1]);
+						int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+						string[] countAndDiff=pair.Value[choice].Split('-');
+						p.totalNum=Convert.ToInt32(countAndDiff[0]);
+						p.diff=Convert.ToInt32(countAndDiff[1]);
 						CountWillProduceTask(p);
 						return p;
 					} else {
@@ -476,10 +471,10 @@ public class TaskUtil
 		// gathering, so this last stage always picks one of the two.
 		if (UnityEngine.Random.Range (0, 10) > 6) {
 			p.taskType = TaskType.EatSomeThing;
-			Dictionary<Wuping,string[]> v0 = PlaceManager.instance.placeData.ListTaskCanEat ();
-			int i=UnityEngine.Random.Range(0,v0.Count);
+			Dictionary<Wuping,string[]> candidates = PlaceManager.instance.placeData.ListTaskCanEat ();
+			int i=UnityEngine.Random.Range(0,candidates.Count);
 			int m=0;
-			foreach (KeyValuePair<Wuping, string[]> pair in v0) {
+			foreach (KeyValuePair<Wuping, string[]> pair in candidates) {
 				if(i==m) {
 					p.wp = pair.Key;
 					if(IfHaveSomeTask(p,tasks)) {
@@ -487,11 +482,10 @@ public class TaskUtil
 						m += 1;
 						continue;
 					}
-					int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-					string v1=pair.Value[ii];
-					string[] v2=v1.Split('-');
-					p.totalNum=Convert.ToInt32(v2[0]);
-					p.diff=Convert.ToInt32(v2[1]);
+					int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+					string[] countAndDiff=pair.Value[choice].Split('-');
+					p.totalNum=Convert.ToInt32(countAndDiff[0]);
+					p.diff=Convert.ToInt32(countAndDiff[1]);
 					CountWillProduceTask(p);
 					return p;
 				} else {
@@ -500,10 +494,10 @@ public class TaskUtil
 			}
 		} else {
 			p.taskType = TaskType.GetSomeThing;
-			Dictionary<Wuping,string[]> v0 = PlaceManager.instance.placeData.ListTaskCanGet ();
-			int i=UnityEngine.Random.Range(0,v0.Count);
+			Dictionary<Wuping,string[]> candidates = PlaceManager.instance.placeData.ListTaskCanGet ();
+			int i=UnityEngine.Random.Range(0,candidates.Count);
 			int m=0;
-			foreach (KeyValuePair<Wuping, string[]> pair in v0) {
+			foreach (KeyValuePair<Wuping, string[]> pair in candidates) {
 				if(i==m) {
 					p.wp = pair.Key;
 					if(IfHaveSomeTask(p,tasks)) {
@@ -511,11 +505,10 @@ public class TaskUtil
 						m += 1;
 						continue;
 					}
-					int ii=UnityEngine.Random.Range(0,pair.Value.Length);
-					string v1=pair.Value[ii];
-					string[] v2=v1.Split('-');
-					p.totalNum=Convert.ToInt32(v2[0]);
-					p.diff=Convert.ToInt32(v2[1]);
+					int choice=UnityEngine.Random.Range(0,pair.Value.Length);
+					string[] countAndDiff=pair.Value[choice].Split('-');
+					p.totalNum=Convert.ToInt32(countAndDiff[0]);
+					p.diff=Convert.ToInt32(countAndDiff[1]);
 					// Items in Constants.needFire never get a night or rain condition; otherwise
 					// the same odds as catch tasks apply.
 					if(!Constants.needFire.Contains(p.wp)) {
