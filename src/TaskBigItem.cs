@@ -35,8 +35,8 @@ public class TaskBigItem:MonoBehaviour{
     /// </summary>
     public bool isHomeIndex = false;//是否是起点节点
 
-    public void SetActive(Sprite action,Sprite wp,Sprite weather,TaskParam param,int ii){
-        id = ii;
+    public void SetActive(Sprite action,Sprite wp,Sprite weather,TaskParam param,int index){
+        id = index;
 
         actionImage.sprite = action;
         wpImage.sprite = wp;

@@ -24,7 +24,7 @@ public class TaskManager : MonoBehaviour {
 	/// Big-board background height keyed by the number of shown tasks; any other count falls back
 	/// to the two-task height.
 	/// </summary>
-	private Dictionary<int, float> bigBordHeight = new Dictionary<int, float>(){
+	private Dictionary<int, float> bigBoardHeight = new Dictionary<int, float>(){
 		{1,110},
 		{2,175},
 		{3,210}
@@ -194,14 +194,14 @@ public class TaskManager : MonoBehaviour {
 	/// empty, so a full board pauses task production.
 	/// </summary>
 	private void InitTasks(){
-		int adayCount = 0;
+		int smallCount = 0;
 		for (int i = 0; i < tasks.Count; i++) {
 			if (i < smallItems.Length) {
 				smallItems [i].SetActive (TaskUtil.GetActionIcons(tasks[i]), TaskUtil.GetWpingSprite(tasks[i]), TaskUtil.GetWeatherIcons(tasks[i]), tasks [i], TaskUtil.GetIfBigWidth(tasks[i]));
-				adayCount++;
+				smallCount++;
 			}
 		}
-		if (adayCount < smallItems.Length) {
+		if (smallCount < smallItems.Length) {
 			ShowTimes ();
 			smallTimeRect.SetActive (true);
 			timeStart = true;
@@ -210,7 +210,7 @@ public class TaskManager : MonoBehaviour {
 			timeStart = false;
 		}
 		// Slots past the filled ones are hidden so a removed task does not stay on screen.
-		for (int i = adayCount; i < smallItems.Length; i++) {
+		for (int i = smallCount; i < smallItems.Length; i++) {
 			smallItems [i].SetHidden ();
 		}
 
@@ -221,10 +221,10 @@ public class TaskManager : MonoBehaviour {
 				bigCount++;
 			}
 		}
-		if (bigBordHeight.ContainsKey (bigCount)) {
-			bigBackRect.sizeDelta = new Vector2 (bigBackRect.sizeDelta.x, bigBordHeight [bigCount]);
+		if (bigBoardHeight.ContainsKey (bigCount)) {
+			bigBackRect.sizeDelta = new Vector2 (bigBackRect.sizeDelta.x, bigBoardHeight [bigCount]);
 		} else {
-			bigBackRect.sizeDelta = new Vector2 (bigBackRect.sizeDelta.x, bigBordHeight [2]);
+			bigBackRect.sizeDelta = new Vector2 (bigBackRect.sizeDelta.x, bigBoardHeight [2]);
 		}
 		if (bigCount < bigItems.Length) {
 			bigTimeRect.SetActive (true);
@@ -233,24 +233,24 @@ public class TaskManager : MonoBehaviour {
 		}
 		// Hides from the small panel's count; this matches bigCount only while both panels have
 		// the same number of items.
-		for (int i = adayCount; i < bigItems.Length; i++) {
+		for (int i = smallCount; i < bigItems.Length; i++) {
 			bigItems [i].SetHidden ();
 		}
 	}
 		
 	/// <summary>
-	/// Refreshes the shown count of the task at index count on both panels; indexes beyond either
+	/// Refreshes the shown count of the task at index on both panels; indexes beyond either
 	/// panel are skipped.
 	/// </summary>
-	private void RecountTaskNum(int count, TaskParam param){
+	private void RecountTaskNum(int index, TaskParam param){
 		for (int i = 0; i < tasks.Count; i++) {
-			if (i < smallItems.Length && i == count) {
+			if (i < smallItems.Length && i == index) {
 				smallItems[i].SetNum (param);
 				break;
 			}
 		}
 		for (int i = 0; i < tasks.Count; i++) {
-			if (i < bigItems.Length && i == count) {
+			if (i < bigItems.Length && i == index) {
 				bigItems[i].SetNum (param);
 				break;
 			}
@@ -364,13 +364,13 @@ public class TaskManager : MonoBehaviour {
 
 	}
 
-	public void CheckBuildSomeThing(BuildThing wp, int num){
+	public void CheckBuildSomeThing(BuildThing bt, int num){
 		if (GameData.gameLevel == 0) {
 			return;
 		}
 		for (int i = 0; i < tasks.Count; i++) {
 			if (TaskType.BuildSomeThing.Equals (tasks [i].taskType)) {
-				if (wp.Equals( tasks [i].bt)) {
+				if (bt.Equals( tasks [i].bt)) {
 					if (tasks [i].currentNum < tasks [i].totalNum) {
 						if (CheckWeatherIsOk (tasks [i])) {
 							tasks [i].currentNum += num;
