@@ -125,24 +125,24 @@ public class DeyeTalkManager : MonoBehaviour {
 			return;
 		}
 		
-		string[] fireCookTalks = null;
+		string[] langTalks = null;
 		
 		if (Language.Chinese.Equals (GameData.lang)) {
 			if (speakTalks [talkType].Length > 0) {
-				fireCookTalks = speakTalks [talkType] [0];
+				langTalks = speakTalks [talkType] [0];
 			}
 		} else if (Language.ChineseFt.Equals (GameData.lang)) {
 			if (speakTalks [talkType].Length > 1) {
-				fireCookTalks = speakTalks [talkType] [1];
+				langTalks = speakTalks [talkType] [1];
 			}
 		} else {
 			if (speakTalks [talkType].Length > 2) {
-				fireCookTalks = speakTalks [talkType] [2];
+				langTalks = speakTalks [talkType] [2];
 			}
 		}
 		
-		if (fireCookTalks != null && fireCookTalks.Length > 0) {
-			int number = UnityEngine.Random.Range (0, fireCookTalks.Length);
+		if (langTalks != null && langTalks.Length > 0) {
+			int lineIndex = UnityEngine.Random.Range (0, langTalks.Length);
 			
 			if(!hasTalks.ContainsKey(talkType)){
 				hasTalks.Add(talkType , new List<int>());
@@ -150,26 +150,26 @@ public class DeyeTalkManager : MonoBehaviour {
 			
 			// A line index already used for this type is never spoken again; once all are used the
 			// type goes silent, and a repeat draw only skips this call.
-			if(hasTalks[talkType].Contains(number)){
+			if(hasTalks[talkType].Contains(lineIndex)){
 				return;
 			}
 			
-			hasTalks[talkType].Add(number);
+			hasTalks[talkType].Add(lineIndex);
 			
-			string[] speakTalk = fireCookTalks [number].Split ('|');
-			if (speakTalk != null && speakTalk.Length > 0) {
+			string[] lineParts = langTalks [lineIndex].Split ('|');
+			if (lineParts != null && lineParts.Length > 0) {
 				deyeTalking = true;
 
-				for (int i=0; i<speakTalk.Length; i++) {
+				for (int i=0; i<lineParts.Length; i++) {
 					// Part i shows at 0.5 + 3i s, each for 2.5 s: a three-part line shows at 0.5,
 					// 3.5 and 6.5 s.
-					float wTime = 0.5f + (i) * 3;
-					StartCoroutine(StartDeyeTask (speakTalk [i] , wTime));
+					float waitTime = 0.5f + (i) * 3;
+					StartCoroutine(StartDeyeTalk (lineParts [i] , waitTime));
 				}
 
 				// The lock releases 0.5 + 3n s after start, which is 9.5 s for three parts, after
 				// the last part has faded.
-				float endTime = 0.5f + speakTalk.Length * 3;
+				float endTime = 0.5f + lineParts.Length * 3;
 				StartCoroutine(EndDeyeTalk (endTime));
 			}
 		}
@@ -181,7 +181,7 @@ public class DeyeTalkManager : MonoBehaviour {
 		deyeTalking = false;
 	}
 	
-	IEnumerator StartDeyeTask(string text , float waitTime){
+	IEnumerator StartDeyeTalk(string text , float waitTime){
 		yield return new WaitForSeconds (waitTime);
 
 		LookTextManager.instance.ShowLookTextWithTime (text , 2.5f);
