@@ -171,11 +171,11 @@ public class HideTaskChuansanjiaEnity : MonoBehaviour
 		}
 		// Direction is normalised so speed is the same along any heading; for (-2.2, -1) the
 		// length is about 2.42.
-		float fu=Mathf.Sqrt(preMoveX*preMoveX+preMoveY*preMoveY);
-		if(fu>0)
+		float length=Mathf.Sqrt(preMoveX*preMoveX+preMoveY*preMoveY);
+		if(length>0)
 		{
-			moveX=speed*Time.deltaTime*preMoveX/fu;
-			moveY=speed*Time.deltaTime*preMoveY/fu;
+			moveX=speed*Time.deltaTime*preMoveX/length;
+			moveY=speed*Time.deltaTime*preMoveY/length;
 			this.transform.position+=new Vector3(moveX,0f,moveY);
 		}
 	}

@@ -15,12 +15,12 @@ public class HideTaskChuansanjiaFindThingWupi : BaseWupi
 		this.transform.localScale=new Vector3(1,1,1);
 		this.gameObject.SetActive(true);
 		isShow=true;
-		int show=HideTaskManager.instance.GetTaskEnd(HideTask.HelpChuansanjia);
-		if(show>2)
+		int taskEnd=HideTaskManager.instance.GetTaskEnd(HideTask.HelpChuansanjia);
+		if(taskEnd>2)
 		{
 			hideThing.SetActive(false);
 			chuanSanjia.SetActive(false);
-		}else if(show==2)
+		}else if(taskEnd==2)
 		{
 			hideThing.SetActive(true);
 			chuanSanjia.SetActive(true);

@@ -20,8 +20,8 @@ public class HideTaskChuansanjiaMaroonedWupi : BaseWupi
 		this.transform.localScale=new Vector3(1,1,1);
 		this.gameObject.SetActive(true);
 		isShow=true;
-		int show=HideTaskManager.instance.GetTaskEnd(HideTask.HelpChuansanjia);
-		if(show<2)
+		int taskEnd=HideTaskManager.instance.GetTaskEnd(HideTask.HelpChuansanjia);
+		if(taskEnd<2)
 		{
 			maroonedStone.SetActive(true);
 			chuanSanjia.SetActive(true);

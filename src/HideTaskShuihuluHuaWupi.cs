@@ -52,9 +52,9 @@ public class HideTaskShuihuluHuaWupi : BaseCaijiWupi
 			}
 
 			//检查是否开始
-			int value =  HideTaskManager.instance.GetTaskEnd(HideTask.TasteOfHoney);
+			int taskEnd =  HideTaskManager.instance.GetTaskEnd(HideTask.TasteOfHoney);
 			// Gathering buttons appear only once the honey task has a non-zero status.
-			if(value > 0)
+			if(taskEnd > 0)
 			{
 				//开始了
 				buttons.SetActive(true);

@@ -30,8 +30,8 @@ public class HideTaskWaterSignStoneWupi : BaseFloorWupi {
 	{
 		// Status 2 or above means the spring is restored; stones are then locked and cannot be
 		// picked up.
-		bool flag =  HideTaskManager.instance.GetTaskEnd(HideTask.SecretWater) >= 2;
-		if(flag)return;
+		bool springRestored =  HideTaskManager.instance.GetTaskEnd(HideTask.SecretWater) >= 2;
+		if(springRestored)return;
 		signObj.SetActive(false);
 		// Removing the stone from the registry lets the spring check count only stones still
 		// placed.
@@ -57,8 +57,8 @@ public class HideTaskWaterSignStoneWupi : BaseFloorWupi {
 
 	void OnTriggerEnter(Collider collider) 
 	{
-		bool flag =  HideTaskManager.instance.GetTaskEnd(HideTask.SecretWater) >= 2;
-		if(flag)return;
+		bool springRestored =  HideTaskManager.instance.GetTaskEnd(HideTask.SecretWater) >= 2;
+		if(springRestored)return;
 		if(Tags.Player.Equals(collider.tag))
 		{
 			buttons.SetActive(true);

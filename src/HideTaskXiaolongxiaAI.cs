@@ -162,8 +162,8 @@ public class HideTaskXiaolongxiaAI : BaseAI {
 			speed = speedDanger;
 			// First contact alone moves the crayfish task from 0 to 1; later contacts leave the
 			// status alone.
-			int ok = HideTaskManager.instance.GetTaskEnd(HideTask.Catch100Longxia);
-			if(ok == 0)
+			int taskEnd = HideTaskManager.instance.GetTaskEnd(HideTask.Catch100Longxia);
+			if(taskEnd == 0)
 			{
 				HideTaskManager.instance.SetTaskToEndWithPoint(HideTask.Catch100Longxia,1);
 
