@@ -119,9 +119,9 @@ public class HideTaskManager : MonoBehaviour {
 		if(HideTask.HelpOldMan.Equals(hide)) {
 			//狗子追击提示
 			if(end == 6) {
-				GameObject pob = PrefabUtil.ProducePrefab("Prefab/HideTask/DogBefore");
-		        pob.transform.position = PeoplePlayer.instance.transform.position + new Vector3(1f, 0, 0);
-		        pob.GetComponent<HideTaskDogWupi>().Status6Running();
+				GameObject dog = PrefabUtil.ProducePrefab("Prefab/HideTask/DogBefore");
+		        dog.transform.position = PeoplePlayer.instance.transform.position + new Vector3(1f, 0, 0);
+		        dog.GetComponent<HideTaskDogWupi>().Status6Running();
 			} else if(end == 8) {
 				//去找狗子
 				SetTaskToEnd(HideTask.HelpOldMan, 9);
@@ -164,12 +164,12 @@ public class HideTaskManager : MonoBehaviour {
 				GameObject small = PrefabUtil.ProducePrefab("Prefab/UI/HideTaskSmallItem");
 				small.transform.SetParent(smallParent);
 				small.transform.localScale = new Vector3(1f, 1f, 1f);
-				HideTaskSmallItem setS = small.GetComponent<HideTaskSmallItem>();
-				setS.SetActive(task);
-				hideTaskItems.Add(task, setS);
-				setS.SetTitle(task, end);
+				HideTaskSmallItem smallItem = small.GetComponent<HideTaskSmallItem>();
+				smallItem.SetActive(task);
+				hideTaskItems.Add(task, smallItem);
+				smallItem.SetTitle(task, end);
 				if(showPointTip) {
-					setS.ShowPointTip();
+					smallItem.ShowPointTip();
 				}
 			}
 		}
@@ -232,8 +232,8 @@ public class HideTaskManager : MonoBehaviour {
 			GameObject finish = PrefabUtil.ProducePrefab("Prefab/UI/FinishTaskIcon");
 			finish.transform.SetParent(finishParent);
 			finish.transform.localScale = new Vector3(1f, 1f, 1f);
-			FinishHideTaskIcon sets = finish.GetComponent<FinishHideTaskIcon>();
-			sets.SetIcon(HideTaskUtil.GetTaskIconSprite(task), task);
+			FinishHideTaskIcon finishIcon = finish.GetComponent<FinishHideTaskIcon>();
+			finishIcon.SetIcon(HideTaskUtil.GetTaskIconSprite(task), task);
 			finishParent.gameObject.SetActive(true);
 			//隐藏GameView左上角Item位置，显示完成图片
 			if (!ifInit) {

@@ -16,16 +16,16 @@ public class HideTaskUtil : MonoBehaviour
 	/// Returns null for a task with no icon entry. A path that fails to load is still cached, so
 	/// the null result is stored and returned from then on.
 	/// </summary>
-	public static Sprite GetTaskIconSprite(HideTask bt)
+	public static Sprite GetTaskIconSprite(HideTask hideTask)
 	{
-		if (taskIconSprite.ContainsKey(bt))
+		if (taskIconSprite.ContainsKey(hideTask))
 		{
-			return taskIconSprite[bt];
+			return taskIconSprite[hideTask];
 		}
-		if (HideTaskContants.hideTaskIcon.ContainsKey(bt))
+		if (HideTaskContants.hideTaskIcon.ContainsKey(hideTask))
 		{
-			Sprite sprite = Resources.Load(HideTaskContants.hideTaskIcon[bt], typeof(Sprite)) as Sprite;
-			taskIconSprite.Add(bt, sprite);
+			Sprite sprite = Resources.Load(HideTaskContants.hideTaskIcon[hideTask], typeof(Sprite)) as Sprite;
+			taskIconSprite.Add(hideTask, sprite);
 			return sprite;
 		}
 		return null;
