@@ -25,7 +25,7 @@ public class HideTaskDogWupi : BaseWupi
 
     private bool isEating;
 
-    private bool isRuning;
+    private bool isRunning;
 
     private bool willDisable;
 
@@ -59,7 +59,7 @@ public class HideTaskDogWupi : BaseWupi
     /// </summary>
     private void FixedUpdate()
     {
-        if (isRuning)
+        if (isRunning)
         {
             checkTime -= Time.deltaTime;
             if (checkTime <= 0f)
@@ -70,21 +70,21 @@ public class HideTaskDogWupi : BaseWupi
                 if (taskEnd > 6)
                 {
                     willDisable = true;
-                    base.gameObject.SetActive(value: false);
+                    gameObject.SetActive(value: false);
                     isShow = false;
                 }
                 if (!willDisable)
                 {
                     // The target check comes first, so reaching it wins even when the player is
                     // also close; willDisable then stops all later steering.
-                    if (Vector3.Distance(target, base.transform.position) < 25f)
+                    if (Vector3.Distance(target, transform.position) < 25f)
                     {
                         ToIdle();
                         preMoveX = 0f;
                         preMoveY = 0f;
                         willDisable = true;
                     }
-                    else if (Vector3.Distance(PeoplePlayer.instance.transform.position, base.transform.position) < 2f)
+                    else if (Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position) < 2f)
                     {
                         ToIdle();
                         preMoveX = 0f;
@@ -95,21 +95,21 @@ public class HideTaskDogWupi : BaseWupi
                         ToRun();
                         // Steering uses world x and z only; the y gap is ignored so the dog stays
                         // on its current height.
-                        preMoveX = PeoplePlayer.instance.transform.position.x - base.transform.position.x;
-                        preMoveY = PeoplePlayer.instance.transform.position.z - base.transform.position.z;
+                        preMoveX = PeoplePlayer.instance.transform.position.x - transform.position.x;
+                        preMoveY = PeoplePlayer.instance.transform.position.z - transform.position.z;
                         // The sprite is flipped by negative x scale; faceRight avoids rewriting
                         // the scale every decision.
                         if (preMoveX > 0f)
                         {
                             if (!faceRight)
                             {
-                                base.transform.localScale = new Vector3(1f, 1f, 1f);
+                                transform.localScale = new Vector3(1f, 1f, 1f);
                                 faceRight = true;
                             }
                         }
                         else if (faceRight)
                         {
-                            base.transform.localScale = new Vector3(-1f, 1f, 1f);
+                            transform.localScale = new Vector3(-1f, 1f, 1f);
                             faceRight = false;
                         }
                     }
@@ -131,12 +131,12 @@ public class HideTaskDogWupi : BaseWupi
         // Zero direction means idle, and it also keeps the division below from using zero.
         if (preMoveX != 0f || preMoveY != 0f)
         {
-            float num = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
-            if (num > 0f)
+            float length = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+            if (length > 0f)
             {
-                moveX = speed * Time.deltaTime * preMoveX / num;
-                moveY = speed * Time.deltaTime * preMoveY / num;
-                base.transform.position += new Vector3(moveX, 0f, moveY);
+                moveX = speed * Time.deltaTime * preMoveX / length;
+                moveY = speed * Time.deltaTime * preMoveY / length;
+                transform.position += new Vector3(moveX, 0f, moveY);
             }
         }
     }
@@ -250,7 +250,7 @@ public class HideTaskDogWupi : BaseWupi
         {
             LookTextManager.instance.ShowLookText("I will take you to your owner.");
         }
-        isRuning = true;
+        isRunning = true;
         baozaObj.SetActive(value: true);
     }
 
@@ -259,7 +259,7 @@ public class HideTaskDogWupi : BaseWupi
     /// </summary>
     public void Status6Running()
     {
-        isRuning = true;
+        isRunning = true;
         baozaObj.SetActive(value: true);
     }
 
@@ -269,20 +269,19 @@ public class HideTaskDogWupi : BaseWupi
     /// </summary>
     public void DogBaoza()
     {
-        Dictionary<Wuping, int> dictionary = new Dictionary<Wuping, int>();
-        dictionary.Add(Wuping.Shengjiang, 2);
-        dictionary.Add(Wuping.Tengtiao, 1);
-        dictionary.Add(Wuping.BigLeaf, 2);
-        Dictionary<Wuping, int> notEnough = dictionary;
-        if (!HandWupingManager.instance.CheckIfLoseCailiao(notEnough))
+        Dictionary<Wuping, int> needs = new Dictionary<Wuping, int>();
+        needs.Add(Wuping.Shengjiang, 2);
+        needs.Add(Wuping.Tengtiao, 1);
+        needs.Add(Wuping.BigLeaf, 2);
+        if (!HandWupingManager.instance.CheckIfLoseCailiao(needs))
         {
             // Set before the coroutine so the stage 5 button cannot reappear on trigger re-entry
             // during the 2-second wait.
             isEating = true;
             baozaBtn.SetActive(value: false);
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.Shengjiang);
-            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
-            LookDetailNewManager.instance.CostWuping(notEnough);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(needs);
+            LookDetailNewManager.instance.CostWuping(needs);
             StartCoroutine(WillGo());
         }
     }
@@ -314,22 +313,19 @@ public class HideTaskDogWupi : BaseWupi
     /// </summary>
     public void DogEatMeat()
     {
-        HandWupingManager instance = HandWupingManager.instance;
-        Dictionary<Wuping, int> dictionary = new Dictionary<Wuping, int>();
-        dictionary.Add(Wuping.LittleMeatFresh, 1);
-        Dictionary<Wuping, int> notEnough = dictionary;
-        if (!instance.CheckIfLoseCailiao(notEnough))
+        Dictionary<Wuping, int> needs = new Dictionary<Wuping, int>();
+        needs.Add(Wuping.LittleMeatFresh, 1);
+        if (!HandWupingManager.instance.CheckIfLoseCailiao(needs))
         {
             isEating = true;
             eatMeatBtn.SetActive(value: false);
             StartCoroutine(WillGiveBaoza());
             ToShout();
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.LittleMeatFresh);
-            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
-            LookDetailNewManager instance2 = LookDetailNewManager.instance;
-            dictionary = new Dictionary<Wuping, int>();
-            dictionary.Add(Wuping.LittleMeatFresh, 1);
-            instance2.CostWuping(dictionary);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(needs);
+            Dictionary<Wuping, int> cost = new Dictionary<Wuping, int>();
+            cost.Add(Wuping.LittleMeatFresh, 1);
+            LookDetailNewManager.instance.CostWuping(cost);
         }
     }
 
@@ -381,19 +377,17 @@ public class HideTaskDogWupi : BaseWupi
         if (HandWupingManager.instance.GetHandThingNum(Wuping.BambooBoxWithWater) > 0)
         {
             HandWupingManager.instance.RemoveHandThing(Wuping.BambooBoxWithWater, 1);
-            LookDetailNewManager instance = LookDetailNewManager.instance;
-            Dictionary<Wuping, int> dictionary = new Dictionary<Wuping, int>();
-            dictionary.Add(Wuping.BambooBoxWithWater, 1);
-            instance.CostWuping(dictionary);
+            Dictionary<Wuping, int> cost = new Dictionary<Wuping, int>();
+            cost.Add(Wuping.BambooBoxWithWater, 1);
+            LookDetailNewManager.instance.CostWuping(cost);
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.BambooBoxWithWater);
         }
         else if (HandWupingManager.instance.GetHandThingNum(Wuping.ShupiBoxWithWater) > 0)
         {
             HandWupingManager.instance.RemoveHandThing(Wuping.ShupiBoxWithWater, 1);
-            LookDetailNewManager instance2 = LookDetailNewManager.instance;
-            Dictionary<Wuping, int> dictionary = new Dictionary<Wuping, int>();
-            dictionary.Add(Wuping.ShupiBoxWithWater, 1);
-            instance2.CostWuping(dictionary);
+            Dictionary<Wuping, int> cost = new Dictionary<Wuping, int>();
+            cost.Add(Wuping.ShupiBoxWithWater, 1);
+            LookDetailNewManager.instance.CostWuping(cost);
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.ShupiBoxWithWater);
         }
         isEating = true;
@@ -451,13 +445,13 @@ public class HideTaskDogWupi : BaseWupi
     /// </summary>
     public override void BeHidden()
     {
-        if (!isRuning)
+        if (!isRunning)
         {
             int taskEnd = HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan);
             if (taskEnd <= 5)
             {
                 isShow = false;
-                base.gameObject.SetActive(value: false);
+                gameObject.SetActive(value: false);
             }
         }
     }
@@ -471,15 +465,15 @@ public class HideTaskDogWupi : BaseWupi
         if (taskEnd <= 5)
         {
             nameTag = tag;
-            base.transform.position = pos;
+            transform.position = pos;
             // Spawns facing left, matching faceRight's default false.
-            base.transform.localScale = new Vector3(-1f, 1f, 1f);
-            base.gameObject.SetActive(value: true);
+            transform.localScale = new Vector3(-1f, 1f, 1f);
+            gameObject.SetActive(value: true);
             isShow = true;
         }
         else
         {
-            base.gameObject.SetActive(value: false);
+            gameObject.SetActive(value: false);
             isShow = false;
         }
     }

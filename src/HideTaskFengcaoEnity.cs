@@ -24,8 +24,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour
             if (taskEnd == 0)
             {
                 HideTaskManager.instance.SetTaskToEndWithPoint(HideTask.TasteOfHoney, 1);
-                Language chinese = Language.Chinese;
-                if (chinese.Equals(GameData.lang))
+                if (Language.Chinese.Equals(GameData.lang))
                 {
                     LookTextManager.instance.ShowLookText("一个蜂巢...");
                 }
@@ -75,8 +74,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour
         }
         else if (PeoplePlayer.instance.lastMyFire == null && !ToolManager.instance.toolHuoba.IfHuobaFire())
         {
-            Language chinese = Language.Chinese;
-            if (chinese.Equals(GameData.lang))
+            if (Language.Chinese.Equals(GameData.lang))
             {
                 LookTextManager.instance.ShowLookText("没有火我会被蛰的");
             }

@@ -37,8 +37,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
 
     public void LookDetail()
     {
-        Language chinese = Language.Chinese;
-        if (chinese.Equals(GameData.lang))
+        if (Language.Chinese.Equals(GameData.lang))
         {
             LookTextManager.instance.ShowLookText("花放这应该会吸引到蜜蜂");
         }
@@ -57,18 +56,16 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     /// </summary>
     public void PutFollow()
     {
-        Dictionary<Wuping, int> dictionary = new Dictionary<Wuping, int>();
-        dictionary.Add(Wuping.ShuihuluHua, 3);
-        Dictionary<Wuping, int> notEnough = dictionary;
-        if (!HandWupingManager.instance.CheckIfLoseCailiao(notEnough))
+        Dictionary<Wuping, int> needs = new Dictionary<Wuping, int>();
+        needs.Add(Wuping.ShuihuluHua, 3);
+        if (!HandWupingManager.instance.CheckIfLoseCailiao(needs))
         {
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.ShuihuluHua);
-            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(needs);
             PeoplePlayer.instance.peopleSound.PlayCaijiAudio();
-            LookDetailNewManager instance = LookDetailNewManager.instance;
-            dictionary = new Dictionary<Wuping, int>();
-            dictionary.Add(Wuping.ShuihuluHua, 3);
-            instance.CostWuping(dictionary);
+            Dictionary<Wuping, int> cost = new Dictionary<Wuping, int>();
+            cost.Add(Wuping.ShuihuluHua, 3);
+            LookDetailNewManager.instance.CostWuping(cost);
             buttons.SetActive(value: false);
             StartCoroutine(EndPutFollow());
         }
