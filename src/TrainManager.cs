@@ -470,10 +470,10 @@ public class TrainManager : MonoBehaviour
             {
                 if (i < maxLength)
                 {
-                    int hasNum = trans[i].GetHashCode();
-                    if (!hashTransMap.ContainsKey(hasNum))
+                    int hashCode = trans[i].GetHashCode();
+                    if (!hashTransMap.ContainsKey(hashCode))
                     {
-                        hashTransMap.Add(hasNum, trainPointOuts[i]);
+                        hashTransMap.Add(hashCode, trainPointOuts[i]);
                     }
                     trainPointOuts[i].transform.position = trans[i].position;
                     trainPointOuts[i].GetComponent<EllipsoidParticleEmitter>().emit = true;
@@ -510,10 +510,10 @@ public class TrainManager : MonoBehaviour
         }
     }
 
-    IEnumerator WaitShowTheParticle(GameObject obj, bool tr)
+    IEnumerator WaitShowTheParticle(GameObject marker, bool show)
     {
         yield return new WaitForSeconds(2f);
-        obj.SetActive(tr);
+        marker.SetActive(show);
     }
 
     //角度

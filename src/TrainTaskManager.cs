@@ -38,8 +38,7 @@ public class TrainTaskManager : MonoBehaviour
             // the same rate. At the end it snaps to scale 1 and alpha 0.9 to remove frame drift.
             if(time > 0f)
             {
-                Color tempColor = backImage.color;
-                if (tempColor.a < 0.9f)
+                if (backImage.color.a < 0.9f)
                 {
                     backImage.color = new Color(backImage.color.r, backImage.color.g, backImage.color.b, backImage.color.a + Time.deltaTime * 3f);
                 }
@@ -62,8 +61,7 @@ public class TrainTaskManager : MonoBehaviour
             }
             // Text fades in at 2 per second independently, so it is fully visible after about 0.5
             // seconds.
-            Color tempColor2 = text.color;
-            if (tempColor2.a < 1f)
+            if (text.color.a < 1f)
             {
                 text.color = new Color(text.color.r, text.color.g, text.color.b, text.color.a + Time.deltaTime * 2f);
             }
