@@ -70,7 +70,7 @@ public class HideTaskDogWupi : BaseWupi
                 if (taskEnd > 6)
                 {
                     willDisable = true;
-                    gameObject.SetActive(value: false);
+                    gameObject.SetActive(false);
                     isShow = false;
                 }
                 if (!willDisable)
@@ -189,15 +189,15 @@ public class HideTaskDogWupi : BaseWupi
             }
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 3 && !isEating)
             {
-                drinkWaterBtn.SetActive(value: true);
+                drinkWaterBtn.SetActive(true);
             }
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 4 && !isEating)
             {
-                eatMeatBtn.SetActive(value: true);
+                eatMeatBtn.SetActive(true);
             }
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 5 && !isEating)
             {
-                baozaBtn.SetActive(value: true);
+                baozaBtn.SetActive(true);
             }
         }
     }
@@ -215,15 +215,15 @@ public class HideTaskDogWupi : BaseWupi
             }
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 3)
             {
-                drinkWaterBtn.SetActive(value: false);
+                drinkWaterBtn.SetActive(false);
             }
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 4)
             {
-                eatMeatBtn.SetActive(value: false);
+                eatMeatBtn.SetActive(false);
             }
             else if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 5)
             {
-                baozaBtn.SetActive(value: false);
+                baozaBtn.SetActive(false);
             }
         }
     }
@@ -251,7 +251,7 @@ public class HideTaskDogWupi : BaseWupi
             LookTextManager.instance.ShowLookText("I will take you to your owner.");
         }
         isRunning = true;
-        baozaObj.SetActive(value: true);
+        baozaObj.SetActive(true);
     }
 
     /// <summary>
@@ -260,7 +260,7 @@ public class HideTaskDogWupi : BaseWupi
     public void Status6Running()
     {
         isRunning = true;
-        baozaObj.SetActive(value: true);
+        baozaObj.SetActive(true);
     }
 
     /// <summary>
@@ -278,7 +278,7 @@ public class HideTaskDogWupi : BaseWupi
             // Set before the coroutine so the stage 5 button cannot reappear on trigger re-entry
             // during the 2-second wait.
             isEating = true;
-            baozaBtn.SetActive(value: false);
+            baozaBtn.SetActive(false);
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.Shengjiang);
             HandWupingManager.instance.RemoveHandAndYingdiCailiao(needs);
             LookDetailNewManager.instance.CostWuping(needs);
@@ -305,7 +305,7 @@ public class HideTaskDogWupi : BaseWupi
         {
             LookTextManager.instance.ShowLookText("The dog needs to be bandaged");
         }
-        baozaBtn.SetActive(value: true);
+        baozaBtn.SetActive(true);
     }
 
     /// <summary>
@@ -318,7 +318,7 @@ public class HideTaskDogWupi : BaseWupi
         if (!HandWupingManager.instance.CheckIfLoseCailiao(needs))
         {
             isEating = true;
-            eatMeatBtn.SetActive(value: false);
+            eatMeatBtn.SetActive(false);
             StartCoroutine(WillGiveBaoza());
             ToShout();
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.LittleMeatFresh);
@@ -333,7 +333,7 @@ public class HideTaskDogWupi : BaseWupi
     {
         yield return new WaitForSeconds(2f);
         PeoplePlayer.instance.ToEndGiveWaterByOther();
-        drinkWaterObj.SetActive(value: false);
+        drinkWaterObj.SetActive(false);
         ToIdle();
         ChangeTaskStatus(4);
         isEating = false;
@@ -349,7 +349,7 @@ public class HideTaskDogWupi : BaseWupi
         {
             LookTextManager.instance.ShowLookText("Give the dog some meat.");
         }
-        eatMeatBtn.SetActive(value: true);
+        eatMeatBtn.SetActive(true);
     }
 
     /// <summary>
@@ -391,9 +391,9 @@ public class HideTaskDogWupi : BaseWupi
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.ShupiBoxWithWater);
         }
         isEating = true;
-        drinkWaterObj.SetActive(value: true);
+        drinkWaterObj.SetActive(true);
         StartCoroutine(WillGiveFood());
-        drinkWaterBtn.SetActive(value: false);
+        drinkWaterBtn.SetActive(false);
         ToShout();
     }
 
@@ -407,7 +407,7 @@ public class HideTaskDogWupi : BaseWupi
         if (HideTaskManager.instance.GetTaskEnd(HideTask.HelpOldMan) == 2)
         {
             ChangeTaskStatus(3);
-            drinkWaterBtn.SetActive(value: true);
+            drinkWaterBtn.SetActive(true);
         }
     }
 
@@ -422,21 +422,21 @@ public class HideTaskDogWupi : BaseWupi
     /// </summary>
     private void ToRun()
     {
-        anim.SetBool("ToShout", value: false);
-        anim.SetBool("ToRun", value: true);
+        anim.SetBool("ToShout", false);
+        anim.SetBool("ToRun", true);
         rigbody.isKinematic = false;
     }
 
     private void ToShout()
     {
-        anim.SetBool("ToShout", value: true);
-        anim.SetBool("ToRun", value: false);
+        anim.SetBool("ToShout", true);
+        anim.SetBool("ToRun", false);
     }
 
     private void ToIdle()
     {
-        anim.SetBool("ToShout", value: false);
-        anim.SetBool("ToRun", value: false);
+        anim.SetBool("ToShout", false);
+        anim.SetBool("ToRun", false);
         rigbody.isKinematic = true;
     }
 
@@ -451,7 +451,7 @@ public class HideTaskDogWupi : BaseWupi
             if (taskEnd <= 5)
             {
                 isShow = false;
-                gameObject.SetActive(value: false);
+                gameObject.SetActive(false);
             }
         }
     }
@@ -468,12 +468,12 @@ public class HideTaskDogWupi : BaseWupi
             transform.position = pos;
             // Spawns facing left, matching faceRight's default false.
             transform.localScale = new Vector3(-1f, 1f, 1f);
-            gameObject.SetActive(value: true);
+            gameObject.SetActive(true);
             isShow = true;
         }
         else
         {
-            gameObject.SetActive(value: false);
+            gameObject.SetActive(false);
             isShow = false;
         }
     }

@@ -39,7 +39,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour
             }
             else if (canCaijiFengmi)
             {
-                buttons.SetActive(value: true);
+                buttons.SetActive(true);
             }
         }
     }
@@ -48,14 +48,14 @@ public class HideTaskFengcaoEnity : MonoBehaviour
     {
         if (Tags.Player.Equals(collider.tag) && canCaijiFengmi)
         {
-            buttons.SetActive(value: false);
+            buttons.SetActive(false);
         }
     }
 
     public void FengmiCome()
     {
         canCaijiFengmi = true;
-        fengmiObj.SetActive(value: true);
+        fengmiObj.SetActive(true);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour
             PeoplePlayer.instance.ShowDefaultTool(4);
             PeoplePlayer.instance.ToCaiji();
             PeoplePlayer.instance.peopleSound.PlayCaijiAudio();
-            buttons.SetActive(value: false);
+            buttons.SetActive(false);
             // Cleared at once so the honey is collected once per bee visit.
             canCaijiFengmi = false;
             StartCoroutine(EndCaiji());
@@ -111,7 +111,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour
         yield return new WaitForSeconds(1f);
         PeoplePlayer.instance.HideDefaultTool();
         PeoplePlayer.instance.ToIdle();
-        fengmiObj.SetActive(value: false);
+        fengmiObj.SetActive(false);
         HandWupingManager.instance.AddHandThing(Wuping.Fengmi, 1);
         LookDetailNewManager.instance.GetOneWuping(Wuping.Fengmi, 1);
         int taskEnd = HideTaskManager.instance.GetTaskEnd(HideTask.TasteOfHoney);

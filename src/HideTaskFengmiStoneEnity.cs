@@ -22,7 +22,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
             int taskEnd = HideTaskManager.instance.GetTaskEnd(HideTask.TasteOfHoney);
             if (taskEnd > 0)
             {
-                buttons.SetActive(value: true);
+                buttons.SetActive(true);
             }
         }
     }
@@ -31,7 +31,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     {
         if (Tags.Player.Equals(collider.tag))
         {
-            buttons.SetActive(value: false);
+            buttons.SetActive(false);
         }
     }
 
@@ -66,14 +66,14 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
             Dictionary<Wuping, int> cost = new Dictionary<Wuping, int>();
             cost.Add(Wuping.ShuihuluHua, 3);
             LookDetailNewManager.instance.CostWuping(cost);
-            buttons.SetActive(value: false);
+            buttons.SetActive(false);
             StartCoroutine(EndPutFollow());
         }
     }
 
     public void HideFollow()
     {
-        flowObjs.SetActive(value: false);
+        flowObjs.SetActive(false);
     }
 
     /// <summary>
@@ -82,7 +82,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     private IEnumerator EndPutFollow()
     {
         yield return new WaitForSeconds(1f);
-        flowObjs.SetActive(value: true);
+        flowObjs.SetActive(true);
         PeoplePlayer.instance.ToEndGiveWaterByOther();
         fengmiWupi.SetMifengGo();
     }
