@@ -22,7 +22,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
             int taskEnd = HideTaskManager.instance.GetTaskEnd(HideTask.TasteOfHoney);
             if (taskEnd > 0)
             {
-                buttons.SetActive(value: true);
+                buttons.SetActive(true);
             }
         }
     }
@@ -31,14 +31,13 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     {
         if (Tags.Player.Equals(collider.tag))
         {
-            buttons.SetActive(value: false);
+            buttons.SetActive(false);
         }
     }
 
     public void LookDetail()
     {
-        Language chinese = Language.Chinese;
-        if (chinese.Equals(GameData.lang))
+        if (Language.Chinese.Equals(GameData.lang))
         {
             LookTextManager.instance.ShowLookText("花放这应该会吸引到蜜蜂");
         }
@@ -57,26 +56,24 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     /// </summary>
     public void PutFollow()
     {
-        Dictionary<Wuping, int> dictionary = new Dictionary<Wuping, int>();
-        dictionary.Add(Wuping.ShuihuluHua, 3);
-        Dictionary<Wuping, int> notEnough = dictionary;
-        if (!HandWupingManager.instance.CheckIfLoseCailiao(notEnough))
+        Dictionary<Wuping, int> needs = new Dictionary<Wuping, int>();
+        needs.Add(Wuping.ShuihuluHua, 3);
+        if (!HandWupingManager.instance.CheckIfLoseCailiao(needs))
         {
             PeoplePlayer.instance.ToDoGiveWaterByOther(Wuping.ShuihuluHua);
-            HandWupingManager.instance.RemoveHandAndYingdiCailiao(notEnough);
+            HandWupingManager.instance.RemoveHandAndYingdiCailiao(needs);
             PeoplePlayer.instance.peopleSound.PlayCaijiAudio();
-            LookDetailNewManager instance = LookDetailNewManager.instance;
-            dictionary = new Dictionary<Wuping, int>();
-            dictionary.Add(Wuping.ShuihuluHua, 3);
-            instance.CostWuping(dictionary);
-            buttons.SetActive(value: false);
+            Dictionary<Wuping, int> cost = new Dictionary<Wuping, int>();
+            cost.Add(Wuping.ShuihuluHua, 3);
+            LookDetailNewManager.instance.CostWuping(cost);
+            buttons.SetActive(false);
             StartCoroutine(EndPutFollow());
         }
     }
 
     public void HideFollow()
     {
-        flowObjs.SetActive(value: false);
+        flowObjs.SetActive(false);
     }
 
     /// <summary>
@@ -85,7 +82,7 @@ public class HideTaskFengmiStoneEnity : MonoBehaviour
     private IEnumerator EndPutFollow()
     {
         yield return new WaitForSeconds(1f);
-        flowObjs.SetActive(value: true);
+        flowObjs.SetActive(true);
         PeoplePlayer.instance.ToEndGiveWaterByOther();
         fengmiWupi.SetMifengGo();
     }
