@@ -113,7 +113,7 @@ public class PeoplePlayer : MonoBehaviour {
 		preMoveY = 0f;
 		inDangerNum = 0;
 		moveSpeed = Speed.PeopleSpeed;
-		// Level 0 never gets SetHealthCuntValue, and both values are divisors.
+		// Level 0 never gets SetHealthCutValue, and both values are divisors.
 		if (cutHealthRainTimeMax <= 0f) {
 			cutHealthRainTimeMax = 20f;
 		}
@@ -259,7 +259,7 @@ public class PeoplePlayer : MonoBehaviour {
 	/*
 	 * 关卡的健康消耗: [0]夜晚 [1]大雨, 每掉1点健康的秒数
 	 */
-	public void SetHealthCuntValue (float[] values) {
+	public void SetHealthCutValue (float[] values) {
 		if (values == null) {
 			return;
 		}
@@ -850,11 +850,11 @@ public class PeoplePlayer : MonoBehaviour {
 		} else if (Constants.stayBuildMap.ContainsKey(bt)) {
 			// Traps, rope, containers and dishes go into the bag.
 			Wuping wp = Constants.stayBuildMap[bt];
-			int num = GetBuildResultNum(bt);
-			HandWupingManager.instance.AddHandThing(wp, num);
-			LookDetailNewManager.instance.GetOneWuping(wp, num);
+			int resultNum = GetBuildResultNum(bt);
+			HandWupingManager.instance.AddHandThing(wp, resultNum);
+			LookDetailNewManager.instance.GetOneWuping(wp, resultNum);
 			if (Constants.cookFoodTypeMap.ContainsKey(wp)) {
-				TaskManager.instance.CheckCookSomeThing(wp, num);
+				TaskManager.instance.CheckCookSomeThing(wp, resultNum);
 				if (fire != null) {
 					fire.HideCookThing();
 				}
@@ -960,8 +960,8 @@ public class PeoplePlayer : MonoBehaviour {
 	/** 火把大小(也在火把没拿在手上时调用) */
 	public void ChangeHuobaScale (bool ifBig) {
 		if (huobaObj != null) {
-			float s = ifBig ? 1f : 0.7f;
-			huobaObj.transform.localScale = new Vector3(s, s, s);
+			float scale = ifBig ? 1f : 0.7f;
+			huobaObj.transform.localScale = new Vector3(scale, scale, scale);
 		}
 		DayManager.instance.ChangePeopleFireScale(ToolManager.huobaTag, ifBig);
 	}
@@ -1062,14 +1062,14 @@ public class PeoplePlayer : MonoBehaviour {
 	// ---------------------------------------------------------------------------------------
 
 	/** 捡起地上的东西搬着走 */
-	public void ToPickUp (GameObject obj, SpriteRenderer pickSprite, float useSize) {
+	public void ToPickUp (GameObject pickObj, SpriteRenderer pickSprite, float useSize) {
 		// Its old place leaves the map grid; SureToPut adds the new one.
-		BaseWupi wupi = obj.GetComponent<BaseWupi>();
+		BaseWupi wupi = pickObj.GetComponent<BaseWupi>();
 		if (wupi != null && GameData.gameLevel > 0) {
-			PlaceManager.instance.RemoveMoveData(wupi.nameTag, obj.transform.position);
+			PlaceManager.instance.RemoveMoveData(wupi.nameTag, pickObj.transform.position);
 		}
-		lastCarryObj = obj;
-		obj.SetActive(false);
+		lastCarryObj = pickObj;
+		pickObj.SetActive(false);
 		if (handSprite != null) {
 			handSprite.sprite = pickSprite != null ? pickSprite.sprite : null;
 			handSprite.transform.localScale = new Vector3(useSize, useSize, useSize);
@@ -1125,9 +1125,9 @@ public class PeoplePlayer : MonoBehaviour {
 		StartCoroutine(DropEnd(lastCarryObj));
 	}
 
-	private IEnumerator DropEnd (GameObject obj) {
+	private IEnumerator DropEnd (GameObject dropObj) {
 		yield return new WaitForSeconds(putTime);
-		obj.GetComponent<BaseWupi>().SureToPut();
+		dropObj.GetComponent<BaseWupi>().SureToPut();
 		lastCarryObj = null;
 		dropping = false;
 		SetCarryAnim(false);
@@ -1157,13 +1157,13 @@ public class PeoplePlayer : MonoBehaviour {
 	// ---------------------------------------------------------------------------------------
 
 	/** 准备摆放新做的东西 */
-	public void ToReadyBuild (GameObject obj) {
+	public void ToReadyBuild (GameObject buildObj) {
 		StopWalk();
 		canMove = false;
 		building = false;
-		lastCarryObj = obj;
-		BaseWupi wupi = obj.GetComponent<BaseWupi>();
-		obj.transform.position = GetPutPos(wupi);
+		lastCarryObj = buildObj;
+		BaseWupi wupi = buildObj.GetComponent<BaseWupi>();
+		buildObj.transform.position = GetPutPos(wupi);
 		wupi.ReadyToPut();
 		moveDrop = true;
 	}
@@ -1174,11 +1174,11 @@ public class PeoplePlayer : MonoBehaviour {
 		if (!moveDrop || building) {
 			return;
 		}
-		GameObject obj = lastCarryObj;
+		GameObject buildObj = lastCarryObj;
 		lastCarryObj = null;
 		moveDrop = false;
-		if (obj != null) {
-			obj.GetComponent<BaseWupi>().NotToPut();
+		if (buildObj != null) {
+			buildObj.GetComponent<BaseWupi>().NotToPut();
 		}
 		HideDefaultTool();
 		ToIdle();

@@ -478,7 +478,7 @@ public class PlaceManager : MonoBehaviour
         DayManager.instance.SetCameraColor(this.placeData.GetCameraColor());
         BuildManager.instance.SetSomeBuildHide(this.placeData.ListObjCanBuild());
         PeoplePlayer.instance.ResetSpeed();
-        PeoplePlayer.instance.SetHealthCuntValue(this.placeData.GetHeathCutValue());
+        PeoplePlayer.instance.SetHealthCutValue(this.placeData.GetHeathCutValue());
         WeatherManager.instance.SetRainProperty(this.placeData.GetRainPropity());
         HealthManager.instance.CheckPeopleStatus();
         if (this.placeData.GetSceneSound() != null)
