@@ -35,21 +35,21 @@ public class HealthManager : MonoBehaviour {
 	private float waterDownTime = 3;
 	private float tiliUpTime = 0.2f;
 	private float waterUpTime = 0.8f;
-	private float eatShiwuEnery = 0;
-	private float eatWaterEnery = 0;
-	private float eatTiliEnery = 0;
-	private float eatHealthEnery = 0;
+	private float eatShiwuEnergy = 0;
+	private float eatWaterEnergy = 0;
+	private float eatTiliEnergy = 0;
+	private float eatHealthEnergy = 0;
 	private float eatTimeBetween = 1;
 
 	public void ResetShiwuWaterMaxValue() {
 		// Decay speeds up one hundredth of a second per day, capped at 1.5 from day 150 on; e.g.
 		// day 50 gives 0.5, so food drops 1 point every 3.5 s and water every 2.5 s.
-		float reduceEnery = (float)dayNum / 100;
-		if (reduceEnery > 1.5f) {
-			reduceEnery = 1.5f;
+		float reduceEnergy = (float)dayNum / 100;
+		if (reduceEnergy > 1.5f) {
+			reduceEnergy = 1.5f;
 		}
-		shiwuDownTimeMax = 4 - reduceEnery;
-		waterDownTimeMax = 3 - reduceEnery;
+		shiwuDownTimeMax = 4 - reduceEnergy;
+		waterDownTimeMax = 3 - reduceEnergy;
 	}
 
 	void Awake() {
@@ -84,45 +84,45 @@ public class HealthManager : MonoBehaviour {
 
 	void FixedUpdate() {		
 		//进食时，逐步添加食物等效果
-		if (eatShiwuEnery > 0) {
-			eatShiwuEnery -= eatTimeBetween * Time.deltaTime;
+		if (eatShiwuEnergy > 0) {
+			eatShiwuEnergy -= eatTimeBetween * Time.deltaTime;
 			myShiwuNum += eatTimeBetween * Time.deltaTime;
 			if (myShiwuNum > shiwuNumMax) {
 				myShiwuNum = shiwuNumMax;
-				eatShiwuEnery = 0;
+				eatShiwuEnergy = 0;
 			}
 			shiwuTineng.ShowTinengNum(myShiwuNum, shiwuNumMax);
 			// Stamina's maximum is always food plus water, so its bar is redrawn whenever either
 			// of them changes.
 			tiliTineng.ShowTinengNum(myTiliNum, (myShiwuNum + myWaterNum));
-		} else if(eatWaterEnery > 0) {
-			eatWaterEnery -= eatTimeBetween * Time.deltaTime;
+		} else if(eatWaterEnergy > 0) {
+			eatWaterEnergy -= eatTimeBetween * Time.deltaTime;
 			myWaterNum += eatTimeBetween * Time.deltaTime;
 			if (myWaterNum > waterNumMax) {
 				myWaterNum = waterNumMax;
-				eatWaterEnery = 0;
+				eatWaterEnergy = 0;
 			}
 			waterTineng.ShowTinengNum(myWaterNum, waterNumMax);
 			tiliTineng.ShowTinengNum(myTiliNum, (myShiwuNum + myWaterNum));
-		} else if(eatHealthEnery > 0) {
-			eatHealthEnery -= eatTimeBetween * Time.deltaTime;
+		} else if(eatHealthEnergy > 0) {
+			eatHealthEnergy -= eatTimeBetween * Time.deltaTime;
 			myHealthNum += eatTimeBetween * Time.deltaTime;
 			if (myHealthNum > healthNumMax) {
 				myHealthNum = healthNumMax;
-				eatHealthEnery = 0;
+				eatHealthEnergy = 0;
 			}
 			healthTineng.ShowTinengNum(myHealthNum, healthNumMax);
-		} else if(eatTiliEnery > 0) {
+		} else if(eatTiliEnergy > 0) {
 			// Stamina gain runs ten times faster than the other gains.
-			eatTiliEnery -= 10 * eatTimeBetween * Time.deltaTime;
+			eatTiliEnergy -= 10 * eatTimeBetween * Time.deltaTime;
 			myTiliNum += 10 * eatTimeBetween * Time.deltaTime;
 			if (myTiliNum >= (myShiwuNum + myWaterNum)) {
 				myTiliNum = (myShiwuNum + myWaterNum);
-				eatTiliEnery = 0;
+				eatTiliEnergy = 0;
 			}
 			tiliTineng.ShowTinengNum(myTiliNum, (myShiwuNum + myWaterNum));
 		} else {
-			// Resetting the rate to zero lets AddShiwuEnery pick a new rate for the next meal, or
+			// Resetting the rate to zero lets AddShiwuEnergy pick a new rate for the next meal, or
 			// at least 10 when no eat time is given.
 			if (eatTimeBetween > 0) {
 				eatTimeBetween = 0;
@@ -225,37 +225,37 @@ public class HealthManager : MonoBehaviour {
 
 	/// <summary>
 	/// id 0 food, 1 water, 2 stamina, 3 health. canUp keeps food or water from falling below 20. A
-	/// negative num heals, and health is then clamped to its maximum.
+	/// negative amount heals, and health is then clamped to its maximum.
 	/// </summary>
-	public void CostTineng(int id, float num, bool canUp) {
+	public void CostTineng(int id, float amount, bool canUp) {
 		if (id == 0) {
-			myShiwuNum -= num;
+			myShiwuNum -= amount;
 			if (canUp && myShiwuNum < 20) {
 				myShiwuNum = 20;
 			}
-			TinengChangeManager.instance.SetTinengChange(TinengChange.ShiwuChange, -num);
+			TinengChangeManager.instance.SetTinengChange(TinengChange.ShiwuChange, -amount);
 			shiwuTineng.ShowTinengNum(myShiwuNum, shiwuNumMax);
 		} else if (id == 1) {
-			myWaterNum -= num;
+			myWaterNum -= amount;
 			if (canUp && myWaterNum < 20) {
 				myWaterNum = 20;
 			}
-			TinengChangeManager.instance.SetTinengChange(TinengChange.WaterChange, -num);
+			TinengChangeManager.instance.SetTinengChange(TinengChange.WaterChange, -amount);
 			waterTineng.ShowTinengNum(myWaterNum, waterNumMax);
 		} else if(id == 2) {
-			myTiliNum -= num;
+			myTiliNum -= amount;
 			ReCountTili();
-			TinengChangeManager.instance.SetTinengChange(TinengChange.TiliChange, -num);
+			TinengChangeManager.instance.SetTinengChange(TinengChange.TiliChange, -amount);
 			// Below 10 stamina the tool is switched back to slot 0.
 			if (myTiliNum < 10) {
 				ToolManager.instance.Switch(0);
 			}
 		} else if(id == 3) {
-			myHealthNum -= num;
+			myHealthNum -= amount;
 			if (myHealthNum > healthNumMax) {
 				myHealthNum = healthNumMax;
 			}
-			TinengChangeManager.instance.SetTinengChange(TinengChange.HealthChange, -num);
+			TinengChangeManager.instance.SetTinengChange(TinengChange.HealthChange, -amount);
 			healthTineng.ShowTinengNum(myHealthNum, healthNumMax);
 		}
 	}
@@ -336,7 +336,7 @@ public class HealthManager : MonoBehaviour {
 			}
 			CostTineng(3, -health, false);
 		} else {
-			float increase = (float)dayNum / 20f;
+			float increase = dayNum / 20f;
 			if (increase > 5) {
 				increase = 5;
 			}
@@ -369,20 +369,20 @@ public class HealthManager : MonoBehaviour {
 		return true;
 	}
 
-	public bool CanEat(float enery, float water) {
+	public bool CanEat(float energy, float water) {
 		// Below 500 stamina eating is always allowed, even past the food maximum.
-		if(enery > 0) { //少于500的时候可以多吃
+		if(energy > 0) { //少于500的时候可以多吃
 			if (myTiliNum < 500) {
 				return true;
 			}
-			if ((myShiwuNum + enery) <= shiwuNumMax) {
+			if ((myShiwuNum + energy) <= shiwuNumMax) {
 				return true;
 			} else {
-				// Same overflow rule as AddShiwuEnery: the part over the food maximum counts
+				// Same overflow rule as AddShiwuEnergy: the part over the food maximum counts
 				// double toward stamina and the whole meal adds half.
-				float moreEnery = enery - shiwuNumMax + myShiwuNum;
-				float addlei = moreEnery * 2 + enery / 2;
-				if (addlei + myTiliNum < 1400) {
+				float moreEnergy = energy - shiwuNumMax + myShiwuNum;
+				float addTili = moreEnergy * 2 + energy / 2;
+				if (addTili + myTiliNum < 1400) {
 					return true;
 				}
 			}
@@ -394,11 +394,11 @@ public class HealthManager : MonoBehaviour {
 		return false;
 	}
 
-	public void AddShiwuEnery(float enery, float water, float health, float eatTime) {
+	public void AddShiwuEnergy(float energy, float water, float health, float eatTime) {
 		if (eatTime > 0) {
-			if (enery > 0 && enery >= water) {
-				eatTimeBetween = enery / eatTime;
-			} else if(water > 0 && enery < water) {
+			if (energy > 0 && energy >= water) {
+				eatTimeBetween = energy / eatTime;
+			} else if(water > 0 && energy < water) {
 				eatTimeBetween = water / eatTime;
 			} else {
 				eatTimeBetween = 10;
@@ -408,8 +408,8 @@ public class HealthManager : MonoBehaviour {
 				eatTimeBetween = 10;
 			}
 		}
-		if (enery > 0) {
-			TinengChangeManager.instance.SetTinengChange(TinengChange.ShiwuChange, enery);
+		if (energy > 0) {
+			TinengChangeManager.instance.SetTinengChange(TinengChange.ShiwuChange, energy);
 		}
 		if (water > 0) {
 			TinengChangeManager.instance.SetTinengChange(TinengChange.WaterChange, water);
@@ -419,16 +419,16 @@ public class HealthManager : MonoBehaviour {
 		}
 		// Pending food is counted here so that several quick meals cannot push the bar past its
 		// maximum.
-		if((myShiwuNum + enery + eatShiwuEnery) <= shiwuNumMax) {
-			eatShiwuEnery += enery;
-			eatTiliEnery += enery / 2;
+		if((myShiwuNum + energy + eatShiwuEnergy) <= shiwuNumMax) {
+			eatShiwuEnergy += energy;
+			eatTiliEnergy += energy / 2;
 		} else {
-			float moreEnery = enery - shiwuNumMax + myShiwuNum + eatShiwuEnery;
-			eatShiwuEnery = shiwuNumMax - myShiwuNum;
-			eatTiliEnery = moreEnery * 2 + enery / 2;
+			float moreEnergy = energy - shiwuNumMax + myShiwuNum + eatShiwuEnergy;
+			eatShiwuEnergy = shiwuNumMax - myShiwuNum;
+			eatTiliEnergy = moreEnergy * 2 + energy / 2;
 		}
-		eatWaterEnery += water;
-		eatHealthEnery += health;
+		eatWaterEnergy += water;
+		eatHealthEnergy += health;
 	}
 
 	public void ReloadSaveData(float shiwu, float water, float tili, float health) {

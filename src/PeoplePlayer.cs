@@ -590,7 +590,7 @@ public class PeoplePlayer : MonoBehaviour {
 		}
 		CostOneWuping(wp);
 		HandWupingManager.instance.AddHandThing(empty, 1);
-		HealthManager.instance.AddShiwuEnery(0f, water, param[4], param[1]);
+		HealthManager.instance.AddShiwuEnergy(0f, water, param[4], param[1]);
 		TaskManager.instance.CheckDrinkWaterInBox((int)water);
 		TaskManager.instance.CheckTrustWater((int)water);
 		StartUseWuping(wp, ActionUse, "DoDrink");
@@ -643,7 +643,7 @@ public class PeoplePlayer : MonoBehaviour {
 			return;
 		}
 		CostOneWuping(wp);
-		HealthManager.instance.AddShiwuEnery(food, water, health, eatTime);
+		HealthManager.instance.AddShiwuEnergy(food, water, health, eatTime);
 		if (GameData.gameLevel > 0) {
 			// 记录营养: a dish may count for several groups.
 			if (Constants.meatFood.Contains(wp)) {

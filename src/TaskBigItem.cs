@@ -146,7 +146,7 @@ public class TaskBigItem:MonoBehaviour{
 
                 backImage.color = new Color(backImage.color.r,backImage.color.g,backImage.color.b,0.75f);
 
-                HealthManager.instance.AddShiwuEnery(param.addShiwu,param.addWater,param.addHealth,0);
+                HealthManager.instance.AddShiwuEnergy(param.addShiwu,param.addWater,param.addHealth,0);
 
                 if(PrefsUtil.GetAutoSaveFinishTask() > 0){
                     ExitManager.instance.AutoSaveGame(7);

@@ -45,16 +45,16 @@ public class TinengChangeItem : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void SetEnable(Sprite render,float num,Vector3 pos){
-        icon.sprite = render;
+    public void SetEnable(Sprite sprite,float amount,Vector3 pos){
+        icon.sprite = sprite;
         icon.color = new Color(1,1,1,0);
 
         // Gains show green with a plus; zero and losses show red.
-        if(num > 0){
-            numText.text = "+" + (int)num;
+        if(amount > 0){
+            numText.text = "+" + (int)amount;
             numText.color = new Color(0,1,0,0);
         }else{
-            numText.text = string.Empty + (int)num;
+            numText.text = string.Empty + (int)amount;
             numText.color = new Color(1,0,0,0);
         }
 

@@ -54,7 +54,7 @@ public class TinengChangeManager : MonoBehaviour {
 		for (int i = 0; i < items.Length; i++) {
 			if (!items [i].gameObject.activeSelf) {
 				// Popups start at the player's head point projected into screen space.
-				items [i].SetEnable (GetSpriteRender (change.tinengType), change.num, Camera.main.WorldToScreenPoint(mouseTran.position));
+				items [i].SetEnable (GetChangeSprite (change.tinengType), change.num, Camera.main.WorldToScreenPoint(mouseTran.position));
 				return true;
 			}
 		}
@@ -65,7 +65,7 @@ public class TinengChangeManager : MonoBehaviour {
 	/// Each icon is loaded from Resources once and then cached per change type; any unknown type
 	/// gets the stamina icon.
 	/// </summary>
-	private Sprite GetSpriteRender(TinengChange change){
+	private Sprite GetChangeSprite(TinengChange change){
 		if (tinengSprites.ContainsKey (change)) {
 			return tinengSprites [change];
 		}
@@ -86,14 +86,14 @@ public class TinengChangeManager : MonoBehaviour {
 		return image;
 	}
 
-	public void SetTinengChange(TinengChange type, float num){
+	public void SetTinengChange(TinengChange type, float amount){
 		// Changes smaller than 2 in either direction are dropped, so tiny ticks raise no popup.
-		if (num > -2 && num < 2) {
+		if (amount > -2 && amount < 2) {
 			return;
 		}
-		TinengChangeEnity myType = new TinengChangeEnity ();
-		myType.tinengType = type;
-		myType.num = num;
-		tinengList.Add (myType);
+		TinengChangeEnity change = new TinengChangeEnity ();
+		change.tinengType = type;
+		change.num = amount;
+		tinengList.Add (change);
 	}
 }

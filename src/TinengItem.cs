@@ -12,15 +12,14 @@ public class TinengItem:MonoBehaviour{
     public bool canBuild = true;
 
     //id : 0是食物，1是饮料，2是体力，3是健康
-    public void SetTinengEnable(int id, float num){
-        Sprite spr = BuildUtil.GetTinengSprite(id);
-        tinengImage.sprite = spr;
+    public void SetTinengEnable(int id, float cost){
+        tinengImage.sprite = BuildUtil.GetTinengSprite(id);
         // The number is shown as it is, without rounding.
-        tinengNum.text = num + string.Empty;
+        tinengNum.text = cost + string.Empty;
 
         if(id == 0){
             // A cost equal to the current amount counts as affordable.
-            if(num <= HealthManager.instance.myShiwuNum){
+            if(cost <= HealthManager.instance.myShiwuNum){
                 tinengNum.color = new Color(0,1,0,1);
                 canBuild = true;
             }else{
@@ -28,7 +27,7 @@ public class TinengItem:MonoBehaviour{
                 canBuild = false;
             }
         }else if(id == 1){
-            if(num <= HealthManager.instance.myWaterNum){
+            if(cost <= HealthManager.instance.myWaterNum){
                 tinengNum.color = new Color(0,1,0,1);
                 canBuild = true;
             }else{
@@ -36,7 +35,7 @@ public class TinengItem:MonoBehaviour{
                 canBuild = false;
             }
         }else if(id == 2){
-            if(num <= HealthManager.instance.myTiliNum){
+            if(cost <= HealthManager.instance.myTiliNum){
                 tinengNum.color = new Color(0,1,0,1);
                 canBuild = true;
             }else{
@@ -44,7 +43,7 @@ public class TinengItem:MonoBehaviour{
                 canBuild = false;
             }
         }else if(id == 3){
-            if(num <= HealthManager.instance.myHealthNum){
+            if(cost <= HealthManager.instance.myHealthNum){
                 tinengNum.color = new Color(0,1,0,1);
                 canBuild = true;
             }else{
