@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PeopleSound : MonoBehaviour
 {
-    private AudioSource audioSouce;
+    private AudioSource audioSource;
     [HideInInspector]
     public AudioClip caijiClip;
     public AudioClip caijiKnifeClip;
@@ -27,104 +27,104 @@ public class PeopleSound : MonoBehaviour
     void Awake ()
     {
         // Needs an AudioSource on the same GameObject; every method below uses it.
-        audioSouce = GetComponent<AudioSource> ();
+        audioSource = GetComponent<AudioSource> ();
     }
 
     public void PlayJiemianBoard(){
-        audioSouce.clip = comeJiemianClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = comeJiemianClip;
+        SoundUtil.Play (audioSource);
     }
 
     public void PlayBtnClickBoard(){
-        audioSouce.clip = comBtnClickClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = comBtnClickClip;
+        SoundUtil.Play (audioSource);
     }
 
     public void PlayCancelBoard(){
-        audioSouce.clip = comCancelClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = comCancelClip;
+        SoundUtil.Play (audioSource);
     }
 
     public void PlayOpenDitu(){
-        audioSouce.clip = openDituClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = openDituClip;
+        SoundUtil.Play (audioSource);
     }
 
     public void PlayOpenPackage(){
-        audioSouce.clip = openPackageClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = openPackageClip;
+        SoundUtil.Play (audioSource);
     }
 
     /// <summary>
     /// The looping variants keep repeating until EndAudio or another Play call replaces the clip.
     /// </summary>
     public void PlayEatAudio(){
-        audioSouce.clip = eatClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = eatClip;
+        SoundUtil.PlayLoop (audioSource);
     }
     
     public void PlayDrinkAudio(){
-        audioSouce.clip = drinkClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = drinkClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlayWalkWaterAudio(){
-        audioSouce.clip = walkWaterClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = walkWaterClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlayWalkGrassAudio(){
-        audioSouce.clip = walkGrassClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = walkGrassClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     /// <summary>
     /// One-shot version of the gather sound, as opposed to the looping PlayCaijiAudio below.
     /// </summary>
     public void PlayCaijiAudioNoLoop(){
-        audioSouce.clip = caijiClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = caijiClip;
+        SoundUtil.Play (audioSource);
     }
 
     public void PlayCaijiAudio(){
-        audioSouce.clip = caijiClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = caijiClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlayCaijiKnifeAudio(){
-        audioSouce.clip = caijiKnifeClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = caijiKnifeClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlayCaijiAxAudio(){
-        audioSouce.clip = caijiAxClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = caijiAxClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlayCaijiDuanzaoAudio(){
-        audioSouce.clip = duanzaoClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = duanzaoClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlayCaijiWadiAudio(){
-        audioSouce.clip = caijiWadiClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = caijiWadiClip;
+        SoundUtil.PlayLoop (audioSource);
     }
 
     public void PlaySleepAudio(){
-        audioSouce.clip = sleepClip;
-        SoundUtil.PlayLoop (audioSouce);
+        audioSource.clip = sleepClip;
+        SoundUtil.PlayLoop (audioSource);
     }
     
     public void PlayHurtAudio(){
-        audioSouce.clip = hurtClip;
-        SoundUtil.Play (audioSouce);
+        audioSource.clip = hurtClip;
+        SoundUtil.Play (audioSource);
     }
 
     /// <summary>
     /// Stops whichever clip is current, looping or not.
     /// </summary>
     public void EndAudio(){
-        SoundUtil.Stop (audioSouce);
+        SoundUtil.Stop (audioSource);
     }
 }

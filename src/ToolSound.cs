@@ -5,30 +5,30 @@ using UnityEngine;
 /// </summary>
 public class ToolSound : MonoBehaviour {
 
-    private AudioSource audioSouce;
+    private AudioSource audioSource;
     public AudioClip gongBegin;
     public AudioClip gongEnd;
     public AudioClip zhuchaEnd;
 
     // Use this for initialization
     void Awake() {
-        audioSouce = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
     }
 
     public void PlayGongStartAudio() {
-        audioSouce.clip = gongBegin;
-        SoundUtil.Play(audioSouce);
+        audioSource.clip = gongBegin;
+        SoundUtil.Play(audioSource);
     }
 
 
     public void PlayGongEndAudio() {
-        audioSouce.clip = gongEnd;
-        SoundUtil.Play(audioSouce);
+        audioSource.clip = gongEnd;
+        SoundUtil.Play(audioSource);
 
     }
 
     public void PlayZhuchaAudio() {
-        audioSouce.clip = zhuchaEnd;
-        SoundUtil.Play(audioSouce);
+        audioSource.clip = zhuchaEnd;
+        SoundUtil.Play(audioSource);
     }
 }
