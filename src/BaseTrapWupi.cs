@@ -485,7 +485,7 @@ public class BaseTrapWupi : BaseWupi
         if (inWater)
         {
             shadowSprite.sortingOrder = -5;
-            ThrowManager.instance.ShowWaterSlash(transform.position);
+            ThrowManager.instance.ShowWaterSplash(transform.position);
         }
         if (boxInput != null)
         {
@@ -667,7 +667,7 @@ public class BaseTrapWupi : BaseWupi
         }
         if (inWater)
         {
-            ThrowManager.instance.ShowWaterSlash(transform.position);
+            ThrowManager.instance.ShowWaterSplash(transform.position);
         }
         // Emptying restarts the break timer and the same-day rule from today.
         lastPutDay = HealthManager.instance.dayNum;
@@ -704,7 +704,7 @@ public class BaseTrapWupi : BaseWupi
         HandWupingManager.instance.AddHandThing(trapType, 1);
         if (inWater)
         {
-            ThrowManager.instance.ShowWaterSlash(transform.position);
+            ThrowManager.instance.ShowWaterSplash(transform.position);
         }
         MapManager.instance.RemoveShowIcon("trap_" + transform.GetHashCode());
         if (PlaceManager.instance.trapTotals.ContainsKey(this.GetHashCode()))
@@ -816,7 +816,7 @@ public class BaseTrapWupi : BaseWupi
 
         if (inWater)
         {
-            ThrowManager.instance.ShowWaterSlash(transform.position);
+            ThrowManager.instance.ShowWaterSplash(transform.position);
         }
         MapManager.instance.RemoveShowIcon("trap_" + transform.GetHashCode());
         if (PlaceManager.instance.trapTotals.ContainsKey(this.GetHashCode()))

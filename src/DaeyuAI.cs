@@ -218,7 +218,7 @@ public class DaeyuAI : BaseAI
         SoundUtil.Play(audioSource);
         if (inWater)
         {
-            ThrowManager.instance.ShowWaterSlash(transform.position);
+            ThrowManager.instance.ShowWaterSplash(transform.position);
         }
     }
 
@@ -285,7 +285,7 @@ public class DaeyuAI : BaseAI
             SoundUtil.Play(audioSource);
             if (inWater)
             {
-                ThrowManager.instance.ShowWaterSlash(transform.position);
+                ThrowManager.instance.ShowWaterSplash(transform.position);
             }
         }
     }

@@ -119,8 +119,7 @@ public class ThrowArrow : MonoBehaviour {
 
 
     private Vector3 ToTruePos() {
-        Vector3 pos1 = transform.position;
-        return new Vector3(pos1.x, transform.position.y / 2, transform.position.z + transform.position.y / 2);
+        return new Vector3(transform.position.x, transform.position.y / 2, transform.position.z + transform.position.y / 2);
     }
 
     /// <summary>
@@ -203,7 +202,7 @@ public class ThrowArrow : MonoBehaviour {
                 if (canHurt && !inWater) {
                     if (Tags.Frog.Equals(collider.tag) || Tags.Bird.Equals(collider.tag) || Tags.Tuzi.Equals(collider.tag)) {
                         targetObj = collider.gameObject;
-                        collider.GetComponent<BaseAI>().BeDie(2);
+                        collider.GetComponent<BaseAI>().BeDie((int)ThrowThing.ThrowArrow);
                         DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.ToolCatchAnimal);
                         canHurt = false;
                         beTarget = true;
@@ -219,7 +218,7 @@ public class ThrowArrow : MonoBehaviour {
                 // Yeya can be caught even in water, unlike the land animals above.
                 if (canHurt && Tags.Yeya.Equals(collider.tag)) {
                     targetObj = collider.gameObject;
-                    collider.GetComponent<BaseAI>().BeDie(2);
+                    collider.GetComponent<BaseAI>().BeDie((int)ThrowThing.ThrowArrow);
                     DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.ToolCatchAnimal);
                     canHurt = false;
                     beTarget = true;

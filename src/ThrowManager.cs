@@ -25,7 +25,7 @@ public class ThrowManager : MonoBehaviour {
 
 	public void ShowStone(Vector3 pos, bool inWater){
 		// Stays 0 if every active object sits exactly at pos, so slot 0 is reused then.
-		int noActiveOrd = 0;
+		int farthestIndex = 0;
 		float maxDistance = 0;
 		for (int i = 0; i < stones.Length; i++) {
 			if (!stones [i].gameObject.activeSelf) {
@@ -33,7 +33,7 @@ public class ThrowManager : MonoBehaviour {
 				stones [i].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
 				stones [i].gameObject.SetActive (true);
 				if (inWater) {
-					ShowWaterSlash (pos);
+					ShowWaterSplash (pos);
 				}
 				// Only the stone path resets the player's facing, and only when a free stone was
 				// found.
@@ -42,20 +42,20 @@ public class ThrowManager : MonoBehaviour {
 			} else {
 				if (Vector3.Distance (pos, stones [i].position) > maxDistance) {
 					maxDistance = Vector3.Distance (pos, stones [i].position);
-					noActiveOrd = i;
+					farthestIndex = i;
 				}
 			}
 		}
 		// Reused object is already active, so it is moved and restarted without SetActive.
-		stones[noActiveOrd].position = pos;
-		stones [noActiveOrd].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+		stones[farthestIndex].position = pos;
+		stones [farthestIndex].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
 		if (inWater) {
-			ShowWaterSlash (pos);
+			ShowWaterSplash (pos);
 		}
 	}
 
 	public void ShowZuzi(Vector3 pos, bool isRight, bool inWater, GameObject target){
-		int noActiveOrd = 0;
+		int farthestIndex = 0;
 		float maxDistance = 0;
 		for (int i = 0; i < zuzis.Length; i++) {
 			if (!zuzis [i].gameObject.activeSelf) {
@@ -70,31 +70,31 @@ public class ThrowManager : MonoBehaviour {
 				zuzis [i].gameObject.SetActive (true);
 				zuzis [i].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
 				if (inWater) {
-					ShowWaterSlash (pos);
+					ShowWaterSplash (pos);
 				}
 				return;
 			} else {
 				if (Vector3.Distance (pos, zuzis [i].position) > maxDistance) {
 					maxDistance = Vector3.Distance (pos, zuzis [i].position);
-					noActiveOrd = i;
+					farthestIndex = i;
 				}
 			}
 		}
-		zuzis[noActiveOrd].position = pos;
-		zuzis [noActiveOrd].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
-		zuzis [noActiveOrd].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
+		zuzis[farthestIndex].position = pos;
+		zuzis [farthestIndex].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+		zuzis [farthestIndex].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
 		if (isRight) {
-			zuzis [noActiveOrd].localScale = new Vector3 (1, 1, 1);
+			zuzis [farthestIndex].localScale = new Vector3 (1, 1, 1);
 		} else {
-			zuzis [noActiveOrd].localScale = new Vector3 (-1, 1, 1);
+			zuzis [farthestIndex].localScale = new Vector3 (-1, 1, 1);
 		}
 		if (inWater) {
-			ShowWaterSlash (pos);
+			ShowWaterSplash (pos);
 		}
 	}
 
 	public void ShowArrow(Vector3 pos, bool isRight, bool inWater, GameObject target){
-		int noActiveOrd = 0;
+		int farthestIndex = 0;
 		float maxDistance = 0;
 		for (int i = 0; i < arrows.Length; i++) {
 			if (!arrows [i].gameObject.activeSelf) {
@@ -108,33 +108,33 @@ public class ThrowManager : MonoBehaviour {
 				arrows [i].gameObject.SetActive (true);
 				arrows [i].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
 				if (inWater) {
-					ShowWaterSlash (pos);
+					ShowWaterSplash (pos);
 				}
 				return;
 			} else {
 				if (Vector3.Distance (pos, arrows [i].position) > maxDistance) {
 					maxDistance = Vector3.Distance (pos, arrows [i].position);
-					noActiveOrd = i;
+					farthestIndex = i;
 				}
 			}
 		}
-		arrows[noActiveOrd].position = pos;
-		arrows [noActiveOrd].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
-		arrows [noActiveOrd].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
+		arrows[farthestIndex].position = pos;
+		arrows [farthestIndex].GetComponent<BaseThrowWupi> ().EndThrow (inWater);
+		arrows [farthestIndex].GetComponent<BaseThrowWupi> ().SetThrowTarget (target);
 		if (isRight) {
-			arrows [noActiveOrd].localScale = new Vector3 (1, 1, 1);
+			arrows [farthestIndex].localScale = new Vector3 (1, 1, 1);
 		} else {
-			arrows [noActiveOrd].localScale = new Vector3 (-1, 1, 1);
+			arrows [farthestIndex].localScale = new Vector3 (-1, 1, 1);
 		}
 		if (inWater) {
-			ShowWaterSlash (pos);
+			ShowWaterSplash (pos);
 		}
 	}
 
 	/// <summary>
 	/// There is one shared splash, so a new splash moves any one still playing.
 	/// </summary>
-	public void ShowWaterSlash(Vector3 pos){
+	public void ShowWaterSplash(Vector3 pos){
 		SoundUtil.Play (waterSlashSource);
 		partTran.position = pos;
 		for (int i = 0; i < partis.Length; i++) {

@@ -92,8 +92,7 @@ public class ThrowStone : MonoBehaviour {
     }
 
     private Vector3 ToTruePos() {
-        Vector3 pos1 = transform.position;
-        return new Vector3(pos1.x, transform.position.y / 2, transform.position.z + transform.position.y / 2);
+        return new Vector3(transform.position.x, transform.position.y / 2, transform.position.z + transform.position.y / 2);
     }
 
 
@@ -149,7 +148,7 @@ public class ThrowStone : MonoBehaviour {
                 if (canHurt && !inWater) {
                     if (Tags.Frog.Equals(collider.tag) || Tags.Sijiaoshe.Equals(collider.tag)) {
                         DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.ToolCatchAnimal);
-                        collider.GetComponent<BaseAI>().BeDie(0);
+                        collider.GetComponent<BaseAI>().BeDie((int)ThrowThing.ThrowStone);
                         beTarget = true;
                         canHurt = false;
                     }

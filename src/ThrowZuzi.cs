@@ -100,8 +100,7 @@ public class ThrowZuzi : MonoBehaviour {
 
 
     private Vector3 ToTruePos() {
-        Vector3 pos1 = transform.position;
-        return new Vector3(pos1.x, transform.position.y / 2, transform.position.z + transform.position.y / 2);
+        return new Vector3(transform.position.x, transform.position.y / 2, transform.position.z + transform.position.y / 2);
     }
 
     private float Angle360(Vector3 to) {
@@ -176,7 +175,7 @@ public class ThrowZuzi : MonoBehaviour {
                             targetObj = collider.gameObject;
                             hasHurt = true;
                             beTarget = true;
-                            collider.GetComponent<BaseAI>().BeDie(1);
+                            collider.GetComponent<BaseAI>().BeDie((int)ThrowThing.ThrowZuzi);
                             DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.ToolCatchAnimal);
                         }
                     } else {
@@ -184,7 +183,7 @@ public class ThrowZuzi : MonoBehaviour {
                             targetObj = collider.gameObject;
                             hasHurt = true;
                             beTarget = true;
-                            collider.GetComponent<BaseAI>().BeDie(1);
+                            collider.GetComponent<BaseAI>().BeDie((int)ThrowThing.ThrowZuzi);
                             DeyeTalkManager.instance.DeyeTalk(DeyeTalkType.ToolCatchAnimal);
                         }
                     }

@@ -269,7 +269,7 @@ public class YeyaAI : BaseAI {
         anim.SetBool(Anim.DoFly, true);
         audioSource.clip = yeyaFlyClip;
         SoundUtil.PlayLoop(audioSource);
-        ThrowManager.instance.ShowWaterSlash(transform.position);
+        ThrowManager.instance.ShowWaterSplash(transform.position);
     }
 
     /// <summary>
