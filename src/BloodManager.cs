@@ -7,8 +7,8 @@ public class BloodManager : MonoBehaviour
     public GameObject bloodObjs;
     public Image[] bloods;
     bool show = false;
-    int showInt = 0;
-    float showIntTime = 0;
+    int shownCount = 0;
+    float nextShowTime = 0;
     private float showTotalTime = 1f;
     // Use this for initialization
     void Awake()
@@ -32,16 +32,16 @@ public class BloodManager : MonoBehaviour
             showTotalTime -= Time.deltaTime;
             // The four overlays appear one at a time, 0.1 s apart, while the 1 s total runs;
             // bloods needs at least 4 entries.
-            if (showInt < 4)
+            if (shownCount < 4)
             {
-                showIntTime -= Time.deltaTime;
-                if (showIntTime <= 0)
+                nextShowTime -= Time.deltaTime;
+                if (nextShowTime <= 0)
                 {
-                    showInt++;
-                    showIntTime = 0.1f;
+                    shownCount++;
+                    nextShowTime = 0.1f;
                 }
             }
-            for (int i = 0; i < showInt; i++)
+            for (int i = 0; i < shownCount; i++)
             {
                 Color c = bloods[i].color;
                 if (c.a < 1)
@@ -53,7 +53,7 @@ public class BloodManager : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < showInt; i++)
+            for (int i = 0; i < shownCount; i++)
             {
                 Color c = bloods[i].color;
                 if (c.a > 0)
@@ -83,8 +83,8 @@ public class BloodManager : MonoBehaviour
         {
             bloods[i].color = new Color(1, 1, 1, 0);
         }
-        showInt = 0;
-        showIntTime = 0;
+        shownCount = 0;
+        nextShowTime = 0;
         showTotalTime = 1f;
         bloodObjs.SetActive(true);
     }

@@ -79,8 +79,7 @@ public class MoveControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 		//如果玩家按下，计算玩家移动
 		if(isDown && !peoplePlayer.isLookWuping) {
-			bool canMove = peoplePlayer.canMove;
-			if(canMove){
+			if(peoplePlayer.canMove){
 				movePos.x = Input.GetAxis("Horizontal");
 				movePos.y = Input.GetAxis("Vertical");
 				
@@ -115,8 +114,7 @@ public class MoveControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 	private void PhoneMove(){
 		if(isDown && !peoplePlayer.isLookWuping && !peoplePlayer.isLookBaoxiang){
-			bool canMove = peoplePlayer.canMove;
-			if(canMove){
+			if(peoplePlayer.canMove){
 				// Raw offset from the centre, not normalised; its length grows with how far the
 				// thumb is dragged.
 				movePos = lastPressPointer - centerPressPointer;

@@ -49,16 +49,16 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
 			// The arrow shows only once the pointer differs from the centre, keeping a plain tap
 			// without an arrow.
 			if (lastPressPointer != centerPressPointer) {
-				float a = lastPressPointer.x - centerPressPointer.x;
-				float b = Angle360(new Vector3(lastPressPointer.x - centerPressPointer.x, lastPressPointer.y - centerPressPointer.y, 0f));
+				float offsetX = lastPressPointer.x - centerPressPointer.x;
+				float angle = Angle360(new Vector3(lastPressPointer.x - centerPressPointer.x, lastPressPointer.y - centerPressPointer.y, 0f));
 
 				
 				// Angle360 gives a signed angle from the nearest horizontal axis, so the sign of
 				// the x offset decides how it maps to the arrow's z rotation.
-				if(a > 0f){
-					moveArrow.transform.localRotation = Quaternion.Euler(0, 0, b - 90f);
-				}else if(a < 0f){
-					moveArrow.transform.localRotation = Quaternion.Euler(0, 0, 90f - b);
+				if(offsetX > 0f){
+					moveArrow.transform.localRotation = Quaternion.Euler(0, 0, angle - 90f);
+				}else if(offsetX < 0f){
+					moveArrow.transform.localRotation = Quaternion.Euler(0, 0, 90f - angle);
 				}else{
 					moveArrow.transform.localRotation = Quaternion.Euler(0, 0, 0);
 				}
@@ -119,7 +119,7 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
 
 			PeoplePlayer.instance.ToReadyShoot();
 			// Tool 4 also plays a start sound when aiming begins.
-			if (ToolManager.instance.GetToolId() == 4) {
+			if (ToolManager.instance.GetToolId() == (int)UseTool.IncreasePower) {
 				PeoplePlayer.instance.toolSound.PlayGongStartAudio();
 			}
 		}
@@ -154,7 +154,7 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
 				PeoplePlayer.instance.ToThrow(2);
 			}else if(ToolManager.instance.GetToolId() == 3) {
 				PeoplePlayer.instance.ToThrow(3);
-			}else if(ToolManager.instance.GetToolId() == 4) {
+			}else if(ToolManager.instance.GetToolId() == (int)UseTool.IncreasePower) {
 				PeoplePlayer.instance.ToThrow(4);
 			}
 		}

@@ -70,7 +70,7 @@ public class PeopleActionTail : MonoBehaviour
 	public void ForeachDraw ()
 	{
 		points [0].position = ToTruePos (startPoint.position);
-		DrawThink (startPoint.position, xPower, yPower, 1);
+		DrawPath (startPoint.position, xPower, yPower, 1);
 
 		for (int i = 0; i < lines.Length; i++) {
 			lines [i] = points [i].position;
@@ -88,7 +88,7 @@ public class PeopleActionTail : MonoBehaviour
 	}
 
 	//"使用遞迴畫出拋射路線
-	private void DrawThink (Vector3 pos, float xp, float yp, int id)
+	private void DrawPath (Vector3 pos, float xp, float yp, int id)
 	{
 		// Recursion stops after the last point; floorTail needs at least as many entries as
 		// points.
@@ -118,7 +118,7 @@ public class PeopleActionTail : MonoBehaviour
 		floorTail [id].position = new Vector3 (tempPos.x, 0f, tempPos.z);
 		points [id].position = ToTruePos (tempPos);
 		id++;
-		DrawThink (tempPos, xp, yp, id);
+		DrawPath (tempPos, xp, yp, id);
 	}
 	//"輸入Vector3 x y z 回傳個物體主要位置
 	private Vector3 ToTruePos (Vector3 oldPos)
