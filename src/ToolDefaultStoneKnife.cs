@@ -45,11 +45,11 @@ public class ToolDefaultStoneKnife : MonoBehaviour {
     /// <summary>
     /// The bar width is a quarter of the wear value, so 100 gives 25, and it never drops below 5.
     /// </summary>
-    private void SetWidth(int nm){
-        float x = nm / 4f;
-        if(x < 5){
-            x = 5;
+    private void SetWidth(int wear){
+        float width = wear / 4f;
+        if(width < 5){
+            width = 5;
         }
-        loadImage.GetComponent<RectTransform>().sizeDelta = new Vector2(x, 4f);
+        loadImage.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 4f);
     }
 }
