@@ -182,7 +182,7 @@ public class ActionManager : MonoBehaviour
         {
             return;
         }
-        if (ToolManager.instance.toolZuzi.IfStoneHand())
+        if (ToolManager.instance.toolZuzi.IfZuziHand())
         {
             return;
         }

@@ -36,7 +36,7 @@ public class ToolGong : MonoBehaviour {
     }
 
     /// <summary>
-    /// Fades every part of the slot together; IfStoneHand tests only the main image's alpha.
+    /// Fades every part of the slot together; IfGongHand tests only the main image's alpha.
     /// </summary>
     public void SetColorAlpha(float alpha){
         image.color = new Color(1, 1, 1, alpha);
@@ -77,7 +77,7 @@ public class ToolGong : MonoBehaviour {
     /// <summary>
     /// Counts as held only when the slot is active and the main image is fully opaque, exactly 1.
     /// </summary>
-    public bool IfStoneHand(){
+    public bool IfGongHand(){
         if(gameObject.activeSelf){
             if(image.color.a ==1){
                 return true;

@@ -128,8 +128,8 @@ public class ToolHuoba : MonoBehaviour
     private void SetLeftTime(int leftTime)
     {
         // 125 seconds shows as "2:05"; seconds under 10 get a leading zero.
-        int fen = (int)leftTime / 60;
-        int miao = (int)leftTime % 60;
+        int fen = leftTime / 60;
+        int miao = leftTime % 60;
         if (miao < 10)
         {
             timeText.text = fen + ":0" + miao;
@@ -219,18 +219,17 @@ public class ToolHuoba : MonoBehaviour
         if (this.gameObject.activeSelf)
         {
             // Build entry -1 is the recipe used to set up a new fire from the torch.
-            BuildEnity enity = BuildUtil.GetBuildEnity(-1);
-            if (!HandWupingManager.instance.CheckIfLoseCailiao(enity.needCailiao))
+            BuildEnity recipe = BuildUtil.GetBuildEnity(-1);
+            if (!HandWupingManager.instance.CheckIfLoseCailiao(recipe.needCailiao))
             {
-                string prefabName = BuildUtil.GetPrefabName(enity.buildThing);
+                string prefabName = BuildUtil.GetPrefabName(recipe.buildThing);
                 // Materials are only consumed once a prefab name is found for the recipe.
                 if (prefabName != null)
                 {
-                    GameObject obj = PrefabUtil.ProducePrefab(prefabName);
-                    PeoplePlayer.instance.ToReadyBuild(obj);
+                    PeoplePlayer.instance.ToReadyBuild(PrefabUtil.ProducePrefab(prefabName));
                     ActionManager.instance.Build();
                     ActionManager.instance.HideHuobaBtn();
-                    HandWupingManager.instance.SureBuildThing(enity, PeoplePlayer.instance.lastMyYingdi);
+                    HandWupingManager.instance.SureBuildThing(recipe, PeoplePlayer.instance.lastMyYingdi);
                 }
             }
         }

@@ -42,10 +42,10 @@ public class ToolManager : MonoBehaviour {
 		if (toolStone.IfStoneHand ()) {
 			return 2;
 		}
-		if (toolZuzi.IfStoneHand ()) {
+		if (toolZuzi.IfZuziHand ()) {
 			return 3;
 		}
-		if (toolGong.IfStoneHand ()) {
+		if (toolGong.IfGongHand ()) {
 			return (int)UseTool.IncreasePower;
 		}
 		return 0;

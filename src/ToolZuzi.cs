@@ -97,7 +97,7 @@ public class ToolZuzi : MonoBehaviour
     /// 判断是否有人手持
     /// </summary>
     /// <returns></returns>
-    public bool IfStoneHand()
+    public bool IfZuziHand()
     {
         // Same exact-alpha test as the stone slot: held only when alpha is exactly 1.
         if (this.gameObject.activeSelf)
