@@ -454,7 +454,7 @@ public class PlaceManager : MonoBehaviour
         DayManager.instance.SetCameraColor(this.placeData.GetCameraColor());
         BuildManager.instance.SetSomeBuildHide(this.placeData.ListObjCanBuild());
         PeoplePlayer.instance.ResetSpeed();
-        PeoplePlayer.instance.SetHealthCuntValue(this.placeData.GetHealthCutValue());
+        PeoplePlayer.instance.SetHealthCutValue(this.placeData.GetHealthCutValue());
         WeatherManager.instance.SetRainProperty(this.placeData.GetRainProperty());
         HealthManager.instance.CheckPeopleStatus();
         if (this.placeData.GetSceneSound() != null)
