@@ -435,7 +435,7 @@ public class PlaceManager : MonoBehaviour
         {
             prefabNames.Add(keyValuePair.Key.ToString(), keyValuePair.Value);
         }
-        List<PlaceSave> savedObjs = SqliteUtil.ListMySaveingData(GameData.gameLevel);
+        List<PlaceSave> savedObjs = SqliteUtil.ListMySavingData(GameData.gameLevel);
         for (int k = 0; k < savedObjs.Count; k++)
         {
             // Saved rows whose name is not in the map are skipped without error.
@@ -737,7 +737,7 @@ public class PlaceManager : MonoBehaviour
 
     private void GoThreadSaveMyPlaceData()
     {
-        SqliteUtil.SaveingMyData(GameData.gameLevel, this.myPlaceDatas);
+        SqliteUtil.SavingMyData(GameData.gameLevel, this.myPlaceDatas);
         SqliteUtil.SaveMyFoodHistory(GameData.gameLevel, this.foodHistory);
         // Food history is cleared once written, so each save stores only what was eaten since the
         // last one.
@@ -789,29 +789,17 @@ public class PlaceManager : MonoBehaviour
         }
         // Stored in the order food, water, stamina, health, the same order ReloadSaveData reads on
         // load.
-        string healthText = string.Concat(new object[]
-        {
-            HealthManager.instance.myShiwuNum.ToString(CultureInfo.InvariantCulture),
-            ",",
-            HealthManager.instance.myWaterNum.ToString(CultureInfo.InvariantCulture),
-            ",",
-            HealthManager.instance.myTiliNum.ToString(CultureInfo.InvariantCulture),
-            ",",
-            HealthManager.instance.myHealthNum.ToString(CultureInfo.InvariantCulture)
-        });
+        string healthText = HealthManager.instance.myShiwuNum.ToString(CultureInfo.InvariantCulture) + ","
+            + HealthManager.instance.myWaterNum.ToString(CultureInfo.InvariantCulture) + ","
+            + HealthManager.instance.myTiliNum.ToString(CultureInfo.InvariantCulture) + ","
+            + HealthManager.instance.myHealthNum.ToString(CultureInfo.InvariantCulture);
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerHealthInfo, GameData.gameLevel, healthText);
         // Weather is saved as day type, day time, weather level, weather time; loading sends
         // fields 2 and 3 to WeatherManager and fields 0 and 1 to DayManager.
-        string weatherText = string.Concat(new object[]
-        {
-            DayManager.instance.currentType,
-            ",",
-            DayManager.instance.currentTime.ToString(CultureInfo.InvariantCulture),
-            ",",
-            WeatherManager.instance.level.ToString(CultureInfo.InvariantCulture),
-            ",",
-            WeatherManager.instance.time.ToString(CultureInfo.InvariantCulture)
-        });
+        string weatherText = DayManager.instance.currentType + ","
+            + DayManager.instance.currentTime.ToString(CultureInfo.InvariantCulture) + ","
+            + WeatherManager.instance.level.ToString(CultureInfo.InvariantCulture) + ","
+            + WeatherManager.instance.time.ToString(CultureInfo.InvariantCulture);
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerWeather, GameData.gameLevel, weatherText);
         string toolsText = string.Empty;
         if (ToolDefaultManager.instance.knife.gameObject.activeSelf && ToolDefaultManager.instance.knife.num > 0)
@@ -855,23 +843,13 @@ public class PlaceManager : MonoBehaviour
         toolsText = toolsText.TrimEnd(',');
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerTool, GameData.gameLevel, toolsText);
         PrefsUtil.SetGameLevelDay(GameData.gameLevel, HealthManager.instance.dayNum);
-        string positionText = string.Concat(new object[]
-        {
-            PeoplePlayer.instance.transform.position.x.ToString(CultureInfo.InvariantCulture),
-            ",",
-            PeoplePlayer.instance.transform.position.y.ToString(CultureInfo.InvariantCulture),
-            ",",
-            PeoplePlayer.instance.transform.position.z.ToString(CultureInfo.InvariantCulture)
-        });
+        string positionText = PeoplePlayer.instance.transform.position.x.ToString(CultureInfo.InvariantCulture) + ","
+            + PeoplePlayer.instance.transform.position.y.ToString(CultureInfo.InvariantCulture) + ","
+            + PeoplePlayer.instance.transform.position.z.ToString(CultureInfo.InvariantCulture);
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerInfo, GameData.gameLevel, positionText);
-        string cameraText = string.Concat(new object[]
-        {
-            DayManager.instance.transform.position.x.ToString(CultureInfo.InvariantCulture),
-            ",",
-            DayManager.instance.transform.position.y.ToString(CultureInfo.InvariantCulture),
-            ",",
-            DayManager.instance.transform.position.z.ToString(CultureInfo.InvariantCulture)
-        });
+        string cameraText = DayManager.instance.transform.position.x.ToString(CultureInfo.InvariantCulture) + ","
+            + DayManager.instance.transform.position.y.ToString(CultureInfo.InvariantCulture) + ","
+            + DayManager.instance.transform.position.z.ToString(CultureInfo.InvariantCulture);
         PrefsUtil.SetPrefsPlayerInfo(PrefsPlayerInfo.PlayerCamera, GameData.gameLevel, cameraText);
     }
 
