@@ -355,7 +355,7 @@ public class SqliteUtil {
 	/// <summary>
 	/// The level's player-made objects in saved order. saveData is never null.
 	/// </summary>
-	public static List<PlaceSave> ListMySaveingData(int level){
+	public static List<PlaceSave> ListMySavingData(int level){
 		List<PlaceSave> list = new List<PlaceSave> ();
 		lock (dbLock) {
 			SqliteConnection c = Open (true);
@@ -381,7 +381,7 @@ public class SqliteUtil {
 	/// <summary>
 	/// Runs on the save thread. datas is the complete current set, so it replaces the level's rows.
 	/// </summary>
-	public static void SaveingMyData(int level, List<PlaceSave> datas){
+	public static void SavingMyData(int level, List<PlaceSave> datas){
 		List<PlaceSave> copy = datas == null ? new List<PlaceSave> () : new List<PlaceSave> (datas);
 		lock (dbLock) {
 			SqliteConnection c = Open (false);

@@ -62,7 +62,7 @@ namespace Game.Tests
 			Assert.False (trap.catchInWupings [0].gameObject.activeSelf);
 			// Emptying restarts the trap's break timer: the save holds today as its last day.
 			SaveFromMenu ();
-			Assert.Equal (HealthManager.instance.dayNum, SqliteUtil.ListMySaveingData (1).Single (r => r.wpName == "SmallWaterTrap").lastPutDay);
+			Assert.Equal (HealthManager.instance.dayNum, SqliteUtil.ListMySavingData (1).Single (r => r.wpName == "SmallWaterTrap").lastPutDay);
 
 			Tap (trap.giveUpBtn);
 			Play.Wait (0.1f);
@@ -105,7 +105,7 @@ namespace Game.Tests
 		{
 			Play.NewRun ();
 			SqliteUtil.InitDb ();
-			SqliteUtil.SaveingMyData (1, new List<PlaceSave> {
+			SqliteUtil.SavingMyData (1, new List<PlaceSave> {
 				new PlaceSave { wpName = "BigAnimalTrap", x = -100f, z = -16f, saveData = "PigObj:1", lastPutDay = 1, checkPutDay = 2, isEnd = 1 },
 				new PlaceSave { wpName = "BambooBox", x = -104f, z = -16f, saveData = "0" },
 			});
