@@ -34,20 +34,20 @@ public class BaseAI : MonoBehaviour {
     public virtual void OutWater() { }
 
     /// <summary>
-    /// dieType selects which quest counter gets credited: 0 stone, 1 Zhucha, 2 Gong; any other
-    /// value credits nothing.
+    /// dieType is the ThrowThing that killed the animal and selects which quest counter gets
+    /// credited: stone, Zhucha or Gong; any other value credits nothing.
     /// </summary>
     protected void CheckCatchDieType(int dieType, Wuping wp)
     {
-        if (dieType == 0)
+        if (dieType == (int)ThrowThing.ThrowStone)
         {
             TaskManager.instance.CheckCatchThingByStone(wp, 1);
         }
-        else if (dieType == 1)
+        else if (dieType == (int)ThrowThing.ThrowZuzi)
         {
             TaskManager.instance.CheckCatchThingByZhucha(wp, 1);
         }
-        else if (dieType == 2)
+        else if (dieType == (int)ThrowThing.ThrowArrow)
         {
             TaskManager.instance.CheckCatchThingByGong(wp, 1);
         }
