@@ -483,7 +483,7 @@ public class HandWupingManager : MonoBehaviour {
 		// An empty pack does not open, except in store mode.
 		if (wupingNum <= 0 && !isStore)
 			return;
-		if (PeoplePlayer.instance.CanLookSomething ())
+		if (PeoplePlayer.instance.CannotLookSomething ())
 			return;
 		if (isStore) {
 			storeAllBtn.SetActive(true);

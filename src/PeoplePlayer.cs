@@ -345,7 +345,7 @@ public class PeoplePlayer : MonoBehaviour {
 	}
 
 	/** 为true时不能打开背包 */
-	public bool CanLookSomething () {
+	public bool CannotLookSomething () {
 		return DoingSomething();
 	}
 
