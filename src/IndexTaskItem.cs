@@ -30,7 +30,7 @@ public class IndexTaskItem : MonoBehaviour {
         
 
         // The last argument, 0, is passed unchanged to TaskBigItem. Its meaning lives there.
-        bigItem.SetActive(TaskUtil.GetActionIcons(taskParam), TaskUtil.GetWpingSprite(taskParam), TaskUtil.GetWeatherIcons(taskParam), taskParam, 0);
+        bigItem.SetActive(TaskUtil.GetActionIcons(taskParam), TaskUtil.GetWupingSprite(taskParam), TaskUtil.GetWeatherIcons(taskParam), taskParam, 0);
     }
 
     /// <summary>

@@ -197,7 +197,7 @@ public class TaskManager : MonoBehaviour {
 		int smallCount = 0;
 		for (int i = 0; i < tasks.Count; i++) {
 			if (i < smallItems.Length) {
-				smallItems [i].SetActive (TaskUtil.GetActionIcons(tasks[i]), TaskUtil.GetWpingSprite(tasks[i]), TaskUtil.GetWeatherIcons(tasks[i]), tasks [i], TaskUtil.GetIfBigWidth(tasks[i]));
+				smallItems [i].SetActive (TaskUtil.GetActionIcons(tasks[i]), TaskUtil.GetWupingSprite(tasks[i]), TaskUtil.GetWeatherIcons(tasks[i]), tasks [i], TaskUtil.GetIfBigWidth(tasks[i]));
 				smallCount++;
 			}
 		}
@@ -217,7 +217,7 @@ public class TaskManager : MonoBehaviour {
 		int bigCount = 0;
 		for (int i = 0; i < tasks.Count; i++) {
 			if (i < bigItems.Length) {
-				bigItems [i].SetActive (TaskUtil.GetActionIcons(tasks[i]), TaskUtil.GetWpingSprite(tasks[i]), TaskUtil.GetWeatherIcons(tasks[i]), tasks [i], i);
+				bigItems [i].SetActive (TaskUtil.GetActionIcons(tasks[i]), TaskUtil.GetWupingSprite(tasks[i]), TaskUtil.GetWeatherIcons(tasks[i]), tasks [i], i);
 				bigCount++;
 			}
 		}

@@ -670,7 +670,7 @@ public class TaskUtil
 	/// A task-type icon takes precedence. After that build tasks use the build target's sprite and
 	/// all others use the item's sprite.
 	/// </summary>
-	public static Sprite GetWpingSprite(TaskParam param) {
+	public static Sprite GetWupingSprite(TaskParam param) {
 		if (extraTaskSpriteMap.ContainsKey (param.taskType)) {
 			return GetTaskTypeSprite(param.taskType);
 		}
