@@ -235,7 +235,7 @@ public class BaseCaijiWupi : BaseWupi {
 			LookDetailNewManager.instance.GetOneWuping(this.wupingName,this.caijiNum);
 		}
 		if(GameData.gameLevel==0){
-			TrainManager.instance.RemoveTranPoint(this.transform.GetHashCode());
+			TrainManager.instance.RemoveTrainPoint(this.transform.GetHashCode());
 		}else if(GameData.gameLevel==3){
 			if(Wuping.SeaStar.Equals(this.wupingName)){
 				// The first sea star ends the hidden task with a message; later ones only raise

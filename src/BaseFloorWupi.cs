@@ -45,7 +45,7 @@ public class BaseFloorWupi : BaseWupi {
 		PeoplePlayer.instance.ToPickUp(this.gameObject,pickSprite,useSize);
 		this.buttons.SetActive(false);
 		if(GameData.gameLevel==0){
-			TrainManager.instance.RemoveTranPoint(this.transform.GetHashCode());
+			TrainManager.instance.RemoveTrainPoint(this.transform.GetHashCode());
 			if(TrainManager.instance.trainStart==3){
 				TrainManager.instance.FinishTheTask();
 			}

@@ -116,7 +116,7 @@ public class TrainManager : MonoBehaviour
         if (showPoint)
         {
             // The arrow follows the player every physics step and points in the XZ plane toward
-            // the target set by SetTranPoints.
+            // the target set by SetTrainPoints.
             arrowPoint.position = PeoplePlayer.instance.transform.position;
             float angle = Angle360(targetVe3 - arrowPoint.position);
             arrowPoint.rotation = Quaternion.Euler(new Vector3(0f, angle, 0f));
@@ -222,20 +222,20 @@ public class TrainManager : MonoBehaviour
 
         if (trainStart == 1)
         {
-            SetTranPoints(bigLeafs);
+            SetTrainPoints(bigLeafs);
             PointTipNewManager.instance.GiveThePointTip(moveBtn, PointTipTime.AlwaysTime);
         }
         else if (trainStart == 2)
         {
-            SetTranPoints(tengtiaos);
+            SetTrainPoints(tengtiaos);
         }
         else if (trainStart == 3)
         {
-            SetTranPoints(new Transform[] { floorTree });
+            SetTrainPoints(new Transform[] { floorTree });
         }
         else if (trainStart == 4)
         {
-            SetTranPoints(new Transform[] { floorTreePoint });
+            SetTrainPoints(new Transform[] { floorTreePoint });
         }
         else if (trainStart == 5)
         {
@@ -250,37 +250,37 @@ public class TrainManager : MonoBehaviour
         else if (trainStart == 7)
         {
             WeatherManager.instance.TrainStartRain();
-            SetTranPoints(stones);
+            SetTrainPoints(stones);
         }
         else if (trainStart == 8)
         {
-            SetTranPoints(new Transform[] { frogPoint });
+            SetTrainPoints(new Transform[] { frogPoint });
             frogAI.SetTrainFrogPosition(frogPoint.position);
             StartCoroutine(StartTipThings(6, 1f));//投掷
             TrainTaskManager.instance.ShowTipImage1();
         }
         else if (trainStart == 9)
         {
-            SetTranPoints(new Transform[] { birdPoint });
+            SetTrainPoints(new Transform[] { birdPoint });
             WeatherManager.instance.TrainStopRain();
             DayManager.instance.TrainSetBangwan();
             TrainTaskManager.instance.ShowTipImage2();
         }
         else if (trainStart == 10)
         {
-            SetTranPoints(new Transform[] { littleHardWood });
+            SetTrainPoints(new Transform[] { littleHardWood });
         }
         else if (trainStart == 11)
         {
-            SetTranPoints(gancaos);
+            SetTrainPoints(gancaos);
         }
         else if (trainStart == 12)
         {
-            SetTranPoints(new Transform[] { shuzhi });
+            SetTrainPoints(new Transform[] { shuzhi });
         }
         else if (trainStart == 13)
         {
-            SetTranPoints(fireWoods);
+            SetTrainPoints(fireWoods);
         }
         else if (trainStart == 14)
         {
@@ -429,16 +429,16 @@ public class TrainManager : MonoBehaviour
     {
         // Clears the markers and title before the next step is counted, because CountNextTask may
         // call ShowTheTask at once and set new markers.
-        SetTranPoints(null);
+        SetTrainPoints(null);
         TrainTaskManager.instance.HideText();
         CountNextTask(++trainStart);
     }
 
     /// <summary>
     /// The key is the hash code of the target Transform, so callers must pass the same object's
-    /// GetHashCode that SetTranPoints used.
+    /// GetHashCode that SetTrainPoints used.
     /// </summary>
-    public void RemoveTranPoint(int hashCode)
+    public void RemoveTrainPoint(int hashCode)
     {
         if (hashTransMap.ContainsKey(hashCode))
         {
@@ -455,12 +455,12 @@ public class TrainManager : MonoBehaviour
     /// but still count toward the arrow direction. Passing null or an empty array hides the arrow
     /// and all markers.
     /// </summary>
-    private void SetTranPoints(Transform[] trans)
+    private void SetTrainPoints(Transform[] trans)
     {
         int maxLength = trainPointOuts.Length;
         int count = 0;
 
-        // The old map is discarded, so RemoveTranPoint only works for targets of the current step.
+        // The old map is discarded, so RemoveTrainPoint only works for targets of the current step.
         hashTransMap.Clear();
 
         if (trans != null && trans.Length > 0)
